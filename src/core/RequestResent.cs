@@ -1,0 +1,4 @@
+namespace Correctoras.src.core
+{
+    public delegate void RequestResent(byte funcion, int retries);
+}

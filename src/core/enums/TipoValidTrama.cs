@@ -1,0 +1,4 @@
+namespace Correctoras.src.core.enums
+{
+    public enum TipoValidTrama { LRC, CRC16 };
+}

@@ -1,0 +1,52 @@
+using System.Windows.Forms;
+using System.Resources;
+
+using Correctoras.isha.forms.UserConf;
+
+using Correctoras.src.core;
+using Correctoras.src.core.Comm;
+using Correctoras.src.core.ModelCFI;
+using Correctoras.src.forms;
+using Correctoras.src.forms.UC;
+using Correctoras.src.resources;
+using Correctoras.src.resources.Debug;
+
+namespace Correctoras.src.forms.UICFI103
+{
+    internal class UICalibracionPresion : UICalibracion
+    {
+        private System.ComponentModel.IContainer components;
+
+        public UICalibracionPresion(Calibracion calibracion, CFI_103 c)
+            : base(calibracion, c, 8, 18)
+        {
+            InitializeComponent();
+            this.OnValorRecibido += new UICalibracion.ValorRecibido(valorRecibido);
+            this.Text = "Calibración de presión...";
+        }
+
+        public CFI_103 Correctora
+        {
+            get { return (CFI_103)this.correctora; }
+        }
+
+        private void valorRecibido(out ushort valorAD)
+        {
+            valorAD = Correctora.PresionAD;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            components = new System.ComponentModel.Container();
+        }
+    }
+}

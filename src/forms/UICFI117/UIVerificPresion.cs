@@ -1,0 +1,38 @@
+using Correctoras.src.core;
+using Correctoras.src.core.ModelCFI;
+
+namespace Correctoras.src.forms.UICFI117
+{
+    class UIVerificPresion : Correctoras.src.forms.UICFI117.UIVerifCalib
+    {
+        private System.ComponentModel.IContainer components;
+
+        public UIVerificPresion(Calibracion calib, Correctoras.src.core.ModelCFI.CFI_117 c) : 
+            base(calib, c, 8, 15,"Presión")
+        {
+            this.InitializeComponent();
+            this.OnValorRecibido += new ValorRecibido(recibiPresion);
+            this.Text = "Verificación de presión...";
+        }
+
+        private void recibiPresion(out float presion)
+        {
+            CFI_117 device = ((Correctoras.src.core.ModelCFI.CFI_117)correctora);
+            presion = device.PresionValor;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            components = new System.ComponentModel.Container();
+        }
+    }
+}
