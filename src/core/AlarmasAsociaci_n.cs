@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Correctoras.src.core.ModelUCV;
-using Correctoras.src.core.Collections;
 using Correctoras.src.core.enums;
 
 namespace Correctoras.src.core

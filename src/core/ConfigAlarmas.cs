@@ -10,6 +10,9 @@ namespace Correctoras.src.core
     /// </summary>
     public class ConfigAlarmas : VariableLista
     {
+        public enum ENTRADAS { PRESION, TEMP, QSTD, QACT, VDIA, VHORA }
+        public enum POSICION_CAMPOS { TITULO, MINIMO, MAXIMO, ESTADO, UNIDAD }
+
         public ConfigAlarmas(string nombre, Grupo grupo)
             : base(nombre, 1, 1, grupo, "Magnitud", "Mínimo", "Máximo", "Estado" , "Unidad") {}
 

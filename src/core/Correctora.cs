@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.IO.Ports;
 using System.Xml;
-using Correctoras.src.core.comandos;
 using Correctoras.src.core.Unidades;
 using Correctoras.src.core.enums;
 using System.IO;
@@ -301,7 +300,7 @@ namespace Correctoras.src.core
         #region Metodos para agregar variables validadas
       
         // Agrega una variable SIMPLE
-        protected VariableSimple agregarVarSimple(string identificador, bool editable, string unidad, object valor, string descripcion = "", int? longitudDato = null, TipoValidExpresion regExpresion = TipoValidExpresion.Ninguna)
+        protected VariableSimple agregarVarSimple(string identificador, bool editable = false, string unidad = "", object valor = null, string descripcion = "", int? longitudDato = null, TipoValidExpresion regExpresion = TipoValidExpresion.Ninguna)
         {
             Variable var = null;
             string[] ids = explotarIdentificador(identificador);
@@ -322,7 +321,7 @@ namespace Correctoras.src.core
             return var as VariableSimple;
         }
 
-        protected VariableSimple agregarVarSimple(string identificador, bool editable, string unidad, object valor, object datoMinimo, object datoMaximo, object[] datosInvalidos, string descripcion="", int? longitudDato = null, TipoValidExpresion regExpresion = TipoValidExpresion.Ninguna)
+        protected VariableSimple agregarVarSimple(string identificador, bool editable, string unidad, object valor, object datoMinimo, object datoMaximo, object[] datosInvalidos = null, string descripcion="", int? longitudDato = null, TipoValidExpresion regExpresion = TipoValidExpresion.Ninguna)
         {
             Variable var = null; 
             string[] ids = explotarIdentificador(identificador);
@@ -450,7 +449,7 @@ namespace Correctoras.src.core
         #region Metodos para el manejo de funciones
 
         // Para agregar una funcion
-        protected Funcion crearFuncion(byte numero, int longRespuesta, Variable[] parametros)
+        protected Funcion crearFuncion(byte numero, int longRespuesta, params Variable[] parametros)
         {
             bool haySolocaption = false;
             Funcion funcion = null;

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.IO.Ports;
-using Correctoras.src.core.exceptions;
 using Correctoras.src.core.ModelUCV.Calib;
 using Correctoras.src.core.enums;
-using Correctoras.src.core.ModelUCV.Alarms;
 using Correctoras.src.core.Unidades;
 using System.Threading;
 using Correctoras.Properties;
@@ -120,7 +118,7 @@ namespace Correctoras.src.core
             this.presionCongelada = false;
             this.rpAudit = null;
             this.primerLogin = true;
-            this.OnRequestRetry += new Correctora.RequestResent(this.requestRetries);
+            this.OnRequestRetry += new RequestResent(this.requestRetries);
         }
 
         /// <summary>
@@ -1829,7 +1827,7 @@ namespace Correctoras.src.core
                 this.variable("Cálculo y Sistema", "Medidor", "Entrada de pulsos")
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x02, new Correctora.FuncionHandler(this.manejador0x02));
+            this.agregarManejadorFuncion(0x02, new FuncionHandler(this.manejador0x02));
         }
 
         /// <summary>
@@ -1841,7 +1839,7 @@ namespace Correctoras.src.core
                 0x03, 0x4E
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x03, new Correctora.FuncionHandler(this.manejador0x03));
+            this.agregarManejadorFuncion(0x03, new FuncionHandler(this.manejador0x03));
         }
         
         /// <summary>
@@ -1859,122 +1857,122 @@ namespace Correctoras.src.core
                 0x07, 0x09
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x07, new Correctora.FuncionHandler(this.manejador0x07));            
+            this.agregarManejadorFuncion(0x07, new FuncionHandler(this.manejador0x07));            
             f = crearFuncion(
                 0x08, 0x09
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x08, new Correctora.FuncionHandler(this.manejador0x08));
+            this.agregarManejadorFuncion(0x08, new FuncionHandler(this.manejador0x08));
             this.agregarFuncionLeerPunterosHistoricos();
             f = crearFuncion(
                 0x11, 0x20
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x11, new Correctora.FuncionHandler(this.manejador0x11));
+            this.agregarManejadorFuncion(0x11, new FuncionHandler(this.manejador0x11));
             f = crearFuncion(
                 0x10, 0x03,
                 this.variable("Calibración", "Calibración Temperatura", "Calibración Temperatura")
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x10, new Correctora.FuncionHandler(this.manejador0x10));
+            this.agregarManejadorFuncion(0x10, new FuncionHandler(this.manejador0x10));
             f = crearFuncion(
                0x14, 0x03
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x14, new Correctora.FuncionHandler(this.manejador0x14));            
+            this.agregarManejadorFuncion(0x14, new FuncionHandler(this.manejador0x14));            
             f = crearFuncion(
                0x15, 0x03
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x15, new Correctora.FuncionHandler(this.manejador0x15));            
+            this.agregarManejadorFuncion(0x15, new FuncionHandler(this.manejador0x15));            
             f = crearFuncion(
                 0x13, 0x20
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x13, new Correctora.FuncionHandler(this.manejador0x13));
+            this.agregarManejadorFuncion(0x13, new FuncionHandler(this.manejador0x13));
             f = crearFuncion(
                 0x12, 0x03,
                 this.variable("Calibración", "Calibración Presión", "Calibración Presión")
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x12, new Correctora.FuncionHandler(this.manejador0x12));
+            this.agregarManejadorFuncion(0x12, new FuncionHandler(this.manejador0x12));
             f = crearFuncion(
                 0x16, 0x03
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x16, new Correctora.FuncionHandler(this.manejador0x16)); 
+            this.agregarManejadorFuncion(0x16, new FuncionHandler(this.manejador0x16)); 
             f = crearFuncion(
                 0x17, 0x03
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x17, new Correctora.FuncionHandler(this.manejador0x17));
+            this.agregarManejadorFuncion(0x17, new FuncionHandler(this.manejador0x17));
             f = crearFuncion(
                 0x30, 0x08
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x30, new Correctora.FuncionHandler(this.manejador0x30));
+            this.agregarManejadorFuncion(0x30, new FuncionHandler(this.manejador0x30));
             f = crearFuncion(
                 0x36, 0x03,
                 this.variable("Salidas Digitales", "Corregido", "Volumen"),
                 this.variable("Salidas Digitales", "Corregido", "Duración")
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x36, new Correctora.FuncionHandler(this.manejador0x36));
+            this.agregarManejadorFuncion(0x36, new FuncionHandler(this.manejador0x36));
             f = crearFuncion(
                 0x31, 0x08
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x31, new Correctora.FuncionHandler(this.manejador0x31));
+            this.agregarManejadorFuncion(0x31, new FuncionHandler(this.manejador0x31));
             f = crearFuncion(
                 0x37, 0x03,
                 this.variable("Salidas Digitales", "No corregido", "Volumen"),
                 this.variable("Salidas Digitales", "No corregido", "Duración")
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x37, new Correctora.FuncionHandler(this.manejador0x37));        
+            this.agregarManejadorFuncion(0x37, new FuncionHandler(this.manejador0x37));        
             this.agregarFuncionesDeRegistrosHistoricos();
             f = crearFuncion(
                 0x0D, 0x0A
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x0D, new Correctora.FuncionHandler(this.manejador0x0D));        
+            this.agregarManejadorFuncion(0x0D, new FuncionHandler(this.manejador0x0D));        
             this.agregarFuncionDePuertos();        
             f = crearFuncion(
                 0x0F, 0x0A
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x0F, new Correctora.FuncionHandler(this.manejador0x0F));        
+            this.agregarManejadorFuncion(0x0F, new FuncionHandler(this.manejador0x0F));        
             f = crearFuncion(
                 0x0E, 0x03,
                 this.variable("Calendario", "Fecha y hora", "Hora correctora"),
                 this.variable("Calendario", "Fecha y hora", "Fecha correctora")
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x0E, new Correctora.FuncionHandler(this.manejador0x0E));
+            this.agregarManejadorFuncion(0x0E, new FuncionHandler(this.manejador0x0E));
             f = crearFuncion(
                 0x2C, 0xDA,
                 this.variable("Eventos y alarmas", "Internas", "Alaram_puntero")
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x2C, new Correctora.FuncionHandler(this.manejador0x2C));
+            this.agregarManejadorFuncion(0x2C, new FuncionHandler(this.manejador0x2C));
             f = crearFuncion(
                 0x29, 0xDA,
                 this.variable("Eventos y alarmas", "Internas", "Evento_puntero")
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x29, new Correctora.FuncionHandler(this.manejador0x29));
+            this.agregarManejadorFuncion(0x29, new FuncionHandler(this.manejador0x29));
             agregarFuncionLeerConfiguraAlarmas();
             f = crearFuncion(
                 0x43, 0x03,
                 this.variable("Eventos y alarmas", "Configuración Alarmas", "Configuración Alarmas")
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x43, new Correctora.FuncionHandler(this.manejador0x43));
+            this.agregarManejadorFuncion(0x43, new FuncionHandler(this.manejador0x43));
             f = crearFuncion(
                 0x50, 0x03 
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x50, new Correctora.FuncionHandler(this.manejador0x50));
+            this.agregarManejadorFuncion(0x50, new FuncionHandler(this.manejador0x50));
             agregarFuncionLeerVariablesDisplay();
             agregarFuncionEscrituraVariablesDisplay();
             agregarFuncionEscribirTotalizados();
@@ -1990,37 +1988,37 @@ namespace Correctoras.src.core
                 this.variable("Históricos", "Internas", "Diarios_registro_ultimo")
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0xA, new Correctora.FuncionHandler(this.manejador0x0A));
+            this.agregarManejadorFuncion(0xA, new FuncionHandler(this.manejador0x0A));
             f = crearFuncion(
                 0x2A, 0xF2,
                 this.variable("Históricos", "Internas", "Diarios_registro_ultimo")
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x2A, new Correctora.FuncionHandler(this.manejador0x2A));
+            this.agregarManejadorFuncion(0x2A, new FuncionHandler(this.manejador0x2A));
             f = crearFuncion(
                 0x4A, 0x2D2,
                 this.variable("Históricos", "Internas", "Diarios_registro_ultimo")
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x4A, new Correctora.FuncionHandler(this.manejador0x4A));
+            this.agregarManejadorFuncion(0x4A, new FuncionHandler(this.manejador0x4A));
             f = crearFuncion(
                 0xB, 0x3E,
                 this.variable("Históricos", "Internas", "Horarios_registro_ultimo")
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0xB, new Correctora.FuncionHandler(this.manejador0x0B));
+            this.agregarManejadorFuncion(0xB, new FuncionHandler(this.manejador0x0B));
             f = crearFuncion(
                 0x2B, 0xF2,
                 this.variable("Históricos", "Internas", "Horarios_registro_ultimo")
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x2B, new Correctora.FuncionHandler(this.manejador0x2B));
+            this.agregarManejadorFuncion(0x2B, new FuncionHandler(this.manejador0x2B));
             f = crearFuncion(
                 0x4B, 0x2D2,
                 this.variable("Históricos", "Internas", "Horarios_registro_ultimo")
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x4B, new Correctora.FuncionHandler(this.manejador0x4B));
+            this.agregarManejadorFuncion(0x4B, new FuncionHandler(this.manejador0x4B));
         }
 
         /// <summary>
@@ -2040,7 +2038,7 @@ namespace Correctoras.src.core
                 this.variable("Puertos", "Puerto Esclavo", "Activo")
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x0C, new Correctora.FuncionHandler(this.manejador0x0C));        
+            this.agregarManejadorFuncion(0x0C, new FuncionHandler(this.manejador0x0C));        
         }
 
         /// <summary>
@@ -2052,7 +2050,7 @@ namespace Correctoras.src.core
                 0x09, 0x06
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x09, new Correctora.FuncionHandler(this.manejador0x09));        
+            this.agregarManejadorFuncion(0x09, new FuncionHandler(this.manejador0x09));        
         }
 
         /// <summary>
@@ -2065,7 +2063,7 @@ namespace Correctoras.src.core
                 this.variable("Cálculo y Sistema", "Contraseña", "Contraseña")
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x01, new Correctora.FuncionHandler(this.manejador0x01));
+            this.agregarManejadorFuncion(0x01, new FuncionHandler(this.manejador0x01));
         }
 
         /// <summary>
@@ -2077,7 +2075,7 @@ namespace Correctoras.src.core
                 0x42, 0x38
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x42, new Correctora.FuncionHandler(this.manejador0x42));
+            this.agregarManejadorFuncion(0x42, new FuncionHandler(this.manejador0x42));
         }
 
         /// <summary>
@@ -2110,7 +2108,7 @@ namespace Correctoras.src.core
                 this.variable("Composición de gas", "Cromatografía", "Ar")
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x04, new Correctora.FuncionHandler(this.manejador0x04));
+            this.agregarManejadorFuncion(0x04, new FuncionHandler(this.manejador0x04));
         }
 
         /// <summary>
@@ -2122,7 +2120,7 @@ namespace Correctoras.src.core
                 0x05, 0x5A
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x05, new Correctora.FuncionHandler(this.manejador0x05));
+            this.agregarManejadorFuncion(0x05, new FuncionHandler(this.manejador0x05));
         }
 
         /// <summary>
@@ -2157,7 +2155,7 @@ namespace Correctoras.src.core
                 this.variable("Display", "Variables", "Fpv2")
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(82, new Correctora.FuncionHandler(this.manejador0x52));
+            this.agregarManejadorFuncion(82, new FuncionHandler(this.manejador0x52));
         }
 
         /// <summary>
@@ -2169,7 +2167,7 @@ namespace Correctoras.src.core
                 0x06, 0x62
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x06, new Correctora.FuncionHandler(this.manejador0x06));            
+            this.agregarManejadorFuncion(0x06, new FuncionHandler(this.manejador0x06));            
         }
 
         /// <summary>
@@ -2181,7 +2179,7 @@ namespace Correctoras.src.core
                 0x51, 0x19
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x51, new Correctora.FuncionHandler(this.manejador0x51));            
+            this.agregarManejadorFuncion(0x51, new FuncionHandler(this.manejador0x51));            
         }
 
 
@@ -2198,7 +2196,7 @@ namespace Correctoras.src.core
                 this.variable("Actuales", "Totalizados", "Vol. s/corregir mensual")
                 );
             this.agregarFuncion(f);
-            this.agregarManejadorFuncion(0x53, new Correctora.FuncionHandler(this.manejador0x53));            
+            this.agregarManejadorFuncion(0x53, new FuncionHandler(this.manejador0x53));            
         }
 
         /// <summary>

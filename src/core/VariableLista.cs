@@ -17,7 +17,7 @@ namespace Correctoras.src.core
         private int cantidadPaginas;
         public static int NingunaPagina = -1;
 
-        public VariableLista(string nombre, short eventos, short paginas, Grupo padre, string[] columnas)
+        public VariableLista(string nombre, short eventos, short paginas, Grupo padre, params string[] columnas)
             : base(nombre, true, padre, "", null, enums.TipoValidExpresion.Ninguna)
         {
             this.items = new List<object[]>();

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Correctoras.src.core.ControlVariables;
 using Correctoras.src.core.enums;
 using Correctoras.src.core.Unidades;
 using Correctoras.src.core.ModelUCV;

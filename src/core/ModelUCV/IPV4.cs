@@ -1,18 +1,8 @@
 using System;
-using Correctoras.src.core.strings;
-using Correctoras.src.core.ModelUCV.tablesClass;
-using Correctoras.src.core.paramSurcharge;
-using Correctoras.src.core.modbus;
 using Correctoras.src.core;
 using Correctoras.src.core.ModelUCV;
 using System.Windows.Forms;
-using Correctoras.src.core.ficheros;
-using Correctoras.src.core.forms;
-using Correctoras.src.core.interfaz;
-using Correctoras.src.core.eventos;
-using Correctoras.src.core.parser;
 using Correctoras.src.core.enums;
-using Correctoras.src.core.exceptions;
 using System.Xml.XPath;
 
 namespace Correctoras.src.core.ModelUCV

@@ -272,7 +272,7 @@ namespace Correctoras.src.core.ModelUCV
 
         public override bool leerRegistrosHistoricosHorarios(short desde, short hasta)
         {
-            List<byte> list = Secuencia.calcularSecuendia(desde, hasta, this.CantidadRegHistHorarios);
+            List<byte> list = Secuencia.calcularSecuendia(desde, hasta, CantidadRegHistHorarios);
             List<byte> list2 = new List<byte>();
             byte[] buffer = new byte[] { 0x4b, 0x2b, 11 };
             for (int i = 0; i < list.Count; i++)
@@ -448,10 +448,10 @@ namespace Correctoras.src.core.ModelUCV
             TimeSpan span = time.Subtract(fecha);
             int num2 = (span.Days * 0x18) + span.Hours;
             int num3 = num - num2;
-            num3 %= this.CantidadRegHistHorarios;
+            num3 %= CantidadRegHistHorarios;
             if (num3 < 0)
             {
-                num3 = this.CantidadRegHistHorarios + num3;
+                num3 = CantidadRegHistHorarios + num3;
             }
             return num3;
         }
@@ -1238,7 +1238,7 @@ namespace Correctoras.src.core.ModelUCV
         {
             foreach (Facilidad facilidad in base.Facilidades)
             {
-                Grupo[] grupos = facilidad.Grupos;
+                Grupo[] grupos = facilidad.Grupos.ToArray();
                 for (int i = 0; i < grupos.Length; i++)
                 {
                     foreach (Variable variable in grupos[i].Variables)

@@ -6,7 +6,6 @@ namespace Correctoras.src.core.ModelUCV
     using System.Text;
     using Correctoras.src.core.ModelCFI;
     using Correctoras.src.core.ModelUCV.Calib;
-    using Correctoras.src.core.ModelUCV.Parser;
     using Correctoras.src.core.Unidades;
 
     public class UCV_217 : UCV_117_Ver02
@@ -973,7 +972,7 @@ namespace Correctoras.src.core.ModelUCV
             activo.agregarValorPosible((byte)0xff, "Si");
 
             // 0->rs232 "tipo de puerto"
-            VariableSimple vs = this.agregarVarSimple("Telemetría\\Puerto Esclavo\\Tipo de Puerto", true, vParam1: (byte)0x00, vParam2: "Tipo de Puerto");
+            VariableSimple vs = this.agregarVarSimple("Telemetría\\Puerto Esclavo\\Tipo de Puerto", true, valor: (byte)0x00, descripcion: "Tipo de Puerto");
             vs.agregarValorPosible((byte)0, "RS232");
             vs.agregarValorPosible((byte)1, "RS485");
         }
@@ -1014,7 +1013,7 @@ namespace Correctoras.src.core.ModelUCV
         {
             this.agregarVarSimple("Salida Analógica\\Salida 4-20mA\\Cero", true, "m³").Presicion = 2;
             this.agregarVarSimple("Salida Analógica\\Salida 4-20mA\\Spam", true, "m³").Presicion = 2;
-            VariableSimple var = this.agregarVarSimple("Salida Analógica\\Salida 4-20mA\\Variable", true, vParam1: (byte)0);
+            VariableSimple var = this.agregarVarSimple("Salida Analógica\\Salida 4-20mA\\Variable", true, valor: (byte)0);
             var.agregarValorPosible((byte)0, "Deshabilitada");
             var.agregarValorPosible((byte)1, "Caudal Corregido");
             var.agregarValorPosible((byte)2, "Caudal Sin Corregir");
@@ -1906,7 +1905,7 @@ namespace Correctoras.src.core.ModelUCV
             base.reporteAuditComienzo(r);
         }
 
-        protected override void reporteAuditError(src.core.Interfaces.IReporteable.ReporteCodigoError c, Reporte r)
+        protected override void reporteAuditError(ReporteCodigoError c, Reporte r)
         {
             base.reporteAuditError(c, r);
         }

@@ -1,4 +1,3 @@
-using Correctoras.properties.culture;
 
 namespace Correctoras.src.core.enums
 {

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Correctoras.properties.culture;
 using Correctoras.src.core;
 
 namespace Correctoras.src.core.enums
