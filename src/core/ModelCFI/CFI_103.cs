@@ -1325,8 +1325,8 @@ namespace Correctoras.src.core.ModelCFI
             r.cambiarValorVariable("pres_atmos_u", PresionAtmosferica.Unidad);
             r.cambiarValorVariable("pres_base", PresionBase.Dato);
             r.cambiarValorVariable("pres_base_u", PresionBase.Unidad);
-            r.cambiarValorVariable("pres_base", TemperaturaBase.Dato);
-            r.cambiarValorVariable("pres_base_u", TemperaturaBase.Unidad);
+            r.cambiarValorVariable("temp_base", TemperaturaBase.Dato);
+            r.cambiarValorVariable("temp_base_u", TemperaturaBase.Unidad);
 
             r.cambiarValorVariable("fecha", String.Format("{0:dd/MM/yyyy}", fechaHora()));
             r.cambiarValorVariable("hora", String.Format("{0:HH:mm:ss}", fechaHora()));
