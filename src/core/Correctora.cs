@@ -952,7 +952,7 @@ namespace Correctoras.src.core
                     sr = new StreamReader(fs);
                     xmlContent = sr.ReadToEnd();
 
-                    this.CargarXml(xmlContent);
+                    ret = this.CargarXml(xmlContent);
                 }
                 catch (Exception)
                 {
