@@ -742,7 +742,7 @@ namespace Correctoras.src.core.ModelUCV
 
             // CALIB PRESION AUXILIAR
             Grupo gCalibPA = this.obtenerGrupo("Calib. Presión Auxiliar", fac);
-            new Calibracion("Curva calibración", gCalibPA) { Editable = true };
+            new CalibPresAux("Curva calibración", gCalibPA, this.unidadPresionBase) { Editable = true };
         }
 
         protected override void agregarTelemetria()
