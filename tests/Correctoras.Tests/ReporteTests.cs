@@ -45,6 +45,34 @@ namespace Correctoras.Tests
         }
 
         [Fact]
+        public void ReporteAuditableDeLaConfiguracionDeUCV117()
+        {
+            using (Equipo equipo = new Equipo("UCV-117 1.03"))
+            {
+                UCV_117 ucv = new UCV_117(equipo.Puerto, 9600, 8, Parity.None, StopBits.One, false);
+                ucv.conectar(equipo.Puerto);
+                try
+                {
+                    Equipo.Ejecutar(ucv, 1, () => ucv.login(Equipo.Clave));
+                    Equipo.Ejecutar(ucv, 5, () => ucv.leerTodaConfiguracion());
+                    string archivo = Path.GetTempFileName();
+
+                    Reporte r = ucv.reporteAuditable();
+                    r.Salida = new StreamWriter(archivo);
+                    r.imprimible("configuracion", true);
+                    ucv.confeccionarAuditable(r);
+
+                    string texto = File.ReadAllText(archivo);
+                    Assert.Null(r.Salida);
+                    Assert.Contains(ucv.PresionAtmosferica.Dato + " bar", texto);
+                    Assert.Contains("DISPLAY", texto);
+                    Assert.DoesNotContain("EVENTOS", texto);
+                }
+                finally { ucv.desconectar(); }
+            }
+        }
+
+        [Fact]
         public void ConfiguracionGuardadaYCargadaEnXmlYArchivoDeOtroModeloRechazado()
         {
             string archivo = Path.GetTempFileName();
