@@ -31,17 +31,25 @@ namespace Correctoras.Tests
             return (T)f.Controls.Find(nombre, true)[0];
         }
 
-        /// <summary>Muestra el diálogo y, ya abierto, hace lo que haría el usuario.</summary>
+        /// <summary>Muestra el diálogo y, ya abierto, hace lo que haría el usuario; el diálogo debe cerrarse.</summary>
         private static DialogResult mostrar(Form f, Action usuario)
         {
             Exception error = null;
+            bool hecho = false;
             Timer t = new Timer { Interval = 200 };
             t.Tick += delegate
             {
+                if (!hecho)
+                {
+                    hecho = true;
+                    t.Interval = 3000;
+                    try { usuario(); }
+                    catch (Exception ex) { error = ex; }
+                    return;
+                }
                 t.Stop();
-                try { usuario(); }
-                catch (Exception ex) { error = ex; }
-                if (f.Visible) f.Dispose();
+                error = error ?? new InvalidOperationException(f.Name + " no se cerró");
+                f.Dispose();
             };
             t.Start();
             DialogResult r = f.ShowDialog();
@@ -85,15 +93,15 @@ namespace Correctoras.Tests
                 c.desconectar();
 
                 cfg = c.ConfiguracionAlarma;
-                Assert.Equal(1.5f, cfg.Minimo(MagnitudAlarma.Presion), 3);
-                Assert.Equal(45.25f, cfg.Maximo(MagnitudAlarma.Temperatura), 3);
+                Assert.Equal(1.5f, cfg.Minimo(MagnitudAlarma.Presion));
+                Assert.Equal(45.25f, cfg.Maximo(MagnitudAlarma.Temperatura));
                 Assert.Equal("NC", cfg.ObtenerUnidad(MagnitudAlarma.EntradaDI));
                 Assert.Equal("Activa", cfg.ActivacionDO(MagnitudAlarma.Qstd));
             }
         }
 
         [Fact]
-        public void AceptarSinEditarNoCambiaNadaYUnNumeroInvalidoNoCierra()
+        public void AceptarSinEditarNoMarcaCambios()
         {
             UCV_117_Ver02 c = new UCV_117_Ver02("COM1", 9600, 8, Parity.None, StopBits.One, true);
             ConfiguracionAlarma cfg = c.ConfiguracionAlarma;
@@ -136,7 +144,7 @@ namespace Correctoras.Tests
                     metano.Dato = 0f;
                     Equipo.Ejecutar(c, 5, () => c.leerCromatografia());
 
-                    Assert.Equal(100f, c.noNormalizado(), 2);
+                    Assert.Equal(100.0, c.noNormalizado(), 2);
                     for (int i = 0; i < antes.Length; i++)
                     {
                         VariableSimple v = (VariableSimple)croma.Variables[i];

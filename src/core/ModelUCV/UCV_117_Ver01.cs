@@ -169,6 +169,15 @@ namespace Correctoras.src.core.ModelUCV
         }
 
         /// <summary>
+        /// Agrega los actuales instantáneos con la presión auxiliar.
+        /// </summary>
+        protected override void agregarActualesInstantaneos()
+        {
+            base.agregarActualesInstantaneos();
+            base.agregarVarSimple("Actuales\\Instantáneos\\Presión auxiliar", false, "bar").Presicion = 2;
+        }
+
+        /// <summary>
         /// Agrega las variables de la presión auxiliar: cero y span, curva de calibración y valor instantáneo.
         /// </summary>
         protected virtual void agregarPresionAux()

@@ -1224,7 +1224,7 @@ namespace Correctoras.src.core.ModelUCV
                 this.configUnidades();
             }
             this.ejecutarFuncion(3, TipoValidTrama.LRC);
-            this.ejecutarFuncion(0x1f, TipoValidTrama.LRC);
+            this.leerCeroSpanPressAux(TipoValidTrama.LRC);
             this.ejecutarFuncion(6, TipoValidTrama.LRC);
             this.ejecutarFuncion(0x11, TipoValidTrama.LRC);
             this.ejecutarFuncion(0x13, TipoValidTrama.LRC);

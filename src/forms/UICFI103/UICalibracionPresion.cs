@@ -1,15 +1,10 @@
 using System.Windows.Forms;
 using System.Resources;
 
-using Correctoras.isha.forms.UserConf;
 
 using Correctoras.src.core;
-using Correctoras.src.core.Comm;
 using Correctoras.src.core.ModelCFI;
 using Correctoras.src.forms;
-using Correctoras.src.forms.UC;
-using Correctoras.src.resources;
-using Correctoras.src.resources.Debug;
 
 namespace Correctoras.src.forms.UICFI103
 {

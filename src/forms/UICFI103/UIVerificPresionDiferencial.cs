@@ -1,10 +1,7 @@
 using System.Windows.Forms;
 using System.Resources;
 
-using Correctoras.isha.forms.UserConf;
 
-using Correctoras.src.forms.UC;
-using Correctoras.src.resources;
 
 namespace Correctoras.src.forms.UICFI103
 {

@@ -3,7 +3,7 @@ using Correctoras.src.core.ModelCFI;
 
 namespace Correctoras.src.forms.UICFI117
 {
-    class UIVerificPresion : Correctoras.src.forms.UICFI117.UIVerifCalib
+    class UIVerificPresion : UIVerifCalib
     {
         private System.ComponentModel.IContainer components;
 

@@ -9,7 +9,6 @@ using Correctoras.src.core.ModelUCV.Alarmas;
 using Correctoras.src.core.enums;
 using Correctoras.src.forms.UIUCV;
 using Correctoras.src.forms.UIUCV.Tests;
-using Correctoras.src.forms.Graficadoras;
 using Correctoras.Properties;
 
 namespace Correctoras.src.forms.UIUCV
@@ -17,7 +16,6 @@ namespace Correctoras.src.forms.UIUCV
     public class UIUCV_117_Ver02 : UIUCV_117_Ver01
     {
         protected ToolStripMenuItem menuPruebaHistoricos;
-        protected ToolStripMenuItem menuPresionAuxCongelada;
         private System.ComponentModel.IContainer components;
 
         public UIUCV_117_Ver02()
