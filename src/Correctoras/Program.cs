@@ -36,6 +36,8 @@ namespace Correctoras {
                 mainForm = new UICVT_117(selectPort.Puerto, selectPort.Password, selectPort.TrabajarSinConexion);
             } else if (equipo.Equals("UCV-217") && firmware.Equals("1.00")) {
                 mainForm = new UIUCV_217(selectPort.Puerto, selectPort.Password, selectPort.TrabajarSinConexion);
+            } else if (equipo.Equals("CFI-103") && firmware.Equals("2.5")) {
+                mainForm = new src.forms.UICFI103.UICFI_103(selectPort.Puerto, selectPort.Password, selectPort.TrabajarSinConexion);
             }
 
             if (mainForm != null) {
@@ -64,6 +66,9 @@ namespace Correctoras {
             selectPort.agregarEquipo("UCV-117", "1.05");
             selectPort.agregarEquipo("UCV-117", "2.00");
             selectPort.agregarEquipo("CFI-117", "3.1");
+            selectPort.agregarEquipo("CVT-117", "1.00");
+            selectPort.agregarEquipo("UCV-217", "1.00");
+            selectPort.agregarEquipo("CFI-103", "2.5");
             selectPort.EquipoDefault = "CFI-103";
             selectPort.FirmwareDefault = "2.5";
 
