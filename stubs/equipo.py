@@ -3,8 +3,8 @@
 
 Stands in for the UCV-117 (firmware 1.03, 1.05, 2.00), CFI-117 3.1, CVT-117 1.00, UCV-217 1.00
 and CFI-103 2.5 correctors. It answers the protocol of the program's models (src/core/UCV_117.cs,
-ModelUCV/*, ModelCFI/*; summary in /work/shared/protocol.md) on the device end of the socat pty
-pair that stubs/equipo.sh starts. Python 3 standard library only.
+src/core/ModelUCV/*, src/core/ModelCFI/*) on the device end of the socat pty pair that
+stubs/equipo.sh starts. Python 3 standard library only.
 
     equipo.py MODEL DEVICE     serve MODEL on the pty DEVICE (until killed)
     equipo.py MODEL            check the model name

@@ -2,7 +2,7 @@
 # Stand-in for a corrector plugged into a serial port: starts a socat pty pair whose program end
 # is linked as PORT (default /dev/ttyUSB0, or $EQUIPO_PUERTO) so that the start dialog lists it,
 # and runs the device stand-in stubs/equipo.py for MODEL on the other end. Builds the LD_PRELOAD
-# shim stubs/ptyshim.c when missing (Mono cannot open a pty without it, protocol.md §4.1).
+# shim stubs/ptyshim.c when missing (Mono's SerialPort cannot open a pty without it).
 #
 #   equipo.sh start MODEL [PORT]   start socat + stand-in, print the LD_PRELOAD to run mono with
 #   equipo.sh stop [PORT]          stop both

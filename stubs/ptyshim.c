@@ -1,5 +1,5 @@
 /*
- * Stand-in for the modem-control lines of a real serial port (LD_PRELOAD shim, protocol.md §4.1).
+ * Stand-in for the modem-control lines of a real serial port (LD_PRELOAD shim).
  *
  * Mono's SerialPort sets DTR/RTS when it opens a port; on a pty (socat pair of stubs/equipo.sh)
  * the TIOCMGET/TIOCMSET/TIOCMBIS/TIOCMBIC ioctls fail with ENOTTY and Open() throws. This shim
