@@ -46,6 +46,14 @@ namespace Correctoras.Properties
             get { return Texto("Configuraciones.UCV117_Ver02.xml"); }
         }
 
+        /// <summary>
+        /// Configuración por defecto del UCV-217 firmware 1.00 (trabajo sin conexión).
+        /// </summary>
+        internal static String UCV217
+        {
+            get { return Texto("Configuraciones.UCV217.xml"); }
+        }
+
         // Iconos del árbol de las ventanas principales (imágenes en blanco de 16x16).
         internal static Bitmap icoPresionTemperatura { get { return Icono(); } }
         internal static Bitmap icoPresionDiferencial { get { return Icono(); } }

@@ -47,6 +47,7 @@ namespace Correctoras.src.forms
 
         private void btnCancelar_Click(object sender, EventArgs e)
         {
+            cerrarOk = true;
             DialogResult = DialogResult.Cancel;
             Close();
         }

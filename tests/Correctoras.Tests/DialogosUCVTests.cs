@@ -18,12 +18,58 @@ namespace Correctoras.Tests
     /// </summary>
     public class DialogosUCVTests
     {
-        private static UCV_117_Ver02 conectar(Equipo e)
+        /// <summary>Abre la ventana 2.00 como Program.cs, espera que lea la configuración, corre la prueba y la cierra.</summary>
+        private static void conVentana(Action<UIUCV_117_Ver02, UCV_117_Ver02> prueba)
         {
-            UCV_117_Ver02 c = new UCV_117_Ver02(e.Puerto, 9600, 8, Parity.None, StopBits.One, false, TipoValidTrama.LRC);
-            c.conectar(e.Puerto);
-            Equipo.Ejecutar(c, 1, () => c.login(Equipo.Clave));
-            return c;
+            using (Equipo equipo = new Equipo("UCV-117 2.00"))
+            {
+                UIUCV_117_Ver02 w = new UIUCV_117_Ver02(equipo.Puerto, Equipo.Clave, false);
+                try
+                {
+                    w.Show();
+                    Assert.True(esperar(w, () => ((VariableSimple)w.Modelo.cromatografia().variable("Metano")).Dato != null),
+                        "la ventana no leyó la configuración");
+                    prueba(w, (UCV_117_Ver02)w.Modelo);
+                }
+                finally
+                {
+                    w.Close();
+                    w.Dispose();
+                    w.Modelo.desconectar();
+                }
+            }
+        }
+
+        private static bool esperar(UICorrectora w, Func<bool> condicion)
+        {
+            return Equipo.Esperar(() =>
+            {
+                Application.DoEvents();
+                return w.Modelo.HayUsuarioLogueado && !w.Modelo.Ocupada && condicion();
+            }, 20000);
+        }
+
+        /// <summary>Pulsa el ítem del menú contextual del grupo en el árbol y espera que la ventana quede libre.</summary>
+        private static void menu(UICorrectora w, Grupo g, string texto)
+        {
+            TreeNode n = w.nodoArbol(g.Facil).Nodes.Cast<TreeNode>().First(t => t.Tag == g);
+            n.ContextMenu.MenuItems.Cast<MenuItem>().First(m => m.Text == texto).PerformClick();
+            Assert.True(esperar(w, () => true), texto + " no terminó");
+        }
+
+        /// <summary>Cuando se abra el diálogo del tipo T (que cumpla cual), hace sobre él lo que haría el usuario (una vez).</summary>
+        private static void alAbrirse<T>(Action<T> usuario, Func<T, bool> cual = null) where T : Form
+        {
+            Timer t = new Timer { Interval = 100 };
+            t.Tick += delegate
+            {
+                T f = Application.OpenForms.OfType<T>().FirstOrDefault(cual ?? (x => true));
+                if (f == null) return;
+                t.Stop();
+                t.Dispose();
+                usuario(f);
+            };
+            t.Start();
         }
 
         private static T control<T>(Form f, string nombre) where T : Control
@@ -49,6 +95,8 @@ namespace Correctoras.Tests
                 }
                 t.Stop();
                 error = error ?? new InvalidOperationException(f.Name + " no se cerró");
+                foreach (Form otro in Application.OpenForms.Cast<Form>().Where(o => o != f).ToList())
+                    otro.Close();                                       // un mensaje que quedó abierto
                 f.Dispose();
             };
             t.Start();
@@ -65,39 +113,36 @@ namespace Correctoras.Tests
         }
 
         [Fact]
-        public void LimitesDeAlarmaEditadosSeEscribenYSeLeenDelEquipo()
+        public void LimitesDeAlarmaEditadosSeEnvianYSeLeenDelEquipo()
         {
-            using (Equipo e = new Equipo("UCV-117 2.00"))
+            conVentana((w, c) =>
             {
-                UCV_117_Ver02 c = conectar(e);
-                Equipo.Ejecutar(c, 0x42, () => c.leerConfiguracionAlarmas());
                 ConfiguracionAlarma cfg = c.ConfiguracionAlarma;
-
-                UIConfiguracionAlarma frm = new UIConfiguracionAlarma(cfg);
-                DialogResult r = mostrar(frm, () =>
+                bool aceptado = false;
+                alAbrirse<UIConfiguracionAlarma>(f =>
                 {
-                    DataGridView g = control<DataGridView>(frm, "gridAlarmas");
+                    DataGridView g = control<DataGridView>(f, "gridAlarmas");
                     g.Rows[(int)MagnitudAlarma.Presion].Cells[1].Value = "1,5";
                     g.Rows[(int)MagnitudAlarma.Temperatura].Cells[2].Value = "45.25";
                     g.Rows[(int)MagnitudAlarma.EntradaDI].Cells[4].Value = "NC";
                     g.Rows[(int)MagnitudAlarma.Qstd].Cells[5].Value = "Activa";
-                    control<Button>(frm, "btnAceptar").PerformClick();
+                    control<Button>(f, "btnAceptar").PerformClick();
+                    aceptado = f.HuboCambios;
                 });
-                Assert.Equal(DialogResult.OK, r);
-                Assert.True(frm.HuboCambios);
+                menu(w, cfg.Grupo, "Editar");
+                Assert.True(aceptado);
                 Assert.True(cfg.modificada());
 
-                Equipo.Ejecutar(c, cfg.Grupo.FuncionEscritura);
+                menu(w, cfg.Grupo, "Enviar");
                 cfg.CambiarMinimo(MagnitudAlarma.Presion, -1f);
-                Equipo.Ejecutar(c, 0x42, () => c.leerConfiguracionAlarmas());
-                c.desconectar();
+                menu(w, cfg.Grupo, "Descargar");
 
                 cfg = c.ConfiguracionAlarma;
                 Assert.Equal(1.5f, cfg.Minimo(MagnitudAlarma.Presion));
                 Assert.Equal(45.25f, cfg.Maximo(MagnitudAlarma.Temperatura));
                 Assert.Equal("NC", cfg.ObtenerUnidad(MagnitudAlarma.EntradaDI));
                 Assert.Equal("Activa", cfg.ActivacionDO(MagnitudAlarma.Qstd));
-            }
+            });
         }
 
         [Fact]
@@ -119,11 +164,9 @@ namespace Correctoras.Tests
         [Fact]
         public void CromatografiaQueNoSuma100SeNormalizaDeAmbasFormasAntesDeEnviarse()
         {
-            using (Equipo e = new Equipo("UCV-117 2.00"))
+            conVentana((w, c) =>
             {
-                UCV_117_Ver02 c = conectar(e);
-                Equipo.Ejecutar(c, 3);
-                Equipo.Ejecutar(c, 5, () => c.leerCromatografia());
+                c.variableSimple("Cálculo y Sistema", "Calculo Fpv", "Método de Cálculo Fpv").Dato = (byte)0xFF;   // AGA8
                 Grupo croma = c.cromatografia();
                 VariableSimple metano = (VariableSimple)croma.variable("Metano");
                 VariableSimple etano = (VariableSimple)croma.variable("Etano");
@@ -133,16 +176,17 @@ namespace Correctoras.Tests
                     etano.Dato = (float)etano.Dato + 2f;                    // suma 102 %
                     float[] antes = croma.Variables.Select(v => (float)((VariableSimple)v).Dato).ToArray();
                     float suma = c.noNormalizado();
-                    Assert.False(c.estaNormalizadaCroma(suma));
+                    DialogResult r = DialogResult.None;
+                    alAbrirse<UICromaNorm>(f =>
+                    {
+                        control<Button>(f, boton).PerformClick();
+                        r = f.DialogResult;
+                    });
+                    menu(w, croma, "Enviar");
+                    Assert.Equal(DialogResult.OK, r);
 
-                    UICromaNorm frm = normalizacion(c);
-                    Assert.Equal(DialogResult.OK, mostrar(frm, () => control<Button>(frm, boton).PerformClick()));
-                    string error;
-                    Assert.True(c.puedeEscribirCromatografia(out error), error);
-
-                    Equipo.Ejecutar(c, 4, () => c.escribirCromatografia());
                     metano.Dato = 0f;
-                    Equipo.Ejecutar(c, 5, () => c.leerCromatografia());
+                    menu(w, croma, "Descargar");
 
                     Assert.Equal(100.0, c.noNormalizado(), 2);
                     for (int i = 0; i < antes.Length; i++)
@@ -151,23 +195,31 @@ namespace Correctoras.Tests
                         float esperado = v.Nombre == "SPRG" ? antes[i]
                             : boton == "btnForzarNorm" ? antes[i] * 100f / suma
                             : v == metano ? antes[i] + 100f - suma : antes[i];
-                        Assert.True(Math.Abs(esperado - (float)v.Dato) < 0.0005f, v.Nombre + ": " + v.Dato + " <> " + esperado);
+                        Assert.True(Math.Abs(esperado - (float)v.Dato) < 0.0005f, boton + ", " + v.Nombre + ": " + v.Dato + " <> " + esperado);
                     }
                 }
-                c.desconectar();
-            }
+            });
         }
 
         [Fact]
-        public void CancelarLaNormalizacionDevuelveCancelYNoTocaLaCromatografia()
+        public void NormalizacionImposibleOCanceladaNoDevuelveOkNiCambiaLaCromatografia()
         {
             UCV_117_Ver02 c = new UCV_117_Ver02("COM1", 9600, 8, Parity.None, StopBits.One, true);
             foreach (VariableSimple v in c.cromatografia().Variables) v.Dato = 0f;
-            ((VariableSimple)c.cromatografia().variable("Metano")).Dato = 90f;
+            ((VariableSimple)c.cromatografia().variable("Metano")).Dato = 10f;
+            ((VariableSimple)c.cromatografia().variable("Etano")).Dato = 110f;      // por metano quedaría en -10 %
 
             UICromaNorm frm = normalizacion(c);
-            Assert.Equal(DialogResult.Cancel, mostrar(frm, () => control<Button>(frm, "btnCancelar").PerformClick()));
-            Assert.Equal(90f, c.noNormalizado());
+            Assert.Equal(DialogResult.Cancel, mostrar(frm, () =>
+            {
+                alAbrirse<Form>(f => f.Close(), f => f != frm);         // el mensaje de error
+                control<Button>(frm, "btnNormalMet").PerformClick();
+                frm.Close();                                            // la cruz de la ventana
+                Assert.True(frm.Visible);
+                Assert.NotEqual(DialogResult.OK, frm.DialogResult);
+                control<Button>(frm, "btnCancelar").PerformClick();
+            }));
+            Assert.Equal(120f, c.noNormalizado());
         }
     }
 }

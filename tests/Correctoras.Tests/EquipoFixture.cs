@@ -14,7 +14,7 @@ namespace Correctoras.Tests
     public sealed class Equipo : IDisposable
     {
         public const string Clave = "12345678";
-        private static int siguiente = 40;
+        private static int siguiente = Process.GetCurrentProcess().Id % 10000 * 100;
 
         public static readonly string Raiz = buscarRaiz();
         public string Puerto { get; private set; }

@@ -11,7 +11,7 @@ using Correctoras.src.core.enums;
 
 namespace Correctoras.src.core.ModelCFI
 {
-    public class CFI_117 : Correctora
+    public class CFI_117 : Correctora, ICorrectoraAuditable
     {
         public const int CantidadRegHistDiarios = 35;
         public const int CantidadRegHistHorarios = 840;

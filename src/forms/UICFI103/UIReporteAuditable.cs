@@ -34,7 +34,7 @@ namespace Correctoras.src.forms.UICFI103
         #endregion
         #region Propiedades de instancia
 
-        CFI_103 correctora;
+        ICorrectoraAuditable correctora;
         Estado estado;
 
         List<Tarea> tareas;
@@ -49,7 +49,7 @@ namespace Correctoras.src.forms.UICFI103
         Reporte auditable;
         #endregion
         #region Constructor y propiedades publicas
-        public UIReporteAuditable(CFI_103 c)
+        public UIReporteAuditable(ICorrectoraAuditable c)
         {
             correctora = c;
             InitializeComponent();
@@ -82,9 +82,12 @@ namespace Correctoras.src.forms.UICFI103
             paginaEvento = 0;
 
             auditable = null;
+
+            // sólo el CFI-103 guarda históricos de cromatografía
+            grpCroma.Visible = cromaDiarioCheck.Checked = cromaHorarioCheck.Checked = c is CFI_103;
         }
         
-        public CFI_103 Correctora
+        public ICorrectoraAuditable Correctora
         {
             get 
             {
@@ -163,10 +166,10 @@ namespace Correctoras.src.forms.UICFI103
                     correctora.leerRegistrosHistoricosDiarios((short)nupDiariosDesde.Value, (short)nupDiariosHasta.Value);
                     break;
                 case Tarea.DescargarCromaHorarios:
-                    correctora.leerRegistrosCromaHorarios((short) nupHorariosCromaDesde.Value, (short) nupHorariosCromaHasta.Value);
+                    ((CFI_103)correctora).leerRegistrosCromaHorarios((short) nupHorariosCromaDesde.Value, (short) nupHorariosCromaHasta.Value);
                     break;
                 case Tarea.DescargarCromaDiarios:
-                    correctora.leerRegistrosCromaDiarios((short) nupDiariosCromaDesde.Value, (short) nupDiariosCromaHasta.Value);
+                    ((CFI_103)correctora).leerRegistrosCromaDiarios((short) nupDiariosCromaDesde.Value, (short) nupDiariosCromaHasta.Value);
                     break;
                 case Tarea.DescargarEventos:
                     correctora.leerEventos(paginaEvento);

@@ -37,6 +37,11 @@ namespace Correctoras.src.forms.UICFI117
             this.mensajes("salida digital de volumen no corregido", 49, 55);
         }
 
+        protected override void crearMenuReportes()
+        {
+            this.menuReportes.DropDownItems.Add("Reporte auditable...", null, (s, e) => new UICFI103.UIReporteAuditable((CFI_117)this.Modelo).ShowDialog(this));
+        }
+
         protected override void crearMagnitudes()
         {
             CFI_117 c = (CFI_117)this.Modelo;

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 
 using Correctoras.src.core;
 using Correctoras.src.core.ModelUCV;
+using Correctoras.Properties;
 
 namespace Correctoras.src.forms.UIUCV
 {
@@ -23,6 +24,12 @@ namespace Correctoras.src.forms.UIUCV
             this.Modelo = new UCV_217("COM1", 9600, 8, Parity.None, StopBits.One, trabajarSinConexion);
             Correctora.appDirectory();
             this.crearHandlers();
+        }
+
+        public override void cargarConfiguracionInicial()
+        {
+            this.Modelo.CargarXml(Resources.UCV217);
+            this.Modelo.forzarSincronizacion();
         }
 
         protected override void crearMenuPruebaHistoricos()

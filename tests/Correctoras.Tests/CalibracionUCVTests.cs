@@ -1,0 +1,201 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Correctoras.src.core;
+using Correctoras.src.forms.UIUCV;
+using Xunit;
+
+namespace Correctoras.Tests
+{
+    /// <summary>
+    /// Calibración y verificación de la presión congelada desde la ventana UCV-117 2.00 (menú Calibración).
+    /// </summary>
+    public class CalibracionUCVTests
+    {
+        /// <summary>
+        /// Muestra la ventana en un hilo propio y corre los pasos de a uno, cada 200 ms, hasta que cada uno devuelve true.
+        /// </summary>
+        private static void mostrar(string puerto, params Func<UIUCV_117_Ver02, bool>[] pasos)
+        {
+            Exception error = null;
+            int hechos = 0;
+            Thread hilo = new Thread(() =>
+            {
+                UIUCV_117_Ver02 w = new UIUCV_117_Ver02(puerto, Equipo.Clave, false);
+                Stopwatch reloj = Stopwatch.StartNew();
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    try
+                    {
+                        if (hechos < pasos.Length && pasos[hechos](w)) hechos++;
+                    }
+                    catch (Exception ex) { error = ex; }
+                    if (hechos == pasos.Length || error != null || reloj.ElapsedMilliseconds > 60000)
+                    {
+                        timer.Stop();
+                        for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
+                            if (Application.OpenForms[i] != w) Application.OpenForms[i].Dispose();
+                        w.Close(true);
+                    }
+                };
+                timer.Start();
+                try { w.ShowDialog(); }
+                finally { w.Modelo.desconectar(); }
+            });
+            hilo.SetApartmentState(ApartmentState.STA);
+            hilo.Start();
+            Assert.True(hilo.Join(90000), "la ventana no se cerró");
+            if (error != null) throw new Exception("paso " + hechos, error);
+            Assert.True(hechos == pasos.Length, "tiempo agotado en el paso " + hechos);
+        }
+
+        private static bool libre(UIUCV_117_Ver02 w)
+        {
+            return w.Modelo.HayUsuarioLogueado && !w.Modelo.Ocupada;
+        }
+
+        /// <summary>Ítem habilitado del menú con ese texto, pulsado después de volver (abre un diálogo modal).</summary>
+        private static bool pulsar(UIUCV_117_Ver02 w, string texto)
+        {
+            ToolStripMenuItem mi = w.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>())
+                .SelectMany(m => new[] { m }.Concat(m.DropDownItems.OfType<ToolStripMenuItem>())).FirstOrDefault(m => m.Text.Replace("&", "") == texto);
+            if (mi == null || !mi.Enabled) return false;
+            w.BeginInvoke(new MethodInvoker(mi.PerformClick));
+            return true;
+        }
+
+        private static Form dialogo(Func<Form, bool> condicion)
+        {
+            return Application.OpenForms.Cast<Form>().FirstOrDefault(condicion);
+        }
+
+        private static T control<T>(Control padre, string texto = null) where T : Control
+        {
+            foreach (Control c in padre.Controls)
+            {
+                if (c is T && (texto == null || c.Text == texto)) return (T)c;
+                T h = control<T>(c, texto);
+                if (h != null) return h;
+            }
+            return null;
+        }
+
+        private static bool presionCongelada(UIUCV_117_Ver02 w, string menu)
+        {
+            UCV_117 c = (UCV_117)w.Modelo;
+            if (!libre(w) || c.CalibracionPresion.Items.Count != 5) return false;
+            return pulsar(w, c.PresionCongelada ? menu : "Congelar Presión");
+        }
+
+        [Fact]
+        public void CurvaDePresionCongeladaEscritaYLeidaDeVuelta()
+        {
+            float[] patrones = { 0.25f, 3f, 5.5f, 8f, 11.75f };
+            ushort adc = 0;
+            Calibracion leida = null;
+            using (Equipo equipo = new Equipo("UCV-117 2.00"))
+                mostrar(equipo.Puerto,
+                    w => presionCongelada(w, "Iniciar calibración"),
+                    w => ((UCV_117)w.Modelo).PresionCongelada && presionCongelada(w, "Iniciar calibración"),
+                    w =>
+                    {
+                        Form d = dialogo(f => f.Text == "Calibración de presión...");
+                        if (d == null || control<Label>(d, "-----") != null) return false;     // aún sin lectura del ADC
+                        Button asignar = control<Button>(d, "Asignar al punto");
+                        ListView puntos = control<ListView>(d);
+                        adc = ((UCV_117)w.Modelo).PresionAD;
+                        for (int i = 0; i < patrones.Length; i++)
+                        {
+                            puntos.Items[i].Selected = true;
+                            control<TextBox>(d).Text = patrones[i].ToString(CultureInfo.InvariantCulture);
+                            asignar.PerformClick();
+                        }
+                        control<Button>(d, "Escribir calibración").PerformClick();
+                        return true;
+                    },
+                    w =>
+                    {
+                        Form d = dialogo(f => f.Text == "Calibración de presión...");
+                        if (control<Label>(d, "Calibración escrita.") == null) return false;
+                        control<Button>(d, "Cerrar").PerformClick();
+                        leida = ((UCV_117)w.Modelo).CalibracionPresion;
+                        for (int i = 0; i < patrones.Length; i++) leida.setValor(i, -1f);
+                        ((UCV_117)w.Modelo).leerCalibPresion();
+                        return true;
+                    },
+                    w => libre(w) && leida.valor(0) != -1f);
+            for (int i = 0; i < patrones.Length; i++)
+            {
+                Assert.Equal(patrones[i], leida.valor(i));
+                Assert.Equal(adc, leida.adc(i));
+            }
+        }
+
+        [Fact]
+        public void VerificacionConDosPatronesGeneraElReporteConSusFilasYErrores()
+        {
+            string archivo = Path.Combine(Path.GetTempPath(), "verificacion-" + Guid.NewGuid().ToString("N") + ".txt");
+            float[] patrones = { 2f, 8f };
+            float medido = float.NaN, rango = float.NaN;
+            Form d = null;
+            Func<int, bool> verificar = i =>
+            {
+                if (control<ListView>(d).Items.Count != i) return false;
+                control<TextBox>(d).Text = patrones[i].ToString(CultureInfo.InvariantCulture);
+                control<Button>(d, "Verificar").PerformClick();
+                return true;
+            };
+            using (Equipo equipo = new Equipo("UCV-117 2.00"))
+                mostrar(equipo.Puerto,
+                    w => presionCongelada(w, "Verificar calibración"),
+                    w => ((UCV_117)w.Modelo).PresionCongelada && presionCongelada(w, "Verificar calibración"),
+                    w => (d = dialogo(f => f.Text == "Verificación de presión...")) != null && !w.Modelo.Ocupada && verificar(0),
+                    w => !w.Modelo.Ocupada && verificar(1),
+                    w =>
+                    {
+                        if (control<ListView>(d).Items.Count != patrones.Length) return false;
+                        UCV_117 c = (UCV_117)w.Modelo;
+                        medido = c.PresionValor;
+                        rango = c.CalibracionPresion.valor(4);
+                        Button generar = control<Button>(d, "Generar Reporte");
+                        d.BeginInvoke(new MethodInvoker(generar.PerformClick));
+                        return true;
+                    },
+                    w =>
+                    {
+                        Form guardar = dialogo(f => f.Text.StartsWith("Guardar reporte"));
+                        if (guardar == null) return false;
+                        control<ComboBox>(guardar, "").Text = archivo;
+                        control<Button>(guardar, "Save").PerformClick();
+                        return true;
+                    },
+                    w =>
+                    {
+                        Form mensaje = dialogo(f => f.GetType().Name == "MessageBoxForm");
+                        if (mensaje == null) return false;
+                        mensaje.Close();
+                        return true;
+                    },
+                    w =>
+                    {
+                        control<Button>(d, "Cerrar").PerformClick();
+                        return true;
+                    });
+            string[] lineas = File.ReadAllLines(archivo);
+            File.Delete(archivo);
+            foreach (float patron in patrones)
+            {
+                float[] fila = lineas.Select(l => l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                    .Where(p => p.Length == 3 && p[0] == patron.ToString("0.0000", CultureInfo.InvariantCulture))
+                    .Select(p => p.Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray()).Single();
+                Assert.Equal((double)medido, fila[1], 3);
+                Assert.Equal((double)((medido - patron) / rango * 100f), fila[2], 3);
+            }
+        }
+    }
+}

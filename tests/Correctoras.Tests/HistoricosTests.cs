@@ -1,0 +1,155 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Correctoras.src.core;
+using Correctoras.src.core.ModelUCV;
+using Correctoras.src.forms.UIUCV;
+using Xunit;
+
+namespace Correctoras.Tests
+{
+    /// <summary>
+    /// Descarga de históricos diarios y horarios desde la ventana 2.00: "Descargar" en el árbol abre
+    /// UIHistDiariosVer02 / UIHistHorariosVer02, que luego muestra la descarga (fn 74/42/10, 75/43/11).
+    /// </summary>
+    public class HistoricosTests
+    {
+        /// <summary>Ventana 2.00 conectada al equipo simulado, con los punteros y la fecha del último registro leídos.</summary>
+        private static UIUCV_117_Ver02 ventana(Equipo e)
+        {
+            UIUCV_117_Ver02 v = new UIUCV_117_Ver02(e.Puerto, Equipo.Clave, false);
+            UCV_117_Ver02 c = (UCV_117_Ver02)v.Modelo;
+            Assert.True(Equipo.Esperar(() =>
+            {
+                Application.DoEvents();
+                return c.HayUsuarioLogueado && !c.Ocupada
+                    && c.variableSimple("Históricos", "Internas", "UltimosDiarios_Puntero_FechaHora").Dato != null
+                    && c.variableSimple("Históricos", "Internas", "UltimosHorarios_Puntero_FechaHora").Dato != null;
+            }, 30000));
+            return v;
+        }
+
+        private static Button boton(Form f, string texto)
+        {
+            return f.Controls.OfType<Button>().First(b => b.Text == texto);
+        }
+
+        /// <summary>
+        /// "Descargar" en Históricos/grupo; en el diálogo hace la elección del usuario y, ya en la descarga, lo de "durante".
+        /// Cuando la correctora termina la descarga, cierra el diálogo y devuelve lo que mostraba.
+        /// </summary>
+        private static string descargar(UIUCV_117_Ver02 v, string grupo, Action<UIHistDiariosVer02> eleccion,
+            Action<UIHistDiariosVer02> durante = null)
+        {
+            UCV_117_Ver02 c = (UCV_117_Ver02)v.Modelo;
+            UIHistDiariosVer02 dialogo = null;
+            Exception error = null;
+            bool fin = false;
+            Correctora.EventoDeHistorico alTerminar = () => fin = true;
+            c.OnFinDescargaHistorico += alTerminar;
+            Timer reloj = new Timer { Interval = 100 };
+            reloj.Tick += delegate
+            {
+                UIHistDiariosVer02 f = Application.OpenForms.OfType<UIHistDiariosVer02>().FirstOrDefault(x => x.Visible && !x.IsDisposed);
+                try
+                {
+                    if (f == null) return;
+                    if (f.Modal && dialogo != null)
+                        f.Close(); // la elección no cerró el diálogo
+                    else if (f.Modal)
+                        eleccion(dialogo = f);
+                    else if (durante != null && c.estoyDescargandoHistoricos())
+                    {
+                        durante(f);
+                        durante = null;
+                    }
+                }
+                catch (Exception ex) { error = error ?? ex; }
+            };
+            reloj.Start();
+            TreeNode historicos = v.raizArbol().Nodes.Cast<TreeNode>().First(n => n.Text == "Históricos");
+            TreeNode nodo = historicos.Nodes.Cast<TreeNode>().First(n => n.Text == grupo);
+            nodo.ContextMenu.MenuItems.Cast<MenuItem>().First(m => m.Text == "Descargar").PerformClick();
+            bool termino = Equipo.Esperar(() => { Application.DoEvents(); return fin; }, 60000);
+            Equipo.Esperar(() => { Application.DoEvents(); return false; }, 500);
+            reloj.Dispose();
+            c.OnFinDescargaHistorico -= alTerminar;
+            if (error != null) throw error;
+            Assert.True(termino);
+            string textos = string.Join("\n", dialogo.Controls.OfType<Label>().Select(l => l.Text));
+            dialogo.Close();
+            return textos;
+        }
+
+        [Fact]
+        public void DescargaDiariaPorFechasTraeSoloLosDiasElegidos()
+        {
+            using (Equipo e = new Equipo("UCV-117 2.00"))
+            {
+                UIUCV_117_Ver02 v = ventana(e);
+                UCV_117_Ver02 c = (UCV_117_Ver02)v.Modelo;
+                try
+                {
+                    DateTime ultimo = c.FechaRegistroUltimoPunteroDiarioGrabado.Date;
+                    string dialogo = descargar(v, "Diarios", f =>
+                    {
+                        f.Desde = ultimo.AddDays(-3);
+                        f.Hasta = ultimo.AddDays(-1);
+                        boton(f, "Aceptar").PerformClick();
+                    });
+
+                    Assert.Equal(new[] { ultimo.AddDays(-1), ultimo.AddDays(-2), ultimo.AddDays(-3) },
+                        c.HistoricoDiarios.Items.Select(r => Convert.ToDateTime(r[1]).Date));
+                    Assert.Contains("Descarga finalizada", dialogo);
+                }
+                finally { c.desconectar(); v.Dispose(); }
+            }
+        }
+
+        [Fact]
+        public void DescargaHorariaPorFechasTraeSoloLasHorasElegidas()
+        {
+            using (Equipo e = new Equipo("UCV-117 2.00"))
+            {
+                UIUCV_117_Ver02 v = ventana(e);
+                UCV_117_Ver02 c = (UCV_117_Ver02)v.Modelo;
+                try
+                {
+                    DateTime ultimo = c.FechaRegistroUltimoPunteroHorarioGrabado;
+                    descargar(v, "Horarios", f =>
+                    {
+                        f.Desde = ultimo.AddHours(-5);
+                        f.Hasta = ultimo.AddHours(-2);
+                        boton(f, "Aceptar").PerformClick();
+                    });
+
+                    Assert.Equal(new[] { ultimo.AddHours(-2), ultimo.AddHours(-3), ultimo.AddHours(-4), ultimo.AddHours(-5) },
+                        c.HistoricoHorarios.Items.Select(r => Convert.ToDateTime(r[1])));
+                }
+                finally { c.desconectar(); v.Dispose(); }
+            }
+        }
+
+        [Fact]
+        public void DescargaCanceladaSeDetiene()
+        {
+            using (Equipo e = new Equipo("UCV-117 2.00"))
+            {
+                UIUCV_117_Ver02 v = ventana(e);
+                UCV_117_Ver02 c = (UCV_117_Ver02)v.Modelo;
+                try
+                {
+                    string dialogo = descargar(v, "Horarios", f => boton(f, "Todo").PerformClick(),
+                        f => boton(f, "Cancelar").PerformClick());
+                    int descargados = c.HistoricoHorarios.Items.Count;
+                    Equipo.Esperar(() => { Application.DoEvents(); return false; }, 2000);
+
+                    Assert.Equal(descargados, c.HistoricoHorarios.Items.Count);
+                    Assert.True(descargados < UCV_117.CantidadRegHistHorarios);
+                    Assert.Contains("Descarga cancelada", dialogo);
+                }
+                finally { c.desconectar(); v.Dispose(); }
+            }
+        }
+    }
+}

@@ -1,0 +1,174 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Correctoras.src.core;
+using Correctoras.src.forms;
+using Correctoras.src.forms.UICFI103;
+using Correctoras.src.forms.UICFI117;
+using Correctoras.src.forms.UIUCV;
+using Xunit;
+
+namespace Correctoras.Tests
+{
+    /// <summary>
+    /// Reporte auditable desde el menú Reportes de cada ventana: el diálogo (forms/UIUCV/UIReporteAuditable o
+    /// forms/UICFI103/UIReporteAuditable) descarga lo marcado del equipo simulado y escribe el archivo.
+    /// </summary>
+    public class ReportesTests
+    {
+        private static bool esperar(Func<bool> condicion, int milisegundos = 20000)
+        {
+            return Equipo.Esperar(() => { Application.DoEvents(); return condicion(); }, milisegundos);
+        }
+
+        private static Form abierto(string tipo)
+        {
+            return Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == tipo);
+        }
+
+        /// <summary>
+        /// Abre la ventana, elige Reportes → Reporte auditable..., marca en el diálogo los controles (nombre, valor),
+        /// genera el reporte, acepta el aviso y cierra el diálogo. Devuelve el tipo del diálogo, el aviso y las líneas del archivo.
+        /// </summary>
+        private static string[] generar(string modelo, Func<string, UICorrectora> crear, out string dialogo, out string aviso,
+            params object[] marcas)
+        {
+            string archivo = Path.GetTempFileName();
+            string tipo = null, mensaje = null;
+            using (Equipo equipo = new Equipo(modelo))
+            {
+                UICorrectora w = crear(equipo.Puerto);
+                try
+                {
+                    w.Show();
+                    Assert.True(esperar(() => w.Modelo.HayUsuarioLogueado && !w.Modelo.Ocupada &&
+                        ((VariableSimple)w.Modelo.cromatografia().variable("Metano")).Dato != null), "sin sesión ni configuración");
+                    ToolStripMenuItem reportes = w.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(m => m.Text == "&Reportes");
+                    ToolStripItem item = reportes.DropDownItems.Cast<ToolStripItem>().First(i => i.Text.Replace("&", "") == "Reporte auditable...");
+                    Assert.True(reportes.Visible && reportes.Enabled && item.Enabled);
+
+                    int paso = 0;
+                    Stopwatch reloj = Stopwatch.StartNew();
+                    Timer t = new Timer { Interval = 200 };
+                    t.Tick += (s, e) =>
+                    {
+                        Form d = abierto("UIReporteAuditable"), m = abierto("MessageBoxForm");
+                        if (paso == 0 && d != null)
+                        {
+                            tipo = d.GetType().FullName;
+                            d.Controls.Find("textboxSalida", true)[0].Text = archivo;
+                            for (int i = 0; i < marcas.Length; i += 2)
+                            {
+                                Control c = d.Controls.Find((string)marcas[i], true)[0];
+                                if (c is CheckBox) ((CheckBox)c).Checked = (bool)marcas[i + 1];
+                                else ((NumericUpDown)c).Value = Convert.ToDecimal(marcas[i + 1]);
+                            }
+                            ((Button)d.Controls.Find("botonGenerar", true)[0]).PerformClick();
+                            paso = 1;
+                        }
+                        else if (paso == 1 && m != null)
+                        {
+                            System.Reflection.FieldInfo texto = m.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                            mensaje = texto == null ? m.Text : (string)texto.GetValue(m);
+                            m.Close();
+                            paso = 2;
+                        }
+                        else if (paso == 2 && d != null && m == null)
+                        {
+                            ((Button)d.Controls.Find("botonCerrar", true)[0]).PerformClick();
+                            paso = 3;
+                        }
+                        if (paso == 3 || reloj.ElapsedMilliseconds > 60000)
+                        {
+                            t.Stop();
+                            for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
+                                if (Application.OpenForms[i] != w) Application.OpenForms[i].Dispose();
+                        }
+                    };
+                    t.Start();
+                    item.PerformClick();        // ShowDialog del diálogo: vuelve al cerrarlo
+                    t.Dispose();
+                    Assert.True(paso == 3, "el diálogo quedó en el paso " + paso);
+                    esperar(() => !w.Modelo.Ocupada);
+                }
+                finally
+                {
+                    w.Close();
+                    w.Dispose();
+                    w.Modelo.desconectar();
+                }
+            }
+            dialogo = tipo;
+            aviso = mensaje;
+            string[] lineas = File.ReadAllLines(archivo, Encoding.Default);
+            File.Delete(archivo);
+            return lineas;
+        }
+
+        /// <summary>Líneas de la sección con ese título (null si no está): desde la línea de guiones hasta la línea en blanco.</summary>
+        private static List<string> seccion(string[] lineas, string titulo)
+        {
+            int i = Array.IndexOf(lineas, " " + titulo);
+            if (i < 0) return null;
+            List<string> r = new List<string>();
+            for (i += 2; i < lineas.Length && lineas[i].Trim().Length > 0 && !lineas[i].StartsWith("==="); i++)
+                r.Add(lineas[i]);
+            return r;
+        }
+
+        [Fact]
+        public void ReporteUCVConConfiguracionEventosYDosDiasDeDiarios()
+        {
+            string dialogo, aviso;
+            string[] lineas = generar("UCV-117 2.00", p => new UIUCV_117_Ver02(p, Equipo.Clave, false), out dialogo, out aviso,
+                "checkCorrectora", true, "checkEventos", true, "nupEventosPag", 1, "checkDiarios", true,
+                "nupDiariosDesde", 0, "nupDiariosHasta", 1, "checkHorarios", false, "checkAlarmas", false);
+
+            Assert.Equal(typeof(Correctoras.src.forms.UIUCV.UIReporteAuditable).FullName, dialogo);
+            Assert.Equal("Reporte Generado", aviso);
+            Assert.NotNull(seccion(lineas, "DISPLAY"));
+            Assert.Contains(seccion(lineas, "CROMATOGRAFÍA"), l => l.StartsWith(" Metano") && l.Contains("95.032"));
+            List<string> eventos = seccion(lineas, "EVENTOS");
+            Assert.True(eventos.Count >= 2, string.Join("\n", eventos));            // columnas y al menos un evento
+            List<string> diarios = seccion(lineas, "HISTÓRICOS DIARIOS");
+            Assert.Equal(3, diarios.Count);                                           // columnas y los dos días
+            Assert.Null(seccion(lineas, "ALARMAS"));
+            Assert.Null(seccion(lineas, "HISTÓRICOS HORARIOS"));
+        }
+
+        [Fact]
+        public void ReporteCFI117DesdeSuMenuConAlarmasYSinConfiguracion()
+        {
+            string dialogo, aviso;
+            string[] lineas = generar("CFI-117 3.1", p => new UICFI_117(p, Equipo.Clave, false), out dialogo, out aviso,
+                "checkCorrectora", false, "checkAlarmas", true, "nupAlarmasPag", 1, "checkEventos", false,
+                "checkDiarios", false, "checkHorarios", false);
+
+            Assert.Equal(typeof(UICFI_103).Namespace + ".UIReporteAuditable", dialogo);
+            Assert.Equal("Reporte Generado", aviso);
+            Assert.Contains(lineas, l => l.StartsWith(" Identificación") && l.Contains("CFI-117 equipo"));
+            Assert.True(seccion(lineas, "ALARMAS").Count >= 2);
+            Assert.Null(seccion(lineas, "CROMATOGRAFÍA"));
+            Assert.Null(seccion(lineas, "EVENTOS"));
+        }
+
+        [Fact]
+        public void ReporteCFI103ConDosDiasDeCromatografia()
+        {
+            string dialogo, aviso;
+            string[] lineas = generar("CFI-103 2.5", p => new UICFI_103(p, Equipo.Clave, false), out dialogo, out aviso,
+                "checkCorrectora", true, "checkAlarmas", false, "checkEventos", false, "checkDiarios", false, "checkHorarios", false,
+                "cromaHorarioCheck", false, "cromaDiarioCheck", true, "nupDiariosCromaDesde", 0, "nupDiariosCromaHasta", 1);
+
+            Assert.Equal(typeof(UICFI_103).Namespace + ".UIReporteAuditable", dialogo);
+            Assert.Equal("Reporte Generado", aviso);
+            Assert.Equal(3, seccion(lineas, "HISTÓRICOS DIARIOS DE CROMATOGRAFÍA").Count);
+            Assert.Null(seccion(lineas, "HISTÓRICOS HORARIOS DE CROMATOGRAFÍA"));
+            Assert.Null(seccion(lineas, "HISTÓRICOS DIARIOS"));
+        }
+    }
+}
