@@ -293,10 +293,11 @@ class Equipo:
         self.actualizar_sensor(sensor)
         return struct.unpack_from('<f', self.img[sensor], 0)[0]
 
-    def actualizar_sensor(self, sensor):
+    def actualizar_sensor(self, sensor):      # a frozen value stays; its ADC stays live (for calibrating)
+        t = self.reloj()
         if sensor not in self.congelados:
-            t = self.reloj()
-            struct.pack_into('<fH', self.img[sensor], 0, self.medida(sensor, t), self.adc(sensor, t))
+            struct.pack_into('<f', self.img[sensor], 0, self.medida(sensor, t))
+        struct.pack_into('<H', self.img[sensor], 4, self.adc(sensor, t))
 
     def hora_contrato(self):
         h = self.cfg('HC', 0.0)
@@ -391,11 +392,8 @@ class Equipo:
         sensor, si = self.m['congelar'][c]
         if si:
             self.actualizar_sensor(sensor)
-            if len(d) >= 4:                    # CFI-103 sends the value (f32) and its AD (u16, or f32 for 0x18)
+            if len(d) >= 4:                    # CFI-103 sends the value to freeze at (f32)
                 struct.pack_into('<f', self.img[sensor], 0, struct.unpack_from('<f', d, 0)[0])
-            if len(d) == 6 or len(d) >= 8:
-                ad = struct.unpack_from('<H', d, 4)[0] if len(d) == 6 else struct.unpack_from('<f', d, 4)[0]
-                struct.pack_into('<H', self.img[sensor], 4, int(min(max(ad, 0), 65535)))
             self.congelados.add(sensor)
         else:
             self.congelados.discard(sensor)

@@ -193,8 +193,8 @@ namespace Correctoras.Tests
                 float[] fila = lineas.Select(l => l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
                     .Where(p => p.Length == 3 && p[0] == patron.ToString("0.0000", CultureInfo.InvariantCulture))
                     .Select(p => p.Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray()).Single();
-                Assert.Equal((double)medido, fila[1], 3);
-                Assert.Equal((double)((medido - patron) / rango * 100f), fila[2], 3);
+                Assert.InRange(fila[1] - medido, -0.001f, 0.001f);
+                Assert.InRange(fila[2] - (medido - patron) / rango * 100f, -0.001f, 0.001f);
             }
         }
     }

@@ -57,7 +57,10 @@ namespace Correctoras.Tests
             Assert.True(esperar(w, () => true), texto + " no terminó");
         }
 
-        /// <summary>Cuando se abra el diálogo del tipo T (que cumpla cual), hace sobre él lo que haría el usuario (una vez).</summary>
+        /// <summary>
+        /// Cuando se abra el diálogo del tipo T (que cumpla cual), hace sobre él lo que haría el usuario (una vez).
+        /// Si a los 5 s sigue abierto (p. ej. con un mensaje de error encima) lo cierra, para que la prueba falle sin colgarse.
+        /// </summary>
         private static void alAbrirse<T>(Action<T> usuario, Func<T, bool> cual = null) where T : Form
         {
             Timer t = new Timer { Interval = 100 };
@@ -67,6 +70,16 @@ namespace Correctoras.Tests
                 if (f == null) return;
                 t.Stop();
                 t.Dispose();
+                Timer guardia = new Timer { Interval = 5000 };
+                guardia.Tick += delegate
+                {
+                    guardia.Dispose();
+                    if (!f.Visible) return;
+                    foreach (Form otro in Application.OpenForms.Cast<Form>().Where(o => o != f && !(o is UICorrectora)).ToList())
+                        otro.Close();
+                    f.Dispose();
+                };
+                guardia.Start();
                 usuario(f);
             };
             t.Start();

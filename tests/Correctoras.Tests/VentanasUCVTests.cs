@@ -31,6 +31,8 @@ namespace Correctoras.Tests
                 }
                 finally
                 {
+                    foreach (Timer t in pendientes) t.Dispose();
+                    pendientes.Clear();
                     w.Close();
                     w.Dispose();
                     w.Modelo.desconectar();
@@ -74,10 +76,13 @@ namespace Correctoras.Tests
             return fila == null ? null : Convert.ToString(fila.Cells[1].Value);
         }
 
+        private static readonly System.Collections.Generic.List<Timer> pendientes = new System.Collections.Generic.List<Timer>();
+
         /// <summary>Cuando se abra el diálogo que cumpla la condición, ejecuta la acción sobre él (una vez).</summary>
         private static void alAbrirse(Func<Form, bool> cual, Action<Form> accion)
         {
             Timer t = new Timer { Interval = 100 };
+            pendientes.Add(t);
             t.Tick += (s, e) =>
             {
                 Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(cual);
