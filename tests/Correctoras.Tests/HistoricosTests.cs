@@ -50,9 +50,9 @@ namespace Correctoras.Tests
             Timer reloj = new Timer { Interval = 100 };
             reloj.Tick += delegate
             {
-                UIHistDiariosVer02 f = Application.OpenForms.OfType<UIHistDiariosVer02>().FirstOrDefault(x => x.Visible && !x.IsDisposed);
                 try
                 {
+                    UIHistDiariosVer02 f = Application.OpenForms.OfType<UIHistDiariosVer02>().FirstOrDefault(x => x.Visible && (x.Modal || x == dialogo));
                     if (f == null) return;
                     if (f.Modal && dialogo != null)
                         f.Close(); // la elección no cerró el diálogo
@@ -66,19 +66,28 @@ namespace Correctoras.Tests
                 }
                 catch (Exception ex) { error = error ?? ex; }
             };
-            reloj.Start();
-            TreeNode historicos = v.raizArbol().Nodes.Cast<TreeNode>().First(n => n.Text == "Históricos");
-            TreeNode nodo = historicos.Nodes.Cast<TreeNode>().First(n => n.Text == grupo);
-            nodo.ContextMenu.MenuItems.Cast<MenuItem>().First(m => m.Text == "Descargar").PerformClick();
-            bool termino = Equipo.Esperar(() => { Application.DoEvents(); return fin; }, 60000);
-            Equipo.Esperar(() => { Application.DoEvents(); return false; }, 500);
-            reloj.Dispose();
-            c.OnFinDescargaHistorico -= alTerminar;
-            if (error != null) throw error;
-            Assert.True(termino);
-            string textos = string.Join("\n", dialogo.Controls.OfType<Label>().Select(l => l.Text));
-            dialogo.Close();
-            return textos;
+            try
+            {
+                reloj.Start();
+                TreeNode historicos = v.raizArbol().Nodes.Cast<TreeNode>().First(n => n.Text == "Históricos");
+                TreeNode nodo = historicos.Nodes.Cast<TreeNode>().First(n => n.Text == grupo);
+                nodo.ContextMenu.MenuItems.Cast<MenuItem>().First(m => m.Text == "Descargar").PerformClick();
+                Assert.True(Equipo.Esperar(() => { Application.DoEvents(); return fin; }, 60000));
+                Equipo.Esperar(() => { Application.DoEvents(); return false; }, 500);
+                if (error != null) throw error;
+                return string.Join("\n", dialogo.Controls.OfType<Label>().Select(l => l.Text));
+            }
+            finally
+            {
+                if (!fin)
+                {
+                    c.desconectar(); // corta la descarga antes de cerrar el diálogo
+                    Equipo.Esperar(() => { Application.DoEvents(); return false; }, 500);
+                }
+                reloj.Dispose();
+                c.OnFinDescargaHistorico -= alTerminar;
+                if (dialogo != null) dialogo.Dispose();
+            }
         }
 
         [Fact]
@@ -93,8 +102,8 @@ namespace Correctoras.Tests
                     DateTime ultimo = c.FechaRegistroUltimoPunteroDiarioGrabado.Date;
                     string dialogo = descargar(v, "Diarios", f =>
                     {
-                        f.Desde = ultimo.AddDays(-3);
-                        f.Hasta = ultimo.AddDays(-1);
+                        f.Desde = ultimo.AddDays(-3).AddHours(23); // el día cuenta, no la hora
+                        f.Hasta = ultimo.AddDays(-1).AddHours(23);
                         boton(f, "Aceptar").PerformClick();
                     });
 
@@ -118,8 +127,8 @@ namespace Correctoras.Tests
                     DateTime ultimo = c.FechaRegistroUltimoPunteroHorarioGrabado;
                     descargar(v, "Horarios", f =>
                     {
-                        f.Desde = ultimo.AddHours(-5);
-                        f.Hasta = ultimo.AddHours(-2);
+                        f.Desde = ultimo.AddHours(-5).AddMinutes(40); // la hora cuenta, no los minutos
+                        f.Hasta = ultimo.AddHours(-2).AddMinutes(40);
                         boton(f, "Aceptar").PerformClick();
                     });
 
