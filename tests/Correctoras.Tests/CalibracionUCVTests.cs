@@ -1,13 +1,12 @@
 using System;
-using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using Correctoras.src.core;
 using Correctoras.src.forms.UIUCV;
 using Xunit;
+using static Correctoras.Tests.Pantallas;
 
 namespace Correctoras.Tests
 {
@@ -16,75 +15,6 @@ namespace Correctoras.Tests
     /// </summary>
     public class CalibracionUCVTests
     {
-        /// <summary>
-        /// Muestra la ventana en un hilo propio y corre los pasos de a uno, cada 200 ms, hasta que cada uno devuelve true.
-        /// </summary>
-        private static void mostrar(string puerto, params Func<UIUCV_117_Ver02, bool>[] pasos)
-        {
-            Exception error = null;
-            int hechos = 0;
-            Thread hilo = new Thread(() =>
-            {
-                UIUCV_117_Ver02 w = new UIUCV_117_Ver02(puerto, Equipo.Clave, false);
-                Stopwatch reloj = Stopwatch.StartNew();
-                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
-                timer.Tick += (s, e) =>
-                {
-                    try
-                    {
-                        if (hechos < pasos.Length && pasos[hechos](w)) hechos++;
-                    }
-                    catch (Exception ex) { error = ex; }
-                    if (hechos == pasos.Length || error != null || reloj.ElapsedMilliseconds > 60000)
-                    {
-                        timer.Stop();
-                        for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
-                            if (Application.OpenForms[i] != w) Application.OpenForms[i].Dispose();
-                        w.Close(true);
-                    }
-                };
-                timer.Start();
-                try { w.ShowDialog(); }
-                finally { w.Modelo.desconectar(); }
-            });
-            hilo.SetApartmentState(ApartmentState.STA);
-            hilo.Start();
-            Assert.True(hilo.Join(90000), "la ventana no se cerró");
-            if (error != null) throw new Exception("paso " + hechos, error);
-            Assert.True(hechos == pasos.Length, "tiempo agotado en el paso " + hechos);
-        }
-
-        private static bool libre(UIUCV_117_Ver02 w)
-        {
-            return w.Modelo.HayUsuarioLogueado && !w.Modelo.Ocupada;
-        }
-
-        /// <summary>Ítem habilitado del menú con ese texto, pulsado después de volver (abre un diálogo modal).</summary>
-        private static bool pulsar(UIUCV_117_Ver02 w, string texto)
-        {
-            ToolStripMenuItem mi = w.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>())
-                .SelectMany(m => new[] { m }.Concat(m.DropDownItems.OfType<ToolStripMenuItem>())).FirstOrDefault(m => m.Text.Replace("&", "") == texto);
-            if (mi == null || !mi.Enabled) return false;
-            w.BeginInvoke(new MethodInvoker(mi.PerformClick));
-            return true;
-        }
-
-        private static Form dialogo(Func<Form, bool> condicion)
-        {
-            return Application.OpenForms.Cast<Form>().FirstOrDefault(condicion);
-        }
-
-        private static T control<T>(Control padre, string texto = null) where T : Control
-        {
-            foreach (Control c in padre.Controls)
-            {
-                if (c is T && (texto == null || c.Text == texto)) return (T)c;
-                T h = control<T>(c, texto);
-                if (h != null) return h;
-            }
-            return null;
-        }
-
         private static bool presionCongelada(UIUCV_117_Ver02 w, string menu)
         {
             UCV_117 c = (UCV_117)w.Modelo;
@@ -99,7 +29,7 @@ namespace Correctoras.Tests
             ushort adc = 0;
             Calibracion leida = null;
             using (Equipo equipo = new Equipo("UCV-117 2.00"))
-                mostrar(equipo.Puerto,
+                mostrar(() => new UIUCV_117_Ver02(equipo.Puerto, Equipo.Clave, false),
                     w => presionCongelada(w, "Iniciar calibración"),
                     w => ((UCV_117)w.Modelo).PresionCongelada && presionCongelada(w, "Iniciar calibración"),
                     w =>
@@ -151,7 +81,7 @@ namespace Correctoras.Tests
                 return true;
             };
             using (Equipo equipo = new Equipo("UCV-117 2.00"))
-                mostrar(equipo.Puerto,
+                mostrar(() => new UIUCV_117_Ver02(equipo.Puerto, Equipo.Clave, false),
                     w => presionCongelada(w, "Verificar calibración"),
                     w => ((UCV_117)w.Modelo).PresionCongelada && presionCongelada(w, "Verificar calibración"),
                     w => (d = dialogo(f => f.Text == "Verificación de presión...")) != null && !w.Modelo.Ocupada && verificar(0),

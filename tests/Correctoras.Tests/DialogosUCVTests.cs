@@ -9,6 +9,7 @@ using Correctoras.src.core.ModelUCV.Alarmas;
 using Correctoras.src.forms;
 using Correctoras.src.forms.UIUCV;
 using Xunit;
+using static Correctoras.Tests.Pantallas;
 
 namespace Correctoras.Tests
 {
@@ -21,40 +22,8 @@ namespace Correctoras.Tests
         /// <summary>Abre la ventana 2.00 como Program.cs, espera que lea la configuración, corre la prueba y la cierra.</summary>
         private static void conVentana(Action<UIUCV_117_Ver02, UCV_117_Ver02> prueba)
         {
-            using (Equipo equipo = new Equipo("UCV-117 2.00"))
-            {
-                UIUCV_117_Ver02 w = new UIUCV_117_Ver02(equipo.Puerto, Equipo.Clave, false);
-                try
-                {
-                    w.Show();
-                    Assert.True(esperar(w, () => ((VariableSimple)w.Modelo.cromatografia().variable("Metano")).Dato != null),
-                        "la ventana no leyó la configuración");
-                    prueba(w, (UCV_117_Ver02)w.Modelo);
-                }
-                finally
-                {
-                    w.Close();
-                    w.Dispose();
-                    w.Modelo.desconectar();
-                }
-            }
-        }
-
-        private static bool esperar(UICorrectora w, Func<bool> condicion)
-        {
-            return Equipo.Esperar(() =>
-            {
-                Application.DoEvents();
-                return w.Modelo.HayUsuarioLogueado && !w.Modelo.Ocupada && condicion();
-            }, 20000);
-        }
-
-        /// <summary>Pulsa el ítem del menú contextual del grupo en el árbol y espera que la ventana quede libre.</summary>
-        private static void menu(UICorrectora w, Grupo g, string texto)
-        {
-            TreeNode n = w.nodoArbol(g.Facil).Nodes.Cast<TreeNode>().First(t => t.Tag == g);
-            n.ContextMenu.MenuItems.Cast<MenuItem>().First(m => m.Text == texto).PerformClick();
-            Assert.True(esperar(w, () => true), texto + " no terminó");
+            Pantallas.conVentana("UCV-117 2.00", p => new UIUCV_117_Ver02(p, Equipo.Clave, false),
+                w => prueba(w, (UCV_117_Ver02)w.Modelo));
         }
 
         /// <summary>
@@ -83,11 +52,6 @@ namespace Correctoras.Tests
                 usuario(f);
             };
             t.Start();
-        }
-
-        private static T control<T>(Form f, string nombre) where T : Control
-        {
-            return (T)f.Controls.Find(nombre, true)[0];
         }
 
         /// <summary>Muestra el diálogo y, ya abierto, hace lo que haría el usuario; el diálogo debe cerrarse.</summary>
@@ -134,21 +98,21 @@ namespace Correctoras.Tests
                 bool aceptado = false;
                 alAbrirse<UIConfiguracionAlarma>(f =>
                 {
-                    DataGridView g = control<DataGridView>(f, "gridAlarmas");
+                    DataGridView g = porNombre<DataGridView>(f, "gridAlarmas");
                     g.Rows[(int)MagnitudAlarma.Presion].Cells[1].Value = "1,5";
                     g.Rows[(int)MagnitudAlarma.Temperatura].Cells[2].Value = "45.25";
                     g.Rows[(int)MagnitudAlarma.EntradaDI].Cells[4].Value = "NC";
                     g.Rows[(int)MagnitudAlarma.Qstd].Cells[5].Value = "Activa";
-                    control<Button>(f, "btnAceptar").PerformClick();
+                    porNombre<Button>(f, "btnAceptar").PerformClick();
                     aceptado = f.HuboCambios;
                 });
-                menu(w, cfg.Grupo, "Editar");
+                menuContextual(w, cfg.Grupo, "Editar");
                 Assert.True(aceptado);
                 Assert.True(cfg.modificada());
 
-                menu(w, cfg.Grupo, "Enviar");
+                menuContextual(w, cfg.Grupo, "Enviar");
                 cfg.CambiarMinimo(MagnitudAlarma.Presion, -1f);
-                menu(w, cfg.Grupo, "Descargar");
+                menuContextual(w, cfg.Grupo, "Descargar");
 
                 cfg = c.ConfiguracionAlarma;
                 Assert.Equal(1.5f, cfg.Minimo(MagnitudAlarma.Presion));
@@ -169,7 +133,7 @@ namespace Correctoras.Tests
             cfg.sincronizar();
 
             UIConfiguracionAlarma frm = new UIConfiguracionAlarma(cfg);
-            Assert.Equal(DialogResult.OK, mostrar(frm, () => control<Button>(frm, "btnAceptar").PerformClick()));
+            Assert.Equal(DialogResult.OK, mostrar(frm, () => porNombre<Button>(frm, "btnAceptar").PerformClick()));
             Assert.False(frm.HuboCambios);
             Assert.False(cfg.modificada());
         }
@@ -192,14 +156,14 @@ namespace Correctoras.Tests
                     DialogResult r = DialogResult.None;
                     alAbrirse<UICromaNorm>(f =>
                     {
-                        control<Button>(f, boton).PerformClick();
+                        porNombre<Button>(f, boton).PerformClick();
                         r = f.DialogResult;
                     });
-                    menu(w, croma, "Enviar");
+                    menuContextual(w, croma, "Enviar");
                     Assert.Equal(DialogResult.OK, r);
 
                     metano.Dato = 0f;
-                    menu(w, croma, "Descargar");
+                    menuContextual(w, croma, "Descargar");
 
                     Assert.Equal(100.0, c.noNormalizado(), 2);
                     for (int i = 0; i < antes.Length; i++)
@@ -226,11 +190,11 @@ namespace Correctoras.Tests
             Assert.Equal(DialogResult.Cancel, mostrar(frm, () =>
             {
                 alAbrirse<Form>(f => f.Close(), f => f != frm);         // el mensaje de error
-                control<Button>(frm, "btnNormalMet").PerformClick();
+                porNombre<Button>(frm, "btnNormalMet").PerformClick();
                 frm.Close();                                            // la cruz de la ventana
                 Assert.True(frm.Visible);
                 Assert.NotEqual(DialogResult.OK, frm.DialogResult);
-                control<Button>(frm, "btnCancelar").PerformClick();
+                porNombre<Button>(frm, "btnCancelar").PerformClick();
             }));
             Assert.Equal(120f, c.noNormalizado());
         }

@@ -5,12 +5,12 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using Correctoras.src.core;
 using Correctoras.src.forms;
 using Correctoras.src.forms.UICFI103;
 using Correctoras.src.forms.UICFI117;
 using Correctoras.src.forms.UIUCV;
 using Xunit;
+using static Correctoras.Tests.Pantallas;
 
 namespace Correctoras.Tests
 {
@@ -20,16 +20,6 @@ namespace Correctoras.Tests
     /// </summary>
     public class ReportesTests
     {
-        private static bool esperar(Func<bool> condicion, int milisegundos = 20000)
-        {
-            return Equipo.Esperar(() => { Application.DoEvents(); return condicion(); }, milisegundos);
-        }
-
-        private static Form abierto(string tipo)
-        {
-            return Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == tipo);
-        }
-
         /// <summary>
         /// Abre la ventana, elige Reportes → Reporte auditable..., marca en el diálogo los controles (nombre, valor),
         /// genera el reporte, acepta el aviso y cierra el diálogo. Devuelve el tipo del diálogo, el aviso y las líneas del archivo.
@@ -39,69 +29,57 @@ namespace Correctoras.Tests
         {
             string archivo = Path.GetTempFileName();
             string tipo = null, mensaje = null;
-            using (Equipo equipo = new Equipo(modelo))
+            conVentana(modelo, crear, w =>
             {
-                UICorrectora w = crear(equipo.Puerto);
-                try
-                {
-                    w.Show();
-                    Assert.True(esperar(() => w.Modelo.HayUsuarioLogueado && !w.Modelo.Ocupada &&
-                        ((VariableSimple)w.Modelo.cromatografia().variable("Metano")).Dato != null), "sin sesión ni configuración");
-                    ToolStripMenuItem reportes = w.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(m => m.Text == "&Reportes");
-                    ToolStripItem item = reportes.DropDownItems.Cast<ToolStripItem>().First(i => i.Text.Replace("&", "") == "Reporte auditable...");
-                    Assert.True(reportes.Visible && reportes.Enabled && item.Enabled);
+                ToolStripMenuItem reportes = w.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(m => m.Text == "&Reportes");
+                ToolStripItem item = reportes.DropDownItems.Cast<ToolStripItem>().First(i => i.Text.Replace("&", "") == "Reporte auditable...");
+                Assert.True(reportes.Visible && reportes.Enabled && item.Enabled);
 
-                    int paso = 0;
-                    Stopwatch reloj = Stopwatch.StartNew();
-                    Timer t = new Timer { Interval = 200 };
-                    t.Tick += (s, e) =>
-                    {
-                        Form d = abierto("UIReporteAuditable"), m = abierto("MessageBoxForm");
-                        if (paso == 0 && d != null)
-                        {
-                            tipo = d.GetType().FullName;
-                            d.Controls.Find("textboxSalida", true)[0].Text = archivo;
-                            for (int i = 0; i < marcas.Length; i += 2)
-                            {
-                                Control c = d.Controls.Find((string)marcas[i], true)[0];
-                                if (c is CheckBox) ((CheckBox)c).Checked = (bool)marcas[i + 1];
-                                else ((NumericUpDown)c).Value = Convert.ToDecimal(marcas[i + 1]);
-                            }
-                            ((Button)d.Controls.Find("botonGenerar", true)[0]).PerformClick();
-                            paso = 1;
-                        }
-                        else if (paso == 1 && m != null)
-                        {
-                            System.Reflection.FieldInfo texto = m.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-                            mensaje = texto == null ? m.Text : (string)texto.GetValue(m);
-                            m.Close();
-                            paso = 2;
-                        }
-                        else if (paso == 2 && d != null && m == null)
-                        {
-                            ((Button)d.Controls.Find("botonCerrar", true)[0]).PerformClick();
-                            paso = 3;
-                        }
-                        if (paso == 3 || reloj.ElapsedMilliseconds > 60000)
-                        {
-                            t.Stop();
-                            for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
-                                if (Application.OpenForms[i] != w) Application.OpenForms[i].Dispose();
-                        }
-                    };
-                    t.Start();
-                    item.PerformClick();        // ShowDialog del diálogo: vuelve al cerrarlo
-                    t.Dispose();
-                    Assert.True(paso == 3, "el diálogo quedó en el paso " + paso);
-                    esperar(() => !w.Modelo.Ocupada);
-                }
-                finally
+                int paso = 0;
+                Stopwatch reloj = Stopwatch.StartNew();
+                Timer t = new Timer { Interval = 200 };
+                t.Tick += (s, e) =>
                 {
-                    w.Close();
-                    w.Dispose();
-                    w.Modelo.desconectar();
-                }
-            }
+                    Form d = Pantallas.dialogo(f => f.GetType().Name == "UIReporteAuditable");
+                    Form m = Pantallas.dialogo(f => f.GetType().Name == "MessageBoxForm");
+                    if (paso == 0 && d != null)
+                    {
+                        tipo = d.GetType().FullName;
+                        porNombre<Control>(d, "textboxSalida").Text = archivo;
+                        for (int i = 0; i < marcas.Length; i += 2)
+                        {
+                            Control c = porNombre<Control>(d, (string)marcas[i]);
+                            if (c is CheckBox) ((CheckBox)c).Checked = (bool)marcas[i + 1];
+                            else ((NumericUpDown)c).Value = Convert.ToDecimal(marcas[i + 1]);
+                        }
+                        porNombre<Button>(d, "botonGenerar").PerformClick();
+                        paso = 1;
+                    }
+                    else if (paso == 1 && m != null)
+                    {
+                        System.Reflection.FieldInfo texto = m.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                        mensaje = texto == null ? m.Text : (string)texto.GetValue(m);
+                        m.Close();
+                        paso = 2;
+                    }
+                    else if (paso == 2 && d != null && m == null)
+                    {
+                        porNombre<Button>(d, "botonCerrar").PerformClick();
+                        paso = 3;
+                    }
+                    if (paso == 3 || reloj.ElapsedMilliseconds > 60000)
+                    {
+                        t.Stop();
+                        for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
+                            if (Application.OpenForms[i] != w) Application.OpenForms[i].Dispose();
+                    }
+                };
+                t.Start();
+                item.PerformClick();        // ShowDialog del diálogo: vuelve al cerrarlo
+                t.Dispose();
+                Assert.True(paso == 3, "el diálogo quedó en el paso " + paso);
+                esperar(() => !w.Modelo.Ocupada);
+            });
             dialogo = tipo;
             aviso = mensaje;
             string[] lineas = File.ReadAllLines(archivo, Encoding.Default);

@@ -63,11 +63,10 @@ namespace Correctoras.Tests
             using (UIUCV_117_Ver02 ventana = new UIUCV_117_Ver02("", "", true))
             {
                 VariableSimple presion = ((UCV_117)ventana.Modelo).PresionAtmosferica;
-                TreeNode facilidad = ventana.nodoArbol(presion.Grupo.Facil);
-                TreeNode grupo = facilidad.Nodes.Cast<TreeNode>().First(n => n.Tag == presion.Grupo);
+                TreeNode grupo = Pantallas.nodo(ventana, presion.Grupo);
 
                 grupo.TreeView.SelectedNode = grupo;
-                Equipo.Esperar(() => { Application.DoEvents(); return ventana.GridEditoresDeVariables.Rows.Count > 0; });
+                Pantallas.esperar(() => ventana.GridEditoresDeVariables.Rows.Count > 0, 15000);
 
                 Assert.NotNull(presion.Dato);
                 Assert.Contains(ventana.GridEditoresDeVariables.Rows.Cast<DataGridViewRow>(),

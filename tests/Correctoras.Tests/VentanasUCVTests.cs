@@ -7,6 +7,7 @@ using Correctoras.src.forms;
 using Correctoras.src.forms.UCV;
 using Correctoras.src.forms.UIUCV;
 using Xunit;
+using static Correctoras.Tests.Pantallas;
 
 namespace Correctoras.Tests
 {
@@ -16,43 +17,18 @@ namespace Correctoras.Tests
     /// </summary>
     public class VentanasUCVTests
     {
-        /// <summary>Muestra la ventana, espera que inicie sesión y lea la configuración, corre la prueba y la cierra.</summary>
+        /// <summary>Como Pantallas.conVentana, y además descarta los diálogos esperados que no se abrieron.</summary>
         private static void conVentana(string modelo, Func<string, UIUCV_117> crear, Action<UIUCV_117> prueba)
         {
-            using (Equipo equipo = new Equipo(modelo))
+            Pantallas.conVentana(modelo, crear, w =>
             {
-                UIUCV_117 w = crear(equipo.Puerto);
-                try
-                {
-                    w.Show();
-                    Assert.True(esperar(() => libre(w) && ((VariableSimple)w.Modelo.cromatografia().variable("Metano")).Dato != null),
-                        "la ventana no inició sesión ni leyó la configuración");
-                    prueba(w);
-                }
+                try { prueba(w); }
                 finally
                 {
                     foreach (Timer t in pendientes) t.Dispose();
                     pendientes.Clear();
-                    w.Close();
-                    w.Dispose();
-                    w.Modelo.desconectar();
                 }
-            }
-        }
-
-        private static bool esperar(Func<bool> condicion, int milisegundos = 20000)
-        {
-            return Equipo.Esperar(() => { Application.DoEvents(); return condicion(); }, milisegundos);
-        }
-
-        private static bool libre(UICorrectora w)
-        {
-            return w.Modelo.HayUsuarioLogueado && !w.Modelo.Ocupada;
-        }
-
-        private static TreeNode nodo(UICorrectora w, Grupo g)
-        {
-            return w.nodoArbol(g.Facil).Nodes.Cast<TreeNode>().First(n => n.Tag == g);
+            });
         }
 
         /// <summary>Elige el grupo en el árbol, como el usuario.</summary>
@@ -61,13 +37,6 @@ namespace Correctoras.Tests
             TreeNode n = nodo(w, g);
             n.TreeView.SelectedNode = n;
             Application.DoEvents();
-        }
-
-        /// <summary>Pulsa Descargar o Enviar en el menú contextual del nodo del grupo y espera que la ventana quede libre.</summary>
-        private static void menuContextual(UICorrectora w, Grupo g, string texto)
-        {
-            nodo(w, g).ContextMenu.MenuItems.Cast<MenuItem>().First(m => m.Text == texto).PerformClick();
-            Assert.True(esperar(() => libre(w)), texto + " no terminó");
         }
 
         private static string valorEnGrilla(UICorrectora w, Variable v)
