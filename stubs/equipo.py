@@ -115,7 +115,7 @@ UCV103 = dict(
          (0x51, 1, '23B', *[1] * 23)])
 
 # UCV-117 1.05 (UCV_117_Ver01): the 1.03 functions plus the auxiliary pressure 0x18-0x1C, 0x1E,
-# 0x1F. Layouts after UCV_217.cs / CVT_117.cs; adjust here if UCV_117_Ver01.cs says otherwise.
+# 0x1F, with the layouts UCV_117_Ver01.cs reads.
 AUX = dict(
     img={0x1B: 30, 0x1C: 7, 0x1F: 8},   # 0x1B 5 f32 + 5 u16 ADC; 0x1C value f32, ADC u16, frozen; 0x1F zero, span f32
     cal={0x1A: (0x1B, 2)}, esc={0x1E: (0x1F, [(1, 8)])},

@@ -81,19 +81,11 @@ namespace Correctoras.Properties
         }
 
         /// <summary>
-        /// Abre el recurso incrustado; null si no existe. Quien lo recibe lo cierra.
-        /// </summary>
-        private static Stream Flujo(String nombre)
-        {
-            return typeof(Resources).Assembly.GetManifestResourceStream(Prefijo + nombre);
-        }
-
-        /// <summary>
         /// Devuelve el recurso incrustado como texto UTF-8; null si no existe.
         /// </summary>
         private static String Texto(String nombre)
         {
-            using (Stream s = Flujo(nombre))
+            using (Stream s = typeof(Resources).Assembly.GetManifestResourceStream(Prefijo + nombre))
             {
                 if (s == null)
                     return null;

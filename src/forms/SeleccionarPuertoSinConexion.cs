@@ -161,14 +161,13 @@ namespace Correctoras.src.forms
                 this.Close();
         }
 
-        private Label etiqueta(string texto, int y)
+        private void etiqueta(string texto, int y)
         {
             Label l = new Label();
             l.Text = texto;
             l.AutoSize = true;
             l.Location = new Point(12, y + 3);
             this.Controls.Add(l);
-            return l;
         }
 
         private void InitializeComponent()

@@ -36,9 +36,11 @@ namespace Correctoras.src.forms
 
         protected override void crearHandlers()
         {
-            this.Modelo.ErrorConeccion += new ConnectionErrorHandler(this.onError);
-            this.Modelo.GrupoFuncionInvalido += new FunctionGroupInvalid(this.onGrupoFuncInvalido);
-            this.Modelo.agregarDespuesDeEjecFuncion(1, new AfterExecFuncHandler(this.despuesDeLogin));
+            base.crearHandlers();
+            ICorrectoraAuditable c = (ICorrectoraAuditable)this.Modelo;
+            c.OnInicioDescarga += new Correctora.EventoDeHistorico(this.onInicioDescarga);
+            c.OnFinDescargaHistorico += new Correctora.EventoDeHistorico(this.onFinalDescarga);
+            c.OnCancelarDescargaHistorico += new Correctora.EventoDeHistorico(this.onDescargaCancelada);
             this.mensajes("configuración", 3, 2);
             this.mensajes("fecha y hora", 15, 14);
             this.mensajes("cromatografía", 5, 4);
@@ -73,78 +75,7 @@ namespace Correctoras.src.forms
         protected void mensajes(byte funcion, string antes, string despues)
         {
             this.Modelo.agregarAntesDeEjecFuncion(funcion, (n, c) => this.cambiarEtiquetaEstado(antes));
-            this.Modelo.agregarDespuesDeEjecFuncion(funcion, (n, r, c) =>
-            {
-                this.cambiarEtiquetaEstado(despues);
-                this.syncGruposActual();
-                this.syncGruposEnArbol();
-                this.syncMenu();
-            });
-        }
-
-        /// <summary>
-        /// Primer inicio de sesión exitoso: se descarga toda la configuración.
-        /// </summary>
-        protected void onLogin(Correctora c)
-        {
-            this.descargarConfiguracion();
-        }
-
-        protected void despuesDeLogin(byte numero, byte[] respuesta, Correctora c)
-        {
-            this.cambiarEtiquetaEstado(respuesta[1] == 6 ? "Sesión iniciada." : "Contraseña incorrecta.");
-            this.syncMenu();
-            this.syncForm();
-        }
-
-        protected void onError()
-        {
-            this.cambiarEtiquetaEstado("Error de comunicación con " + this.Modelo.Nombre + ".");
-            this.syncMenu();
-        }
-
-        protected void onGrupoFuncInvalido()
-        {
-            this.cambiarEtiquetaEstado("Respuesta inválida de " + this.Modelo.Nombre + ".");
-            this.syncMenu();
-        }
-
-        protected void onInicioDescarga()
-        {
-            this.mostrarProgreso(0, 1);
-            this.cambiarEtiquetaEstado("Descargando históricos...");
-            this.syncMenu();
-        }
-
-        protected void onFinalDescarga()
-        {
-            this.mostrarProgreso(0, 0);
-            this.cambiarEtiquetaEstado("Descarga de históricos terminada.");
-            this.syncGruposActual();
-            this.syncMenu();
-        }
-
-        protected void onDescargaCancelada()
-        {
-            this.mostrarProgreso(0, 0);
-            this.cambiarEtiquetaEstado("Descarga de históricos cancelada.");
-            this.syncGruposActual();
-            this.syncMenu();
-        }
-
-        /// <summary>
-        /// Avance de una descarga de históricos (Secuencia.Progreso); la barra se oculta al terminar.
-        /// </summary>
-        protected void mostrarProgreso(int realizadas, int total)
-        {
-            if (this.InvokeRequired)
-            {
-                if (!this.IsDisposed) this.BeginInvoke(new MethodInvoker(() => this.mostrarProgreso(realizadas, total)));
-                return;
-            }
-            this.barraProgreso.Maximum = Math.Max(total, 1);
-            this.barraProgreso.Value = Math.Min(realizadas, this.barraProgreso.Maximum);
-            this.barraProgreso.Visible = realizadas < total;
+            this.Modelo.agregarDespuesDeEjecFuncion(funcion, (n, r, c) => this.sincronizado(despues));
         }
         #endregion
 
@@ -255,8 +186,11 @@ namespace Correctoras.src.forms
             VariableLista l = (VariableLista)g.Variables[0];
             int pagina = l.estoyEnNingunaPagina ? 0 : l.PaginaActual + paso;
             if (pagina < 0 || pagina >= l.PaginasTotales) return;
-            this.Modelo.variableSimple("Eventos y alarmas", "Internas", eventos ? "Evento_puntero" : "Alaram_puntero").Dato = (short)pagina;
-            this.Modelo.ejecutarFuncion(eventos ? (byte)41 : (byte)44, this.Modelo.TipoValidacionTrama);
+            ICorrectoraAuditable c = (ICorrectoraAuditable)this.Modelo;
+            if (eventos)
+                c.leerEventos((short)pagina);
+            else
+                c.leerAlarmas((short)pagina);
         }
 
         protected override UIGrupoDeSimples crearGrupoDeSimples(Grupo g)
@@ -267,22 +201,13 @@ namespace Correctoras.src.forms
         }
 
         /// <summary>
-        /// Edición de una variable: fecha y hora con su editor, la contraseña con el de contraseñas, el resto con el general.
+        /// Edición de una variable: la contraseña con el editor de contraseñas, el resto con editarVariable.
         /// </summary>
         protected override void editandoVarible(UIVariableSimple v, UICorrectora c)
         {
             VariableSimple vs = (VariableSimple)v.Modelo;
             if (vs.Dato == null) return;
-            bool esFecha = vs.Nombre.Equals("Fecha correctora");
-            if (esFecha || vs.Nombre.Equals("Hora correctora"))
-            {
-                float dato = (float)vs.Dato;
-                UIEditorFecha edit = new UIEditorFecha(esFecha ? Utilidades.convertirFecha2DateTime(dato) : Utilidades.convertirHora2DateTime(dato), esFecha);
-                edit.ShowDialog(this);
-                if (edit.CambiosAceptados)
-                    vs.Dato = esFecha ? Utilidades.convertirDateTime2Fecha(edit.ValorModificado) : Utilidades.convertirDateTime2Hora(edit.ValorModificado);
-            }
-            else if (vs.Grupo.Nombre.Equals("Contraseña"))
+            if (vs.Grupo.Nombre.Equals("Contraseña"))
             {
                 UIEditorPassword edit = new UIEditorPassword((string)vs.Dato, 8);
                 edit.ShowDialog(this);
@@ -290,12 +215,7 @@ namespace Correctoras.src.forms
                     vs.Dato = edit.ValorModificado;
             }
             else
-            {
-                UIEditor edit = new UIEditor(vs);
-                edit.ShowDialog(this);
-                if (edit.CambiosAceptados)
-                    vs.ModificarDato(Utilidades.convertirAObjecto(edit.ValorModificado, vs.Dato.GetType()));
-            }
+                this.editarVariable(vs);
             this.recargarGrupoEnEditor(vs.Grupo);
         }
         #endregion

@@ -16,7 +16,6 @@ namespace Correctoras.src.forms
     {
         // Estructuras -------------------------------------------------------
         public delegate void ValorRecibido(out ushort valorAD);
-        public delegate void invokeDelegate();
 
         // Miembros ----------------------------------------------------------
         protected Correctora correctora;
@@ -157,14 +156,14 @@ namespace Correctoras.src.forms
             this.valorAD = valor;
             this.hayLectura = true;
             if (this.IsHandleCreated)
-                this.BeginInvoke(new invokeDelegate(syncEtiquetas));
+                this.BeginInvoke(new MethodInvoker(syncEtiquetas));
         }
 
         protected void calibracionEscrita(byte f, byte[] respuesta, Correctora c)
         {
             this.cambios = false;
             if (this.IsHandleCreated)
-                this.BeginInvoke(new invokeDelegate(delegate { mostrarEstado("Calibración escrita."); }));
+                this.BeginInvoke(new MethodInvoker(delegate { mostrarEstado("Calibración escrita."); }));
         }
 
         // Eventos -----------------------------------------------------------

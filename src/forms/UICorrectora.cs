@@ -30,12 +30,11 @@ namespace Correctoras.src.forms
         protected VariableLista historicoSeleccionado;
 
         protected MenuStrip barraMenu;
-        protected StatusStrip barraEstado;
         protected ToolStripStatusLabel etiquetaEstado;
         protected ToolStripProgressBar barraProgreso;
 
-        protected ToolStripMenuItem MenuArchivo, menuAbrirConfiguracion, menuGuardarConfiguracion, menuSalir;
-        protected ToolStripMenuItem MenuEquipo, menuConectar, menuDesconectar, menuLogin, menuDescargarConfiguracion, menuEnviarConfiguracion;
+        protected ToolStripMenuItem MenuArchivo;
+        protected ToolStripMenuItem menuConectar, menuDesconectar, menuLogin, menuDescargarConfiguracion, menuEnviarConfiguracion;
         protected ToolStripMenuItem MenuActuales, menuTotalizado, menuHistoricos;
         protected ToolStripMenuItem MenuCalibracion, menuCalibracion, menuTemperaturaCongelada, menuPresionCongelada,
             menuIniciarCalibracion, menuVerificarCalibracion;
@@ -154,19 +153,19 @@ namespace Correctoras.src.forms
             split.Panel2.Controls.Add(this.GridEditoresDeVariables);
             split.Panel2.Controls.Add(this.GridAsociacionAlarmas);
 
-            this.barraEstado = new StatusStrip();
+            StatusStrip barraEstado = new StatusStrip();
             this.etiquetaEstado = new ToolStripStatusLabel();
             this.etiquetaEstado.Spring = true;
             this.etiquetaEstado.TextAlign = ContentAlignment.MiddleLeft;
             this.barraProgreso = new ToolStripProgressBar();
             this.barraProgreso.Visible = false;
-            this.barraEstado.Items.AddRange(new ToolStripItem[] { this.etiquetaEstado, this.barraProgreso });
+            barraEstado.Items.AddRange(new ToolStripItem[] { this.etiquetaEstado, this.barraProgreso });
 
             this.barraMenu = new MenuStrip();
             this.crearMenus();
 
             this.Controls.Add(split);
-            this.Controls.Add(this.barraEstado);
+            this.Controls.Add(barraEstado);
             this.Controls.Add(this.barraMenu);
             this.MainMenuStrip = this.barraMenu;
 
@@ -178,18 +177,16 @@ namespace Correctoras.src.forms
 
         private void crearMenus()
         {
-            this.menuAbrirConfiguracion = new ToolStripMenuItem("&Abrir configuración...", null, menuAbrirConfiguracionClick);
-            this.menuGuardarConfiguracion = new ToolStripMenuItem("&Guardar configuración...", null, menuGuardarConfiguracionClick);
-            this.menuSalir = new ToolStripMenuItem("&Salir", null, (s, e) => this.Close(true));
-            this.MenuArchivo = nuevoMenu("&Archivo", this.menuAbrirConfiguracion, this.menuGuardarConfiguracion,
-                new ToolStripSeparator(), this.menuSalir);
+            this.MenuArchivo = nuevoMenu("&Archivo", new ToolStripMenuItem("&Abrir configuración...", null, menuAbrirConfiguracionClick),
+                new ToolStripMenuItem("&Guardar configuración...", null, menuGuardarConfiguracionClick),
+                new ToolStripSeparator(), new ToolStripMenuItem("&Salir", null, (s, e) => this.Close(true)));
 
             this.menuConectar = new ToolStripMenuItem("&Conectar", null, (s, e) => { this.conectar(); this.syncMenu(); });
             this.menuDesconectar = new ToolStripMenuItem("&Desconectar", null, (s, e) => { this.desconectar(); this.syncMenu(); });
             this.menuLogin = new ToolStripMenuItem("&Iniciar sesión", null, (s, e) => this.enviarPassword());
             this.menuDescargarConfiguracion = new ToolStripMenuItem("Descargar &configuración", null, (s, e) => this.descargarConfiguracion());
             this.menuEnviarConfiguracion = new ToolStripMenuItem("&Enviar configuración", null, (s, e) => this.enviarConfiguracion());
-            this.MenuEquipo = nuevoMenu("&Equipo", this.menuConectar, this.menuDesconectar, new ToolStripSeparator(), this.menuLogin,
+            ToolStripMenuItem menuEquipo = nuevoMenu("&Equipo", this.menuConectar, this.menuDesconectar, new ToolStripSeparator(), this.menuLogin,
                 new ToolStripSeparator(), this.menuDescargarConfiguracion, this.menuEnviarConfiguracion);
 
             this.menuTotalizado = nuevoMenu("&Totalizados");
@@ -209,7 +206,7 @@ namespace Correctoras.src.forms
                 MessageBox.Show(this.AppName() + "\n" + this.Modelo.Nombre + "\nVersión " + Utilidades.GetVersion(),
                     "Acerca de", MessageBoxButtons.OK, MessageBoxIcon.Information)));
 
-            this.barraMenu.Items.AddRange(new ToolStripItem[] { this.MenuArchivo, this.MenuEquipo, this.MenuActuales,
+            this.barraMenu.Items.AddRange(new ToolStripItem[] { this.MenuArchivo, menuEquipo, this.MenuActuales,
                 this.menuHistoricos, this.MenuCalibracion, this.menuReportes, this.MenuTests, this.MenuAyuda });
 
             this.crearMenuCalibracion();
@@ -570,6 +567,100 @@ namespace Correctoras.src.forms
         }
         #endregion
 
+        #region Manejadores comunes de la correctora
+
+        /// <summary>
+        /// Informa un resultado y refresca el editor, el árbol y los menús.
+        /// </summary>
+        protected void sincronizado(string msg)
+        {
+            this.cambiarEtiquetaEstado(msg);
+            this.syncGruposActual();
+            this.syncGruposEnArbol();
+            this.syncMenu();
+        }
+
+        /// <summary>
+        /// Primer login exitoso desde que se conectó: lee toda la configuración.
+        /// </summary>
+        protected virtual void onLogin(Correctora c)
+        {
+            this.descargarConfiguracion();
+        }
+
+        protected virtual void despuesDeLogin(byte f, byte[] respuesta, Correctora c)
+        {
+            this.cambiarEtiquetaEstado(respuesta[1] == 6 ? "Sesión iniciada." : "Contraseña incorrecta.");
+            this.syncMenu();
+            this.syncForm();
+        }
+
+        protected virtual void onError()
+        {
+            this.cambiarEtiquetaEstado("Error de comunicación: la correctora no responde.");
+            this.syncMenu();
+        }
+
+        protected virtual void onGrupoFuncInvalido()
+        {
+            this.cambiarEtiquetaEstado("Respuesta inválida: verifique el equipo y el firmware elegidos.");
+            this.syncMenu();
+        }
+
+        protected virtual void onInicioDescarga()
+        {
+            this.mostrarProgreso(0, 1);
+            this.cambiarEtiquetaEstado("Descargando históricos...");
+            this.syncMenu();
+        }
+
+        protected virtual void onDescargaCancelada()
+        {
+            this.mostrarProgreso(1, 1);
+            this.sincronizado("Descarga de históricos cancelada.");
+        }
+
+        protected virtual void onFinalDescarga()
+        {
+            this.mostrarProgreso(1, 1);
+            this.sincronizado("Descarga de históricos finalizada.");
+        }
+
+        /// <summary>
+        /// Barra de progreso de la descarga de históricos (Secuencia.Progreso): visible mientras hecho &lt; total.
+        /// </summary>
+        protected void mostrarProgreso(int hecho, int total)
+        {
+            if (enOtroHilo(() => this.mostrarProgreso(hecho, total))) return;
+            this.barraProgreso.Maximum = Math.Max(total, 1);
+            this.barraProgreso.Value = Math.Min(Math.Max(hecho, 0), this.barraProgreso.Maximum);
+            this.barraProgreso.Visible = hecho < total;
+        }
+
+        /// <summary>
+        /// Edita la fecha o la hora de la correctora con su editor y el resto de las variables con el general;
+        /// true si el usuario aceptó un cambio.
+        /// </summary>
+        protected bool editarVariable(VariableSimple vs)
+        {
+            bool esFecha = vs.Nombre.Equals("Fecha correctora");
+            if (esFecha || vs.Nombre.Equals("Hora correctora"))
+            {
+                float dato = (float)vs.Dato;
+                UIEditorFecha editFecha = new UIEditorFecha(esFecha ? Utilidades.convertirFecha2DateTime(dato) : Utilidades.convertirHora2DateTime(dato), esFecha);
+                editFecha.ShowDialog(this);
+                if (editFecha.CambiosAceptados)
+                    vs.Dato = esFecha ? Utilidades.convertirDateTime2Fecha(editFecha.ValorModificado) : Utilidades.convertirDateTime2Hora(editFecha.ValorModificado);
+                return editFecha.CambiosAceptados;
+            }
+            UIEditor edit = new UIEditor(vs);
+            edit.ShowDialog(this);
+            if (edit.CambiosAceptados)
+                vs.ModificarDato(Utilidades.convertirAObjecto(edit.ValorModificado, vs.Dato.GetType()));
+            return edit.CambiosAceptados;
+        }
+        #endregion
+
         #region Metodos Virtuales
 
         public virtual void Close(bool force)
@@ -625,8 +716,14 @@ namespace Correctoras.src.forms
         {
         }
 
+        /// <summary>
+        /// Manejadores comunes; cada ventana agrega los de sus funciones.
+        /// </summary>
         protected virtual void crearHandlers()
         {
+            this.Modelo.ErrorConeccion += new ConnectionErrorHandler(this.onError);
+            this.Modelo.GrupoFuncionInvalido += new FunctionGroupInvalid(this.onGrupoFuncInvalido);
+            this.Modelo.agregarDespuesDeEjecFuncion(1, this.despuesDeLogin);
         }
 
         protected virtual void CrearListaIconos()

@@ -10,8 +10,9 @@ namespace Correctoras.src.forms
     /// Opciones de normalización de una cromatografía que no suma 100 %:
     /// forzar la normalización (proporcional), normalizar por metano o cancelar el envío.
     /// Los botones de normalización devuelven DialogResult.OK y Cancelar DialogResult.Cancel.
+    /// Cada versión normaliza con sus botones y decide si el formulario puede cerrarse (cerrarOk).
     /// </summary>
-    public class UICromaNorm : Form
+    public abstract class UICromaNorm : Form
     {
         protected Correctora correctora;
         protected bool cerrarOk;
@@ -25,25 +26,14 @@ namespace Correctoras.src.forms
         public UICromaNorm(Correctora c)
         {
             correctora = c;
-            cerrarOk = false;
             InitializeComponent();
             lblMensaje.Text = string.Format("La suma de la cromatografía es {0:0.000} %, distinta de 100 %.\n" +
                 "Elija cómo normalizarla antes de enviarla.", correctora.noNormalizado());
         }
 
-        protected virtual void btnForzarNorm_Click(object sender, EventArgs e)
-        {
-            correctora.forzarNormalizacion();
-            cerrarOk = true;
-            Close();
-        }
+        protected abstract void btnForzarNorm_Click(object sender, EventArgs e);
 
-        protected virtual void btnNormalMet_Click(object sender, EventArgs e)
-        {
-            correctora.normalizarPorMetano();
-            cerrarOk = true;
-            Close();
-        }
+        protected abstract void btnNormalMet_Click(object sender, EventArgs e);
 
         private void btnCancelar_Click(object sender, EventArgs e)
         {
@@ -63,14 +53,9 @@ namespace Correctoras.src.forms
                 DialogResult = DialogResult.OK;
         }
 
-        protected virtual void UICromaNorm_Load(object sender, EventArgs e)
-        {
-        }
+        protected abstract void UICromaNorm_Load(object sender, EventArgs e);
 
-        protected virtual void UICromaNorm_FormClosing(object sender, FormClosingEventArgs e)
-        {
-            e.Cancel = !cerrarOk;
-        }
+        protected abstract void UICromaNorm_FormClosing(object sender, FormClosingEventArgs e);
 
         protected override void Dispose(bool disposing)
         {

@@ -13,7 +13,6 @@ namespace Correctoras.src.forms
     public class UIEditor : Form
     {
         private VariableSimple variable;
-        private bool cambiosAceptados;
         private string valorModificado;
         private List<object> valores;
 
@@ -27,7 +26,6 @@ namespace Correctoras.src.forms
         public UIEditor(VariableSimple v)
         {
             this.variable = v;
-            this.cambiosAceptados = false;
             this.valorModificado = null;
             this.valores = new List<object>();
             InitializeComponent();
@@ -59,7 +57,7 @@ namespace Correctoras.src.forms
 
         public bool CambiosAceptados
         {
-            get { return cambiosAceptados; }
+            get { return this.DialogResult == DialogResult.OK; }
         }
 
         /// <summary>
@@ -108,7 +106,6 @@ namespace Correctoras.src.forms
                 }
             }
             this.valorModificado = valor;
-            this.cambiosAceptados = true;
             this.DialogResult = DialogResult.OK;
             this.Close();
         }

@@ -9,14 +9,12 @@ namespace Correctoras.src.forms
     /// </summary>
     public class UIEditorFecha : Form
     {
-        private bool cambiosAceptados;
         private DateTimePicker selectorFecha;
         private Button botonAceptar;
         private Button botonCancelar;
 
         public UIEditorFecha(DateTime valor, bool esFecha)
         {
-            this.cambiosAceptados = false;
             InitializeComponent();
             this.Text = esFecha ? "Fecha correctora" : "Hora correctora";
             this.selectorFecha.Format = DateTimePickerFormat.Custom;
@@ -28,19 +26,12 @@ namespace Correctoras.src.forms
 
         public bool CambiosAceptados
         {
-            get { return cambiosAceptados; }
+            get { return this.DialogResult == DialogResult.OK; }
         }
 
         public DateTime ValorModificado
         {
             get { return this.selectorFecha.Value; }
-        }
-
-        private void botonAceptar_Click(object sender, EventArgs e)
-        {
-            this.cambiosAceptados = true;
-            this.DialogResult = DialogResult.OK;
-            this.Close();
         }
 
         private void InitializeComponent()
@@ -58,7 +49,7 @@ namespace Correctoras.src.forms
             this.botonAceptar.Size = new Size(75, 23);
             this.botonAceptar.TabIndex = 1;
             this.botonAceptar.Text = "Aceptar";
-            this.botonAceptar.Click += new EventHandler(this.botonAceptar_Click);
+            this.botonAceptar.DialogResult = DialogResult.OK;
             this.botonCancelar.DialogResult = DialogResult.Cancel;
             this.botonCancelar.Location = new Point(93, 44);
             this.botonCancelar.Name = "botonCancelar";

@@ -9,7 +9,6 @@ namespace Correctoras.src.forms
     /// </summary>
     public class UIEditorPassword : Form
     {
-        private bool cambiosAceptados;
         private Label labelNueva;
         private Label labelConfirmar;
         private TextBox textNueva;
@@ -19,7 +18,6 @@ namespace Correctoras.src.forms
 
         public UIEditorPassword(string actual, int longitud)
         {
-            this.cambiosAceptados = false;
             InitializeComponent();
             this.textNueva.MaxLength = longitud;
             this.textConfirmar.MaxLength = longitud;
@@ -29,7 +27,7 @@ namespace Correctoras.src.forms
 
         public bool CambiosAceptados
         {
-            get { return cambiosAceptados; }
+            get { return this.DialogResult == DialogResult.OK; }
         }
 
         public string ValorModificado
@@ -44,7 +42,6 @@ namespace Correctoras.src.forms
                 MessageBox.Show("Las contraseñas no coinciden.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            this.cambiosAceptados = true;
             this.DialogResult = DialogResult.OK;
             this.Close();
         }

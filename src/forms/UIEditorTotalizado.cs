@@ -9,7 +9,6 @@ namespace Correctoras.src.forms
     /// </summary>
     public class UIEditorTotalizado : Form
     {
-        private bool cambiosAceptados;
         private Label labelNombre;
         private NumericUpDown numeroValor;
         private Button botonAceptar;
@@ -17,7 +16,6 @@ namespace Correctoras.src.forms
 
         public UIEditorTotalizado(uint valor, string nombre)
         {
-            this.cambiosAceptados = false;
             InitializeComponent();
             this.labelNombre.Text = nombre;
             this.numeroValor.Value = valor;
@@ -25,19 +23,12 @@ namespace Correctoras.src.forms
 
         public bool CambiosAceptados
         {
-            get { return cambiosAceptados; }
+            get { return this.DialogResult == DialogResult.OK; }
         }
 
         public uint ValorModificado
         {
             get { return (uint)this.numeroValor.Value; }
-        }
-
-        private void botonAceptar_Click(object sender, EventArgs e)
-        {
-            this.cambiosAceptados = true;
-            this.DialogResult = DialogResult.OK;
-            this.Close();
         }
 
         private void InitializeComponent()
@@ -62,7 +53,7 @@ namespace Correctoras.src.forms
             this.botonAceptar.Size = new Size(75, 23);
             this.botonAceptar.TabIndex = 1;
             this.botonAceptar.Text = "Aceptar";
-            this.botonAceptar.Click += new EventHandler(this.botonAceptar_Click);
+            this.botonAceptar.DialogResult = DialogResult.OK;
             this.botonCancelar.DialogResult = DialogResult.Cancel;
             this.botonCancelar.Location = new Point(93, 66);
             this.botonCancelar.Name = "botonCancelar";

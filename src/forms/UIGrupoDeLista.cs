@@ -82,7 +82,7 @@ namespace Correctoras.src.forms
                     mis.Add(new MenuItem(MenuEnviarTexto, new EventHandler(this.EnviarClick)));
                 mis.Add(new MenuItem(MenuEditarTexto, (s, e) => lanzar(OnEditar)));
             }
-            if (((VariableLista)this.Modelo.Variables[0]).PaginasTotales > 1)
+            if (this.Lista.PaginasTotales > 1)
             {
                 mis.Add(new MenuItem(MenuPaginaAnteriorTexto, (s, e) => lanzar(OnPaginaAnterior)));
                 mis.Add(new MenuItem(MenuPaginaSiguienteTexto, (s, e) => lanzar(OnPaginaSiguiente)));

@@ -31,8 +31,6 @@ namespace Correctoras.src.core.ModelUCV
         public UCV_117_Ver01(string com, int baudRate, int dataBit, Parity parity, StopBits stop, bool trabajarSinConexion, TipoValidTrama valTipo = TipoValidTrama.LRC)
             : base(com, baudRate, dataBit, parity, stop, trabajarSinConexion, valTipo)
         {
-            this.Nombre = "UCV-117";
-            this.presionAuxCongelada = false;
         }
 
         #region PRESION_AUXILIAR
@@ -247,18 +245,14 @@ namespace Correctoras.src.core.ModelUCV
         /// </summary>
         protected override void agregarFuncionesDeRegistrosHistoricos()
         {
-            this.agregarFuncionHistorico(0x0A, 1, "Diarios_registro_ultimo", this.manejador0x0A);
-            this.agregarFuncionHistorico(0x2A, 4, "Diarios_registro_ultimo", this.manejador0x2A);
-            this.agregarFuncionHistorico(0x4A, 12, "Diarios_registro_ultimo", this.manejador0x4A);
-            this.agregarFuncionHistorico(0x0B, 1, "Horarios_registro_ultimo", this.manejador0x0B);
-            this.agregarFuncionHistorico(0x2B, 4, "Horarios_registro_ultimo", this.manejador0x2B);
-            this.agregarFuncionHistorico(0x4B, 12, "Horarios_registro_ultimo", this.manejador0x4B);
-        }
-
-        private void agregarFuncionHistorico(byte numero, int registros, String ultimo, FuncionHandler manejador)
-        {
-            this.agregarFuncion(crearFuncion(numero, registros * BytesRegistroHistorico + 2, this.variable("Históricos", "Internas", ultimo)));
-            this.agregarManejadorFuncion(numero, manejador);
+            Variable diario = this.variable("Históricos", "Internas", "Diarios_registro_ultimo");
+            Variable horario = this.variable("Históricos", "Internas", "Horarios_registro_ultimo");
+            this.agregarFuncionConManejador(0x0A, 1 * BytesRegistroHistorico + 2, this.manejador0x0A, diario);
+            this.agregarFuncionConManejador(0x2A, 4 * BytesRegistroHistorico + 2, this.manejador0x2A, diario);
+            this.agregarFuncionConManejador(0x4A, 12 * BytesRegistroHistorico + 2, this.manejador0x4A, diario);
+            this.agregarFuncionConManejador(0x0B, 1 * BytesRegistroHistorico + 2, this.manejador0x0B, horario);
+            this.agregarFuncionConManejador(0x2B, 4 * BytesRegistroHistorico + 2, this.manejador0x2B, horario);
+            this.agregarFuncionConManejador(0x4B, 12 * BytesRegistroHistorico + 2, this.manejador0x4B, horario);
         }
 
         /// <summary>
@@ -266,19 +260,18 @@ namespace Correctoras.src.core.ModelUCV
         /// </summary>
         protected virtual void agregarFuncionesDePresionAuxiliar()
         {
-            this.agregarFuncionPresionAux(0x18, 0x03, this.manejador0x18);
-            this.agregarFuncionPresionAux(0x19, 0x03, this.manejador0x19);
-            this.agregarFuncionPresionAux(0x1A, 0x03, this.manejador0x1A,
-                this.variable("Presión Auxiliar", "Calib. Presión Auxiliar", "Calib. Presión Auxiliar"));
-            this.agregarFuncionPresionAux(0x1B, 0x20, this.manejador0x1B);
-            this.agregarFuncionPresionAux(0x1C, 0x09, this.manejador0x1C);
-            this.agregarFuncionPresionAux(0x1E, 0x03, this.manejador0x1E,
+            this.agregarFuncionConManejador(0x18, 0x03, this.manejador0x18);
+            this.agregarFuncionConManejador(0x19, 0x03, this.manejador0x19);
+            this.agregarFuncionConManejador(0x1A, 0x03, this.manejador0x1A, this.CalibracionPresionAux);
+            this.agregarFuncionConManejador(0x1B, 0x20, this.manejador0x1B);
+            this.agregarFuncionConManejador(0x1C, 0x09, this.manejador0x1C);
+            this.agregarFuncionConManejador(0x1E, 0x03, this.manejador0x1E,
                 this.variable("Presión Auxiliar", "Cero y span", "Cero"),
                 this.variable("Presión Auxiliar", "Cero y span", "Span"));
-            this.agregarFuncionPresionAux(0x1F, 0x0A, this.manejador0x1F);
+            this.agregarFuncionConManejador(0x1F, 0x0A, this.manejador0x1F);
         }
 
-        private void agregarFuncionPresionAux(byte numero, int longRespuesta, FuncionHandler manejador, params Variable[] parametros)
+        private void agregarFuncionConManejador(byte numero, int longRespuesta, FuncionHandler manejador, params Variable[] parametros)
         {
             this.agregarFuncion(crearFuncion(numero, longRespuesta, parametros));
             this.agregarManejadorFuncion(numero, manejador);
@@ -331,16 +324,11 @@ namespace Correctoras.src.core.ModelUCV
         }
 
         /// <summary>
-        /// Manejador de la función 26 (escribir calibración de la presión auxiliar).
+        /// Manejador de la función 26 (escribir calibración de la presión auxiliar): como la 18, sincroniza los parámetros si el equipo confirma.
         /// </summary>
         protected virtual bool manejador0x1A(Byte f, Byte[] respuesta, Correctora c)
         {
-            bool r = true;
-            if (respuesta[1] != 0x06)
-                r = false;
-            else
-                this.syncFuncParams(f);
-            return r;
+            return this.manejador0x12(f, respuesta, c);
         }
 
         /// <summary>
@@ -384,16 +372,11 @@ namespace Correctoras.src.core.ModelUCV
         }
 
         /// <summary>
-        /// Manejador de la función 30 (escribir cero y span de la presión auxiliar).
+        /// Manejador de la función 30 (escribir cero y span de la presión auxiliar): como la 18, sincroniza los parámetros si el equipo confirma.
         /// </summary>
         protected virtual bool manejador0x1E(Byte f, Byte[] respuesta, Correctora c)
         {
-            bool r = true;
-            if (respuesta[1] != 0x06)
-                r = false;
-            else
-                this.syncFuncParams(f);
-            return r;
+            return this.manejador0x12(f, respuesta, c);
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ namespace Correctoras.src.core.log
     /// </summary>
     public static class Log
     {
-        public const string ARCHIVO = "Correctoras.log";
+        private const string ARCHIVO = "Correctoras.log";
         private static readonly object bloqueo = new object();
 
         public static void WriteIfExists(string mensaje)

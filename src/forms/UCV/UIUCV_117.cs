@@ -37,11 +37,9 @@ namespace Correctoras.src.forms.UCV
 
         protected override void crearHandlers()
         {
+            base.crearHandlers();
             UCV_117 c = (UCV_117)this.Modelo;
             c.OnPrimerLogin += new Correctora.PrimerLogin(this.onLogin);
-            c.ErrorConeccion += new ConnectionErrorHandler(this.onError);
-            c.GrupoFuncionInvalido += new FunctionGroupInvalid(this.onGrupoFuncInvalido);
-            c.agregarDespuesDeEjecFuncion(1, this.despuesDeLogin);
             c.agregarAntesDeEjecFuncion(3, this.antesDeLeerConfig);
             c.agregarDespuesDeEjecFuncion(3, this.despuesDeLeerConfig);
             c.agregarAntesDeEjecFuncion(2, this.antesDeEscribirConfig);
@@ -284,12 +282,8 @@ namespace Correctoras.src.forms.UCV
             bool cambios = false;
             foreach (Variable v in g.Variables)
             {
-                VariableSimple vs = (VariableSimple)v;
-                UIEditorTotalizado edit = new UIEditorTotalizado(vs.Dato == null ? 0 : Convert.ToUInt32(vs.Dato), vs.Nombre);
-                edit.ShowDialog(this);
-                if (!edit.CambiosAceptados)
+                if (!this.editarTotalizado((VariableSimple)v))
                     break;
-                vs.Dato = edit.ValorModificado;
                 cambios = true;
             }
             this.SeleccionarGrupo(g);
@@ -298,6 +292,15 @@ namespace Correctoras.src.forms.UCV
             if (cambios && MessageBox.Show("¿Enviar los totalizados a la correctora?", this.AppName(),
                 MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 this.Modelo.ejecutarFuncion(g.FuncionEscritura, this.Modelo.TimeOutEscritura, this.Modelo.TipoValidacionTrama);
+        }
+
+        private bool editarTotalizado(VariableSimple vs)
+        {
+            UIEditorTotalizado edit = new UIEditorTotalizado(vs.Dato == null ? 0 : Convert.ToUInt32(vs.Dato), vs.Nombre);
+            edit.ShowDialog(this);
+            if (edit.CambiosAceptados)
+                vs.Dato = edit.ValorModificado;
+            return edit.CambiosAceptados;
         }
 
         /// <summary>
@@ -429,8 +432,6 @@ namespace Correctoras.src.forms.UCV
         protected override void editandoVarible(UIVariableSimple v, UICorrectora c)
         {
             VariableSimple vSimple = (VariableSimple)v.Modelo;
-            VariableSimple variableFecha = this.Modelo.variableSimple("Calendario", "Fecha y hora", "Fecha correctora");
-            VariableSimple variableHora = this.Modelo.variableSimple("Calendario", "Fecha y hora", "Hora correctora");
             VariableSimple variablePassword = this.Modelo.variableSimple("Cálculo y Sistema", "Contraseña", "Contraseña");
             bool cambio = false;
 
@@ -438,16 +439,6 @@ namespace Correctoras.src.forms.UCV
             {
                 vSimple.Dato = ((byte)vSimple.Dato == 0) ? (byte)1 : (byte)0;
                 cambio = true;
-            }
-            else if (vSimple.CompareTo(variableFecha) == 0 || vSimple.CompareTo(variableHora) == 0)
-            {
-                bool esFecha = vSimple.CompareTo(variableFecha) == 0;
-                float dato = (float)vSimple.Dato;
-                UIEditorFecha edit = new UIEditorFecha(esFecha ? Utilidades.convertirFecha2DateTime(dato) : Utilidades.convertirHora2DateTime(dato), esFecha);
-                edit.ShowDialog(this);
-                cambio = edit.CambiosAceptados;
-                if (cambio)
-                    vSimple.Dato = esFecha ? Utilidades.convertirDateTime2Fecha(edit.ValorModificado) : Utilidades.convertirDateTime2Hora(edit.ValorModificado);
             }
             else if (vSimple.CompareTo(variablePassword) == 0)
             {
@@ -458,39 +449,15 @@ namespace Correctoras.src.forms.UCV
                     ((UCV_117)this.Modelo).Password = edit.ValorModificado;
             }
             else if (vSimple.Facil.Nombre.Equals("Actuales") && vSimple.Grupo.Nombre.Equals("Totalizados"))
-            {
-                UIEditorTotalizado edit = new UIEditorTotalizado(vSimple.Dato == null ? 0 : Convert.ToUInt32(vSimple.Dato), vSimple.Nombre);
-                edit.ShowDialog(this);
-                cambio = edit.CambiosAceptados;
-                if (cambio)
-                    vSimple.Dato = edit.ValorModificado;
-            }
+                cambio = this.editarTotalizado(vSimple);
             else
-            {
-                UIEditor edit = new UIEditor(vSimple);
-                edit.ShowDialog(this);
-                cambio = edit.CambiosAceptados;
-                if (cambio)
-                    vSimple.ModificarDato(Utilidades.convertirAObjecto(edit.ValorModificado, vSimple.Dato.GetType()));
-            }
+                cambio = this.editarVariable(vSimple);
             if (cambio)
                 this.recargarGrupoEnEditor(vSimple.Grupo);
-            this.syncGruposEnArbol();
         }
         #endregion
 
-        #region Manejadores de la conexión y del login
-
-        /// <summary>
-        /// Informa un resultado de lectura y refresca el editor, el árbol y los menús.
-        /// </summary>
-        protected void sincronizado(string msg)
-        {
-            this.cambiarEtiquetaEstado(msg);
-            this.syncGruposActual();
-            this.syncGruposEnArbol();
-            this.syncMenu();
-        }
+        #region Manejadores de la conexión
 
         /// <summary>
         /// Informa el resultado de una escritura (ACK = 6) y refresca el editor y el árbol.
@@ -498,33 +465,6 @@ namespace Correctoras.src.forms.UCV
         protected void escrito(byte[] respuesta, string msg)
         {
             this.sincronizado(respuesta[1] == 6 ? msg : "Error: la correctora rechazó la escritura.");
-        }
-
-        /// <summary>
-        /// Primer login exitoso desde que se conectó: lee toda la configuración.
-        /// </summary>
-        protected virtual void onLogin(Correctora c)
-        {
-            this.descargarConfiguracion();
-        }
-
-        protected virtual void despuesDeLogin(byte f, byte[] respuesta, Correctora c)
-        {
-            this.cambiarEtiquetaEstado(respuesta[1] == 6 ? "Sesión iniciada." : "Contraseña incorrecta.");
-            this.syncMenu();
-            this.syncForm();
-        }
-
-        protected virtual void onError()
-        {
-            this.cambiarEtiquetaEstado("Error de comunicación: la correctora no responde.");
-            this.syncMenu();
-        }
-
-        protected virtual void onGrupoFuncInvalido()
-        {
-            this.cambiarEtiquetaEstado("Respuesta inválida: verifique el equipo y el firmware elegidos.");
-            this.syncMenu();
         }
 
         protected virtual void despuesDeSincronizar(byte numero, byte[] respuesta, Correctora c)
@@ -916,39 +856,6 @@ namespace Correctoras.src.forms.UCV
             this.mostrarProgreso(elapsed, total);
         }
 
-        protected virtual void onInicioDescarga()
-        {
-            this.mostrarProgreso(0, 1);
-            this.cambiarEtiquetaEstado("Descargando históricos...");
-            this.syncMenu();
-        }
-
-        protected virtual void onDescargaCancelada()
-        {
-            this.mostrarProgreso(1, 1);
-            this.sincronizado("Descarga de históricos cancelada.");
-        }
-
-        protected virtual void onFinalDescarga()
-        {
-            this.mostrarProgreso(1, 1);
-            this.sincronizado("Descarga de históricos finalizada.");
-        }
-
-        /// <summary>
-        /// Barra de progreso de la descarga de históricos: visible mientras hecho &lt; total.
-        /// </summary>
-        protected void mostrarProgreso(int hecho, int total)
-        {
-            if (this.InvokeRequired)
-            {
-                if (!this.IsDisposed) this.BeginInvoke(new MethodInvoker(() => this.mostrarProgreso(hecho, total)));
-                return;
-            }
-            this.barraProgreso.Maximum = Math.Max(total, 1);
-            this.barraProgreso.Value = Math.Min(Math.Max(hecho, 0), this.barraProgreso.Maximum);
-            this.barraProgreso.Visible = hecho < total;
-        }
         #endregion
     }
 }

@@ -30,9 +30,6 @@ namespace Correctoras.src.forms.UICFI103
         {
             CFI_103 c = (CFI_103)this.Modelo;
             c.OnPrimerLogin += new Correctora.PrimerLogin(this.onLogin);
-            c.OnInicioDescarga += new Correctora.EventoDeHistorico(this.onInicioDescarga);
-            c.OnFinDescargaHistorico += new Correctora.EventoDeHistorico(this.onFinalDescarga);
-            c.OnCancelarDescargaHistorico += new Correctora.EventoDeHistorico(this.onDescargaCancelada);
             c.ProgresHistDiario += new Secuencia.Progreso(this.mostrarProgreso);
             c.ProgresHistHorario += new Secuencia.Progreso(this.mostrarProgreso);
             c.ProgresHistCroma += new Secuencia.Progreso(this.mostrarProgreso);

@@ -26,9 +26,6 @@ namespace Correctoras.src.forms.UICFI117
         {
             CFI_117 c = (CFI_117)this.Modelo;
             c.OnPrimerLogin += new Correctora.PrimerLogin(this.onLogin);
-            c.OnInicioDescarga += new Correctora.EventoDeHistorico(this.onInicioDescarga);
-            c.OnFinDescargaHistorico += new Correctora.EventoDeHistorico(this.onFinalDescarga);
-            c.OnCancelarDescargaHistorico += new Correctora.EventoDeHistorico(this.onDescargaCancelada);
             c.ProgresHistDiario += new Secuencia.Progreso(this.mostrarProgreso);
             c.ProgresHistHorario += new Secuencia.Progreso(this.mostrarProgreso);
             base.crearHandlers();

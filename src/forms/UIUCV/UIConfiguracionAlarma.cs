@@ -118,12 +118,6 @@ namespace Correctoras.src.forms.UIUCV
             Close();
         }
 
-        private void btnCancelar_Click(object sender, EventArgs e)
-        {
-            DialogResult = DialogResult.Cancel;
-            Close();
-        }
-
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -178,7 +172,7 @@ namespace Correctoras.src.forms.UIUCV
             this.btnCancelar.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.btnCancelar.Name = "btnCancelar";
             this.btnCancelar.Text = "Cancelar";
-            this.btnCancelar.Click += new EventHandler(this.btnCancelar_Click);
+            this.btnCancelar.DialogResult = DialogResult.Cancel;
 
             this.ClientSize = new Size(784, 299);
             this.Controls.Add(this.gridAlarmas);
