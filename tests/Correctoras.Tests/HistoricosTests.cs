@@ -74,6 +74,7 @@ namespace Correctoras.Tests
                 nodo.ContextMenu.MenuItems.Cast<MenuItem>().First(m => m.Text == "Descargar").PerformClick();
                 Assert.True(Equipo.Esperar(() => { Application.DoEvents(); return fin; }, 60000));
                 Equipo.Esperar(() => { Application.DoEvents(); return false; }, 500);
+                Equipo.Esperar(() => { Application.DoEvents(); return dialogo.Controls.OfType<Label>().Any(l => l.Text.StartsWith("Descarga ")); }, 5000);
                 if (error != null) throw error;
                 return string.Join("\n", dialogo.Controls.OfType<Label>().Select(l => l.Text));
             }
