@@ -848,9 +848,9 @@ namespace Correctoras.src.core
                     DateTime d = (DateTime)o[0];
                     String fh = d.ToShortDateString() + " " + d.ToLongTimeString();
                     val += fh + dp;
+                    val += o[1].ToString() + dp;
                     val += o[2].ToString() + dp;
                     val += o[3].ToString() + dp;
-                    val += o[1].ToString() + dp;
                     val += o[4].ToString() + dp;
                     r.agregarValor("EVENTOS_ITEM", val);
                 }
@@ -888,6 +888,8 @@ namespace Correctoras.src.core
                     val += o[12].ToString() + dp;
                     val += o[13].ToString() + dp;
                     val += o[14].ToString() + dp;
+                    for (int i = 15; i < o.Length; i++)
+                        val += o[i].ToString() + dp;
                     r.agregarValor("HISTORICOSDIARIOS_ITEMS", val);
                 }
             }
@@ -924,6 +926,8 @@ namespace Correctoras.src.core
                     val += o[12].ToString() + dp;
                     val += o[13].ToString() + dp;
                     val += o[14].ToString() + dp;
+                    for (int i = 15; i < o.Length; i++)
+                        val += o[i].ToString() + dp;
                     r.agregarValor("HISTORICOSHORARIOS_ITEMS", val);
                 }
             }

@@ -1,3 +1,4 @@
+using System.IO;
 using System.IO.Ports;
 using Correctoras.src.core;
 using Correctoras.src.core.ModelUCV;
@@ -56,6 +57,24 @@ namespace Correctoras.Tests
                 Assert.True(ucv.PresionAuxCongelada);
                 Equipo.Ejecutar(ucv, 0x19, () => ucv.descongelarPresionAux());
                 Assert.False(ucv.PresionAuxCongelada);
+            });
+        }
+
+        [Fact]
+        public void InstantaneosYReporteMuestranLaPresionAuxiliar()
+        {
+            conUCV105(ucv =>
+            {
+                Equipo.Ejecutar(ucv, 0x1B, () => ucv.leerTodaConfiguracion());
+                Assert.Equal(ucv.PresionAuxValor, ucv.variableSimple("Actuales", "Instantáneos", "Presión auxiliar").Dato);
+
+                string archivo = Path.GetTempFileName();
+                Reporte r = ucv.reporteAuditable();
+                r.Salida = new StreamWriter(archivo);
+                r.imprimible("configuracion", true);
+                ucv.confeccionarAuditable(r);
+                Assert.Contains(" CALIBRACIÓN DE PRESIÓN AUXILIAR", File.ReadAllText(archivo));
+                File.Delete(archivo);
             });
         }
     }

@@ -67,6 +67,7 @@ namespace Correctoras.Tests
                     Assert.Contains(ucv.PresionAtmosferica.Dato + " bar", texto);
                     Assert.Contains("DISPLAY", texto);
                     Assert.DoesNotContain("EVENTOS", texto);
+                    Assert.DoesNotContain("AUXILIAR", texto);
                 }
                 finally { ucv.desconectar(); }
             }

@@ -98,6 +98,15 @@ namespace Correctoras.Tests
             return r;
         }
 
+        /// <summary>Hay filas de EVENTOS y cada una lleva su tipo bajo el encabezado "Tipo de Evento".</summary>
+        private static void eventosBajoSusEncabezados(string[] lineas)
+        {
+            List<string> eventos = seccion(lineas, "EVENTOS");
+            Assert.True(eventos.Count >= 2, string.Join("\n", eventos));            // columnas y al menos un evento
+            int tipo = eventos[0].IndexOf("Tipo de Evento");
+            Assert.All(eventos.Skip(1), l => Assert.Matches("^(Cambio|Calibración|Sistema) ", l.Substring(tipo)));
+        }
+
         [Fact]
         public void ReporteUCVConConfiguracionEventosYDosDiasDeDiarios()
         {
@@ -110,20 +119,20 @@ namespace Correctoras.Tests
             Assert.Equal("Reporte Generado", aviso);
             Assert.NotNull(seccion(lineas, "DISPLAY"));
             Assert.Contains(seccion(lineas, "CROMATOGRAFÍA"), l => l.StartsWith(" Metano") && l.Contains("95.032"));
-            List<string> eventos = seccion(lineas, "EVENTOS");
-            Assert.True(eventos.Count >= 2, string.Join("\n", eventos));            // columnas y al menos un evento
+            eventosBajoSusEncabezados(lineas);
             List<string> diarios = seccion(lineas, "HISTÓRICOS DIARIOS");
             Assert.Equal(3, diarios.Count);                                           // columnas y los dos días
+            Assert.All(diarios.Skip(1), l => Assert.Equal(17, l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Length)); // registro, fecha, hora y 14 valores
             Assert.Null(seccion(lineas, "ALARMAS"));
             Assert.Null(seccion(lineas, "HISTÓRICOS HORARIOS"));
         }
 
         [Fact]
-        public void ReporteCFI117DesdeSuMenuConAlarmasYSinConfiguracion()
+        public void ReporteCFI117DesdeSuMenuConAlarmasEventosYSinConfiguracion()
         {
             string dialogo, aviso;
             string[] lineas = generar("CFI-117 3.1", p => new UICFI_117(p, Equipo.Clave, false), out dialogo, out aviso,
-                "checkCorrectora", false, "checkAlarmas", true, "nupAlarmasPag", 1, "checkEventos", false,
+                "checkCorrectora", false, "checkAlarmas", true, "nupAlarmasPag", 1, "checkEventos", true, "nupEventosPag", 1,
                 "checkDiarios", false, "checkHorarios", false);
 
             Assert.Equal(typeof(UICFI_103).Namespace + ".UIReporteAuditable", dialogo);
@@ -131,7 +140,7 @@ namespace Correctoras.Tests
             Assert.Contains(lineas, l => l.StartsWith(" Identificación") && l.Contains("CFI-117 equipo"));
             Assert.True(seccion(lineas, "ALARMAS").Count >= 2);
             Assert.Null(seccion(lineas, "CROMATOGRAFÍA"));
-            Assert.Null(seccion(lineas, "EVENTOS"));
+            eventosBajoSusEncabezados(lineas);
         }
 
         [Fact]
@@ -139,14 +148,17 @@ namespace Correctoras.Tests
         {
             string dialogo, aviso;
             string[] lineas = generar("CFI-103 2.5", p => new UICFI_103(p, Equipo.Clave, false), out dialogo, out aviso,
-                "checkCorrectora", true, "checkAlarmas", false, "checkEventos", false, "checkDiarios", false, "checkHorarios", false,
+                "checkCorrectora", true, "checkAlarmas", false, "checkEventos", true, "nupEventosPag", 1, "checkDiarios", false, "checkHorarios", false,
                 "cromaHorarioCheck", false, "cromaDiarioCheck", true, "nupDiariosCromaDesde", 0, "nupDiariosCromaHasta", 1);
 
             Assert.Equal(typeof(UICFI_103).Namespace + ".UIReporteAuditable", dialogo);
             Assert.Equal("Reporte Generado", aviso);
-            Assert.Equal(3, seccion(lineas, "HISTÓRICOS DIARIOS DE CROMATOGRAFÍA").Count);
+            List<string> croma = seccion(lineas, "HISTÓRICOS DIARIOS DE CROMATOGRAFÍA");
+            Assert.Equal(3, croma.Count);
+            Assert.All(croma.Skip(1), l => Assert.Equal(15, l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Length)); // registro, fecha, hora y 12 valores
             Assert.Null(seccion(lineas, "HISTÓRICOS HORARIOS DE CROMATOGRAFÍA"));
             Assert.Null(seccion(lineas, "HISTÓRICOS DIARIOS"));
+            eventosBajoSusEncabezados(lineas);
         }
     }
 }

@@ -1518,9 +1518,9 @@ namespace Correctoras.src.core.ModelCFI
                     DateTime d = (DateTime)item[0];
                     string time = d.ToShortDateString() + " " + d.ToLongTimeString();
                     items = items + time + splitter;
+                    items = items + item[1].ToString() + splitter;
                     items = items + item[2].ToString() + splitter;
                     items = items + item[3].ToString() + splitter;
-                    items = items + item[1].ToString() + splitter;
                     items = items + item[4].ToString() + splitter;
 
                     r.agregarValor("EVENTOS_ITEM", items);
@@ -1631,6 +1631,8 @@ namespace Correctoras.src.core.ModelCFI
                     items = items + item[8].ToString() + splitter;
 
                     items = items + item[9].ToString() + splitter;
+                    for (int i = 10; i < item.Length; i++)
+                        items = items + item[i].ToString() + splitter;
 
                     r.agregarValor("HISTORICOSDIARIOSCROMA_ITEMS", items);
                 }
@@ -1667,6 +1669,8 @@ namespace Correctoras.src.core.ModelCFI
                     items = items + item[8].ToString() + splitter;
 
                     items = items + item[9].ToString() + splitter;
+                    for (int i = 10; i < item.Length; i++)
+                        items = items + item[i].ToString() + splitter;
 
                     r.agregarValor("HISTORICOSHORARIOSCROMA_ITEMS", items);
                 }

@@ -573,9 +573,9 @@ namespace Correctoras.src.core.ModelCFI
                     DateTime fecha = (DateTime)campos[0];
                     string sfecha = fecha.ToShortDateString() + " " + fecha.ToLongTimeString();
                     entrada += sfecha + secTimeStamp;
+                    entrada += campos[1].ToString() + secTimeStamp;
                     entrada += campos[2].ToString() + secTimeStamp;
                     entrada += campos[3].ToString() + secTimeStamp;
-                    entrada += campos[1].ToString() + secTimeStamp;
                     entrada += campos[4].ToString() + secTimeStamp;
                     r.agregarValor("EVENTOS_ITEM", entrada);
                 }

@@ -143,6 +143,7 @@ namespace Correctoras.src.core.ModelUCV
         protected virtual void confeccionarCalbPressAux(Reporte r)
         {
             Calibracion var = this.CalibracionPresionAux;
+            r.imprimible("presion_auxiliar", true);
             for (int i = 0; i < var.Items.Count; i++)
             {
                 String clave = "actual_pa_" + (i + 1).ToString();
@@ -362,6 +363,9 @@ namespace Correctoras.src.core.ModelUCV
             VariableSimple pV = (VariableSimple)this.variable("Actuales", "Instant", "PresAux_Inst_Valor");
             pV.Dato = BitConverter.ToSingle(respuesta, offset);
             pV.sincronizar();
+            VariableSimple pI = (VariableSimple)this.variable("Actuales", "Instantáneos", "Presión auxiliar");
+            pI.Dato = pV.Dato;
+            pI.sincronizar();
             offset += 4;
             VariableSimple pAD = (VariableSimple)this.variable("Actuales", "Instant", "PresAux_Inst_AD");
             pAD.Dato = BitConverter.ToUInt16(respuesta, offset);
