@@ -590,7 +590,7 @@ namespace Correctoras.src.forms
 
         protected virtual void despuesDeLogin(byte f, byte[] respuesta, Correctora c)
         {
-            this.cambiarEtiquetaEstado(respuesta[1] == 6 ? "Sesión iniciada." : "Contraseña incorrecta.");
+            this.cambiarEtiquetaEstado(this.Modelo.HayUsuarioLogueado ? "Sesión iniciada." : "Contraseña incorrecta.");
             this.syncMenu();
             this.syncForm();
         }

@@ -1,6 +1,7 @@
 using System;
 using System.IO.Ports;
 using Correctoras.src.core;
+using Correctoras.src.core.enums;
 using Correctoras.src.core.ModelUCV;
 using Xunit;
 
@@ -61,6 +62,53 @@ namespace Correctoras.Tests
                 Assert.True(cvt.HayUsuarioLogueado);
                 Equipo.Ejecutar(cvt, 1, () => cvt.login("00000000"));
                 Assert.False(cvt.HayUsuarioLogueado);
+            });
+        }
+
+        [Fact]
+        public void CVTEnviaTodaLaConfiguracionYLaLeeDeVuelta()
+        {
+            conCVT(cvt =>
+            {
+                Equipo.Ejecutar(cvt, 1, () => cvt.login(Equipo.Clave));
+                Equipo.Ejecutar(cvt, 0x21, () => cvt.leerTodaConfiguracion());
+                VariableSimple presion = cvt.variableSimple("Display", "Variables", "Presión");
+                VariableSimple duracion = cvt.variableSimple("Salidas Digitales", "Corregido", "Duración");
+                Assert.Equal((byte)1, presion.Dato);
+                presion.Dato = (byte)0;
+                duracion.Dato = (UInt16)5;
+                cvt.ConfiguracionAlarma.CambiarMaximo(MagnitudAlarma.Presion, 12f);
+
+                Equipo.Ejecutar(cvt, 0x31, () => cvt.escribirTodaConfiguracion(false));   // termina releyendo 0x42, 0x30, 0x31
+                presion.Dato = (byte)1;
+                duracion.Dato = (UInt16)1;
+                Equipo.Ejecutar(cvt, 0x51);
+                Equipo.Ejecutar(cvt, 0x30);
+
+                Assert.Equal((byte)0, presion.Dato);
+                Assert.Equal((UInt16)5, duracion.Dato);
+                Assert.Equal(12f, cvt.ConfiguracionAlarma.Maximo(MagnitudAlarma.Presion));
+            });
+        }
+
+        [Fact]
+        public void CVTGuardaElServidorPorNombreSinIP()
+        {
+            conCVT(cvt =>
+            {
+                Equipo.Ejecutar(cvt, 1, () => cvt.login(Equipo.Clave));
+                Equipo.Ejecutar(cvt, 0x27);
+                Grupo servidor = cvt.grupo("Modem GPRS", "Web Server");
+                VariableSimple ip = cvt.variableSimple("Modem GPRS", "Web Server", "ModGPRSServerIp");
+                VariableSimple dns = cvt.variableSimple("Modem GPRS", "Web Server", "ModGPRSServerDNS");
+                dns.Dato = "medidores.example.com".PadRight(64);
+                ip.Dato = "";                                   // la ventana borra la IP al aceptar un nombre
+                Equipo.Ejecutar(cvt, 0x26, () => cvt.ejecutarFuncion(servidor.FuncionEscritura));
+                dns.Dato = "";
+                Equipo.Ejecutar(cvt, 0x27, () => cvt.ejecutarFuncion(servidor.FuncionLectura));
+
+                Assert.Equal("medidores.example.com", dns.Dato.ToString().TrimEnd());
+                Assert.Equal("0.0.0.0", ip.Dato);
             });
         }
 

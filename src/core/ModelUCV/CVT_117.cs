@@ -296,10 +296,12 @@ namespace Correctoras.src.core.ModelUCV
 
         protected override void agregarFuncionLeerPunterosHistoricos()
         {
+            base.agregarFuncionLeerPunterosHistoricos();
         }
 
         public override void leerPunterosDeHistoricos(TipoValidTrama valTipo = TipoValidTrama.LRC)
         {
+            base.leerPunterosDeHistoricos(valTipo);
         }
 
         public override void ejecutarFuncion(byte numero, int timeOut, PrioridadEjecucion p, TipoValidTrama valTipo = TipoValidTrama.LRC)
@@ -380,7 +382,7 @@ namespace Correctoras.src.core.ModelUCV
                         }
                         break;
                     case TipoValidExpresion.IPv4:
-                        foreach (String str in ((VariableSimple)var).Dato.ToString().Split('.'))
+                        foreach (String str in (((VariableSimple)var).Dato.Equals("") ? "0.0.0.0" : ((VariableSimple)var).Dato.ToString()).Split('.'))
                         {
                             byte b = 0;
                             if (str != "") {
@@ -1369,6 +1371,7 @@ namespace Correctoras.src.core.ModelUCV
 
         protected override void agregarHistoricos()
         {
+            this.agregarPunterosHistoricos();
             String[] nombreHistDiarios = new String[16] {"Registro", "Fecha y Hora", "Minutos de Flujo", "Pulsos/d",
                                                     "Presión Promedio", "Temperatura Promedio", "Volúmen Corregido",
                                                     "Volúmen Sin Corregir", "Volúmen Totalizado Corregido", "Volúmen Totalizado Sin Corregir",
@@ -1808,27 +1811,27 @@ namespace Correctoras.src.core.ModelUCV
 
         protected override bool manejador0x42(byte f, byte[] respuesta, Correctora c)
         {
-            return true;
+            return base.manejador0x42(f, respuesta, c);
         }
 
         protected override bool manejador0x51(byte f, byte[] respuesta, Correctora c)
         {
-            return true;
+            return base.manejador0x51(f, respuesta, c);
         }
 
         protected override bool manejador0x30(byte f, byte[] respuesta, Correctora c)
         {
-            return true;
+            return base.manejador0x30(f, respuesta, c);
         }
 
         protected override bool manejador0x31(byte f, byte[] respuesta, Correctora c)
         {
-            return true;
+            return base.manejador0x31(f, respuesta, c);
         }
 
         protected override List<object> tomarEntradaHistorico(int registro, byte[] respuesta, ref int offset)
         {
-            return new List<object>();
+            return base.tomarEntradaHistorico(registro, respuesta, ref offset);
         }
 
         protected override bool manejador0x1F(byte f, byte[] respuesta, Correctora c)

@@ -1135,6 +1135,7 @@ namespace Correctoras.src.forms.UIUCV
 
             VariableSimple server_dns = Modelo.variableSimple("Modem GPRS", "Web Server", "ModGPRSServerDNS");
             VariableSimple server_ip = Modelo.variableSimple("Modem GPRS", "Web Server", "ModGPRSServerIp");
+            bool cambioAceptado = false;
 
             if (selectedVar.Facil.Nombre.Equals("Display") &&
                 selectedVar.Grupo.Nombre.Equals("Variables"))
@@ -1246,6 +1247,7 @@ namespace Correctoras.src.forms.UIUCV
             {
                 UIEditor editor = new UIEditor(((VariableSimple)selectedGridRowTagAsUIVariableSimple.Modelo));
                 editor.ShowDialog();
+                cambioAceptado = editor.CambiosAceptados;
                 int ultimo_grid_seleccionado = (uiControl.GridEditoresDeVariables.SelectedRows.Count > 0) ?
                     uiControl.GridEditoresDeVariables.SelectedRows[0].Index : -1;
                 if (editor.CambiosAceptados)
@@ -1275,7 +1277,7 @@ namespace Correctoras.src.forms.UIUCV
                 }
 
             }
-            if (selectedGridRowTagAsUIVariableSimple.Modelo.Nombre.Equals(server_dns.Nombre))
+            if (cambioAceptado && selectedGridRowTagAsUIVariableSimple.Modelo.Nombre.Equals(server_dns.Nombre))
             {
                 server_ip.Dato = "";
                 server_ip.sincronizar();
@@ -1284,7 +1286,7 @@ namespace Correctoras.src.forms.UIUCV
                 GridEditoresDeVariables.Rows[ultimo_grid_seleccionado].Cells[1].Value = "";
             }
 
-            if (selectedGridRowTagAsUIVariableSimple.Modelo.Nombre.Equals(server_ip.Nombre))
+            if (cambioAceptado && selectedGridRowTagAsUIVariableSimple.Modelo.Nombre.Equals(server_ip.Nombre))
             {
                 server_dns.Dato = "";
                 server_dns.sincronizar();
