@@ -87,7 +87,6 @@ namespace Correctoras.src.forms
             this.buttonEscribir = new Button() { Text = "Escribir calibración", Location = new Point(9, 226), Width = 130 };
             this.buttonEscribir.Click += new EventHandler(this.buttonEscribir_Click);
             this.buttonCerrar = new Button() { Text = "Cerrar", Location = new Point(254, 226), Width = 75, DialogResult = DialogResult.Cancel };
-            this.buttonCerrar.Click += new EventHandler(this.buttonCerrar_Click);
 
             this.timerLectura = new Timer() { Interval = 1000 };
             this.timerLectura.Tick += new EventHandler(this.timerLectura_Tick);
@@ -201,11 +200,6 @@ namespace Correctoras.src.forms
             this.buttonEscribir.Enabled = false;
             this.labelEstado.Text = "Escribiendo calibración...";
             this.correctora.ejecutarFuncion(this.funcionEscrituraCalib, this.correctora.TimeOutEscritura, this.correctora.TipoValidacionTrama);
-        }
-
-        private void buttonCerrar_Click(object sender, EventArgs e)
-        {
-            this.Close();
         }
 
         private void UICalibracion_FormClosing(object sender, FormClosingEventArgs e)

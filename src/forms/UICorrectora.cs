@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Correctoras.src.core;
 using Correctoras.src.core.enums;
 using Correctoras.src.forms.Custom;
+using Correctoras.src.forms.UIUCV;
 using Correctoras.Properties;
 
 namespace Correctoras.src.forms
@@ -891,6 +892,12 @@ namespace Correctoras.src.forms
         protected virtual void GrupoEditarClicked(UIGrupo uiGrupo, UICorrectora uiCorrectora)
         {
             this.SeleccionarGrupo(uiGrupo.Modelo);
+            ConfigAlarmas alarmas = uiGrupo.Modelo.Variables[0] as ConfigAlarmas;
+            if (alarmas != null && new UIConfiguracionAlarma(alarmas).ShowDialog(this) == DialogResult.OK)
+            {
+                this.recargarGrupoEnEditor(uiGrupo.Modelo);
+                this.syncGruposEnArbol();
+            }
         }
 
         protected virtual void GrupoPaginaSiguienteClicked(UIGrupo uiGrupo, UICorrectora uiCorrectora)

@@ -7,6 +7,7 @@ using Correctoras.src.core.enums;
 using Correctoras.src.core.ModelUCV;
 using Correctoras.src.core.ModelUCV.Alarmas;
 using Correctoras.src.forms;
+using Correctoras.src.forms.UCV;
 using Correctoras.src.forms.UIUCV;
 using Xunit;
 using static Correctoras.Tests.Pantallas;
@@ -119,6 +120,31 @@ namespace Correctoras.Tests
                 Assert.Equal(45.25f, cfg.Maximo(MagnitudAlarma.Temperatura));
                 Assert.Equal("NC", cfg.ObtenerUnidad(MagnitudAlarma.EntradaDI));
                 Assert.Equal("Activa", cfg.ActivacionDO(MagnitudAlarma.Qstd));
+            });
+        }
+
+        [Fact]
+        public void LimitesDeAlarmaDel103EditadosSeEnvianYSeLeenDelEquipo()
+        {
+            Pantallas.conVentana("UCV-117 1.03", p => new UIUCV_117(p, Equipo.Clave, false), w =>
+            {
+                ConfigAlarmas cfg = ((UCV_117)w.Modelo).ConfiguracionAlarmas;
+                alAbrirse<UIConfiguracionAlarma>(f =>
+                {
+                    DataGridView g = porNombre<DataGridView>(f, "gridAlarmas");
+                    g.Rows[(int)ConfigAlarmas.ENTRADAS.PRESION].Cells[1].Value = "1,5";
+                    g.Rows[(int)ConfigAlarmas.ENTRADAS.QSTD].Cells[2].Value = "900.25";
+                    porNombre<Button>(f, "btnAceptar").PerformClick();
+                });
+                menuContextual(w, cfg.Grupo, "Editar");
+                Assert.True(cfg.modificada());
+
+                menuContextual(w, cfg.Grupo, "Enviar");
+                cfg.cambiarMinimo((int)ConfigAlarmas.ENTRADAS.PRESION, -1f);
+                menuContextual(w, cfg.Grupo, "Descargar");
+
+                Assert.Equal(1.5f, cfg.minimo((int)ConfigAlarmas.ENTRADAS.PRESION));
+                Assert.Equal(900.25f, cfg.maximo((int)ConfigAlarmas.ENTRADAS.QSTD));
             });
         }
 

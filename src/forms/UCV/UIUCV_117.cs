@@ -280,7 +280,7 @@ namespace Correctoras.src.forms.UCV
         {
             Grupo g = this.Modelo.grupo("Actuales", "Totalizados");
             bool cambios = false;
-            foreach (Variable v in g.Variables)
+            foreach (Variable v in g.Variables.FindAll(x => x.Editable))
             {
                 if (!this.editarTotalizado((VariableSimple)v))
                     break;
@@ -344,6 +344,30 @@ namespace Correctoras.src.forms.UCV
                     this.AppName(), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 c.leerRegistrosHistoricosHorarios(0, UCV_117.CantidadRegHistHorarios - 1);
             this.syncMenu();
+        }
+
+        protected override void GrupoEditarClicked(UIGrupo uiGrupo, UICorrectora uiCorrectora)
+        {
+            UCV_117 c = (UCV_117)this.Modelo;
+            string n = uiGrupo.Modelo.Nombre;
+            base.GrupoEditarClicked(uiGrupo, uiCorrectora);
+            if (n.Equals("Calibración Temperatura"))
+                this.editarCalibracion(c.TemperaturaCongelada, "temperatura", () => new UICalibracionTemperatura(c.CalibracionTemperatura, c));
+            else if (n.Equals("Calibración Presión"))
+                this.editarCalibracion(c.PresionCongelada, "presión", () => new UICalibracionPresion(c.CalibracionPresion, c));
+        }
+
+        /// <summary>
+        /// Abre la calibración si su magnitud está congelada; si no, pide congelarla.
+        /// </summary>
+        protected void editarCalibracion(bool congelada, string magnitud, Func<Form> calibracion)
+        {
+            if (congelada)
+                calibracion().ShowDialog(this);
+            else
+                MessageBox.Show("Antes de editar la calibración de la " + magnitud + " \n" +
+                    "debe congelar la " + magnitud + ".", this.Modelo.Nombre, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            this.syncGruposActual();
         }
 
         protected override void GrupoPaginaSiguienteClicked(UIGrupo uiGrupo, UICorrectora uiCorrectora)
@@ -432,6 +456,7 @@ namespace Correctoras.src.forms.UCV
         protected override void editandoVarible(UIVariableSimple v, UICorrectora c)
         {
             VariableSimple vSimple = (VariableSimple)v.Modelo;
+            if (vSimple.Dato == null) return;
             VariableSimple variablePassword = this.Modelo.variableSimple("Cálculo y Sistema", "Contraseña", "Contraseña");
             bool cambio = false;
 

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 
+using Correctoras.src.core;
 using Correctoras.src.core.enums;
 using Correctoras.src.core.ModelUCV.Alarmas;
 
@@ -12,12 +13,14 @@ namespace Correctoras.src.forms.UIUCV
     /// Edición de la configuración de alarmas (una fila por magnitud): mínimo, máximo,
     /// unidad (NA/NC en la entrada DI) y activación de la salida DO. El estado es de solo
     /// lectura. Al aceptar deja los cambios en la variable; se envían con "Enviar" (fn 67).
+    /// Con ConfigAlarmas (UCV-117 1.03/1.05, CFI-117) sólo se editan mínimo y máximo.
     /// </summary>
     public class UIConfiguracionAlarma : Form
     {
         private const int colMagnitud = 0, colMinimo = 1, colMaximo = 2, colEstado = 3, colUnidad = 4, colActivacionDO = 5;
 
         private ConfiguracionAlarma configuracion;
+        private ConfigAlarmas alarmas;
         private bool huboCambios;
 
         private System.ComponentModel.IContainer components = null;
@@ -31,6 +34,20 @@ namespace Correctoras.src.forms.UIUCV
             huboCambios = false;
             InitializeComponent();
             cargarFilas();
+        }
+
+        public UIConfiguracionAlarma(ConfigAlarmas cfg)
+        {
+            alarmas = cfg;
+            InitializeComponent();
+            for (int i = 0; i < cfg.Items.Count; i++)
+            {
+                DataGridViewRow row = gridAlarmas.Rows[gridAlarmas.Rows.Add(cfg.magnitud(i), cfg.minimo(i).ToString(CultureInfo.CurrentCulture),
+                    cfg.maximo(i).ToString(CultureInfo.CurrentCulture), cfg.estado(i), cfg.unidad(i))];
+                row.Cells[colUnidad].ReadOnly = true;
+                foreach (DataGridViewCell celda in row.Cells)
+                    celda.Tag = celda.Value;
+            }
         }
 
         public bool HuboCambios
@@ -56,6 +73,8 @@ namespace Correctoras.src.forms.UIUCV
                     DataGridViewComboBoxCell unidadDI = new DataGridViewComboBoxCell();
                     unidadDI.Items.AddRange(configuracion.EnumeracionPosiblesUnidadDI.ToArray());
                     row.Cells[colUnidad] = unidadDI;
+                    if (row.Cells.Count > gridAlarmas.Columns.Count)
+                        row.Cells.RemoveAt(colUnidad + 1); // Mono inserta la celda en vez de reemplazarla
                     unidadDI.Value = configuracion.ObtenerUnidad(m);
                 }
                 else
@@ -102,6 +121,16 @@ namespace Correctoras.src.forms.UIUCV
             {
                 MagnitudAlarma m = (MagnitudAlarma)i;
                 DataGridViewRow row = gridAlarmas.Rows[i];
+                foreach (DataGridViewCell celda in row.Cells)
+                    huboCambios |= editada(celda);
+                if (alarmas != null)
+                {
+                    if (editada(row.Cells[colMinimo]))
+                        alarmas.cambiarMinimo(i, minimos[i]);
+                    if (editada(row.Cells[colMaximo]))
+                        alarmas.cambiarMaximo(i, maximos[i]);
+                    continue;
+                }
                 if (editada(row.Cells[colMinimo]))
                     configuracion.CambiarMinimo(m, minimos[i]);
                 if (editada(row.Cells[colMaximo]))
@@ -110,8 +139,6 @@ namespace Correctoras.src.forms.UIUCV
                     configuracion.CambiarUnidad(m, Convert.ToString(row.Cells[colUnidad].Value));
                 if (editada(row.Cells[colActivacionDO]))
                     configuracion.CambiarActivacionDO(m, Convert.ToString(row.Cells[colActivacionDO].Value));
-                foreach (DataGridViewCell celda in row.Cells)
-                    huboCambios |= editada(celda);
             }
 
             DialogResult = DialogResult.OK;
@@ -138,14 +165,16 @@ namespace Correctoras.src.forms.UIUCV
 
             DataGridViewComboBoxColumn columnaDO = new DataGridViewComboBoxColumn();
             columnaDO.HeaderText = "Activación DO";
-            columnaDO.Items.AddRange(configuracion.EnumeracionPosiblesActivacionDO.ToArray());
+            if (configuracion != null)
+                columnaDO.Items.AddRange(configuracion.EnumeracionPosiblesActivacionDO.ToArray());
             columnaDO.DisplayStyle = DataGridViewComboBoxDisplayStyle.ComboBox;
             this.gridAlarmas.Columns.Add("Magnitud", "Magnitud");
             this.gridAlarmas.Columns.Add("Minimo", "Mínimo");
             this.gridAlarmas.Columns.Add("Maximo", "Máximo");
             this.gridAlarmas.Columns.Add("Estado", "Estado");
             this.gridAlarmas.Columns.Add("Unidad", "Unidad");
-            this.gridAlarmas.Columns.Add(columnaDO);
+            if (configuracion != null)
+                this.gridAlarmas.Columns.Add(columnaDO);
             this.gridAlarmas.Columns[colMagnitud].ReadOnly = true;
             this.gridAlarmas.Columns[colEstado].ReadOnly = true;
             this.gridAlarmas.Columns[colEstado].Width = 200;

@@ -116,6 +116,14 @@ namespace Correctoras.src.forms.UIUCV
             new UIVerificPresionAux(c.CalibracionPresionAux, c).ShowDialog(this);
         }
 
+        protected override void GrupoEditarClicked(UIGrupo uiGrupo, UICorrectora uiCorrectora)
+        {
+            UCV_117_Ver01 c = (UCV_117_Ver01)this.Modelo;
+            base.GrupoEditarClicked(uiGrupo, uiCorrectora);
+            if (uiGrupo.Modelo.Facil.Nombre.Equals("Presión Auxiliar") && uiGrupo.Modelo.Nombre.Equals("Calib. Presión Auxiliar"))
+                this.editarCalibracion(c.PresionAuxCongelada, "presión auxiliar", () => new UICalibracionPresionAux(c.CalibracionPresionAux, c));
+        }
+
         protected override void leerActuales()
         {
             base.leerActuales();

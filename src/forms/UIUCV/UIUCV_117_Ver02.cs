@@ -330,7 +330,7 @@ namespace Correctoras.src.forms.UIUCV
 
             UCV_117_Ver02 corr = uiCorrectora.Modelo as UCV_117_Ver02;
 
-            if (!(nGF.Equals("Eventos y alarmas") && n.Equals("Configuración Alarmas")))
+            if (!(nGF.Equals("Eventos y alarmas") && n.Equals("Configuración Alarmas")) && !(nGF.Equals("Presión Auxiliar") && n.Equals("Calib. Presión Auxiliar")))
                 base.GrupoEditarClicked(uiGrupo, uiCorrectora);
 
             if (nGF.Equals("Eventos y alarmas") && n.Equals("Configuración Alarmas"))
