@@ -892,7 +892,7 @@ namespace Correctoras.src.forms
         protected virtual void GrupoEditarClicked(UIGrupo uiGrupo, UICorrectora uiCorrectora)
         {
             this.SeleccionarGrupo(uiGrupo.Modelo);
-            ConfigAlarmas alarmas = uiGrupo.Modelo.Variables[0] as ConfigAlarmas;
+            ConfigAlarmas alarmas = uiGrupo.Modelo.Variables.Find(v => v is ConfigAlarmas) as ConfigAlarmas;
             if (alarmas != null && new UIConfiguracionAlarma(alarmas).ShowDialog(this) == DialogResult.OK)
             {
                 this.recargarGrupoEnEditor(uiGrupo.Modelo);
