@@ -293,7 +293,7 @@ namespace Correctoras.src.core
                                     // si, pregunta respondida, se saca de las preguntas
                                     lock (locker)
                                     {
-                                        this.preguntas.Dequeue();
+                                        if (this.preguntas.Count != 0 && this.preguntas.Peek() == preguntaActual) this.preguntas.Dequeue();
                                     }
                                     if (this.ReceivedOk != null)
                                     {
@@ -337,7 +337,7 @@ namespace Correctoras.src.core
 
                                     lock (locker)
                                     {
-                                        this.preguntas.Dequeue();
+                                        if (this.preguntas.Count != 0 && this.preguntas.Peek() == preguntaActual) this.preguntas.Dequeue();
                                     }
                                     if (this.ReceivedOk != null)
                                     {
@@ -360,7 +360,7 @@ namespace Correctoras.src.core
                     {
                         lock (locker)
                         {
-                            this.preguntas.Dequeue();
+                            if (this.preguntas.Count != 0 && this.preguntas.Peek() == preguntaActual) this.preguntas.Dequeue();
                         }
                         Correctoras.src.core.log.Log.WriteIfExists(String.Format("RESPONSE ERROR => VAL TYPE: {0} - FRAME: {1} ", preguntaActual.TipoValidacionTrama, Utilidades.ByteArrayToHex(resp_temp.ToArray())));
                         this.Error(resp_temp.ToArray());

@@ -90,7 +90,12 @@ namespace Correctoras.src.forms
             float valorLeido;
             OnValorRecibido(out valorLeido);
             float valorConvertido = ConvertirUnidadBase(valorLeido);
+            if (this.IsHandleCreated)
+                this.BeginInvoke(new MethodInvoker(delegate { agregarPunto(valorConvertido); }));
+        }
 
+        private void agregarPunto(float valorConvertido)
+        {
             // convierto el patron a Float
             Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
             float valorPatron = Convert.ToSingle(this.textPatron.Text.Replace(',', '.').Trim());

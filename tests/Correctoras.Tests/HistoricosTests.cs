@@ -161,5 +161,28 @@ namespace Correctoras.Tests
                 finally { c.desconectar(); v.Dispose(); }
             }
         }
+
+        [Fact]
+        public void CancelarDelArbolDetieneLaDescargaYLaSiguienteSeResponde()
+        {
+            using (Equipo e = new Equipo("UCV-117 2.00"))
+            {
+                UIUCV_117_Ver02 v = ventana(e);
+                UCV_117_Ver02 c = (UCV_117_Ver02)v.Modelo;
+                try
+                {
+                    TreeNode diarios = v.raizArbol().Nodes.Cast<TreeNode>().First(n => n.Text == "Históricos")
+                        .Nodes.Cast<TreeNode>().First(n => n.Text == "Diarios");
+                    descargar(v, "Diarios", f => boton(f, "Todo").PerformClick(),
+                        f => diarios.ContextMenu.MenuItems.Cast<MenuItem>().First(m => m.Text == "Cancelar").PerformClick());
+                    Equipo.Esperar(() => { Application.DoEvents(); return false; }, 2000);
+                    Assert.True(c.HistoricoDiarios.Items.Count < UCV_117.CantidadRegHistDiarios);
+
+                    descargar(v, "Diarios", f => boton(f, "Todo").PerformClick());
+                    Assert.Equal(UCV_117.CantidadRegHistDiarios, c.HistoricoDiarios.Items.Count);
+                }
+                finally { c.desconectar(); v.Dispose(); }
+            }
+        }
     }
 }

@@ -487,6 +487,11 @@ namespace Correctoras.src.forms.UICFI103
 
         private void despuesLeerEventos(byte f, byte[] respuesta, Correctora c)
         {
+            this.BeginInvoke(new invokeDelegate(_despuesLeerEventos));
+        }
+
+        void _despuesLeerEventos()
+        {
             lblStatus.Text = "Página de eventos " + (correctora.PaginaEventos + 1).ToString() + " descargada.";
             ejecutarSiguienteTarea();
         }
@@ -498,6 +503,11 @@ namespace Correctoras.src.forms.UICFI103
         }
 
         private void despuesLeerAlarmas(byte f, byte[] respuesta, Correctora c)
+        {
+            this.BeginInvoke(new invokeDelegate(_despuesLeerAlarmas));
+        }
+
+        void _despuesLeerAlarmas()
         {
             lblStatus.Text = "Página de alrmas " + (correctora.PaginaAlarmas + 1).ToString() + " descargada.";
             ejecutarSiguienteTarea();

@@ -345,6 +345,10 @@ namespace Correctoras.src.forms.UIUCV
         }
         private void despuesLeerEventos(byte f, byte[] respuesta, Correctoras.src.core.Correctora c)
         {
+            BeginInvoke(new invokeDelegate(_despuesLeerEventos));
+        }
+        private void _despuesLeerEventos()
+        {
             lblStatus.Text = "Página de eventos " + (correctora.PaginaEventos + 1) + " descargada.";
             ejecutarSiguienteTarea();
         }
@@ -353,6 +357,10 @@ namespace Correctoras.src.forms.UIUCV
             lblStatus.Text = "Descargando página " + (correctora.PaginaAlarmas + 1) + " de alarmas...";
         }
         private void despuesLeerAlarmas(byte f, byte[] respuesta, Correctoras.src.core.Correctora c)
+        {
+            BeginInvoke(new invokeDelegate(_despuesLeerAlarmas));
+        }
+        private void _despuesLeerAlarmas()
         {
             lblStatus.Text = "Página de alrmas " + (correctora.PaginaAlarmas + 1) + " descargada.";
             ejecutarSiguienteTarea();
