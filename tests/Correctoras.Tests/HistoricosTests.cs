@@ -161,5 +161,26 @@ namespace Correctoras.Tests
                 finally { c.desconectar(); v.Dispose(); }
             }
         }
+
+        [Fact]
+        public void TodoLeDiceAlEquipoElDiaMasNuevo()
+        {
+            using (Equipo e = new Equipo("UCV-117 2.00"))
+            {
+                UIUCV_117_Ver02 v = ventana(e);
+                UCV_117_Ver02 c = (UCV_117_Ver02)v.Modelo;
+                try
+                {
+                    DateTime ultimo = c.FechaRegistroUltimoPunteroDiarioGrabado;
+                    descargar(v, "Diarios", f => boton(f, "Todo").PerformClick());
+                    c.FechaRegistroUltimoPunteroDiarioDescargado = DateTime.MinValue;
+                    Equipo.Ejecutar(c, 0x55); // relee lo que el equipo guardó con la fn 0x56
+
+                    Assert.Equal(UCV_117.CantidadRegHistDiarios, c.HistoricoDiarios.Items.Count);
+                    Assert.Equal(ultimo, c.FechaRegistroUltimoPunteroDiarioDescargado);
+                }
+                finally { c.desconectar(); v.Dispose(); }
+            }
+        }
     }
 }

@@ -25,8 +25,8 @@ namespace Correctoras.src.forms.UIUCV
         /// <summary>
         /// Primer y último registro a descargar con la acción Todo.
         /// </summary>
-        public int registroDesde;
-        public int registroHasta;
+        public int registroDesde => (this.registroHasta + 1) % this.CantidadRegistros;
+        public int registroHasta => this.traducir(this.UltimoGrabado);
 
         private DateTimePicker dtpDesde, dtpHasta;
         private Button botonAceptar, botonPendientes, botonTodo, botonCancelar;
@@ -67,6 +67,7 @@ namespace Correctoras.src.forms.UIUCV
         protected virtual DateTime UltimoDescargado => this.correctora.FechaRegistroUltimoPunteroDiarioDescargado;
         protected virtual DateTime UltimoGrabado => this.correctora.FechaRegistroUltimoPunteroDiarioGrabado;
         protected virtual VariableLista Historico => this.correctora.HistoricoDiarios;
+        protected virtual int traducir(DateTime fecha) { return this.correctora.traducirDiario(fecha); }
 
         protected virtual void suscribirProgreso(bool suscribir)
         {
@@ -200,8 +201,6 @@ namespace Correctoras.src.forms.UIUCV
 
         private void botonTodo_Click(object sender, EventArgs e)
         {
-            this.registroDesde = 0;
-            this.registroHasta = this.CantidadRegistros - 1;
             this.elegir(Acciones.Todo);
         }
 
@@ -271,6 +270,7 @@ namespace Correctoras.src.forms.UIUCV
             this.AcceptButton = this.botonAceptar;
             this.Load += new EventHandler(this.UIHistDiariosVer02_Load);
             this.FormClosing += new FormClosingEventHandler(this.UIHistDiariosVer02_FormClosing);
+            this.Disposed += delegate { this.suscribir(false); };
             this.ResumeLayout(false);
         }
     }

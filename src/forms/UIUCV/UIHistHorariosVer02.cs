@@ -21,6 +21,7 @@ namespace Correctoras.src.forms.UIUCV
         protected override DateTime UltimoDescargado => this.correctora.FechaRegistroUltimoPunteroHorarioDescargado;
         protected override DateTime UltimoGrabado => this.correctora.FechaRegistroUltimoPunteroHorarioGrabado;
         protected override VariableLista Historico => this.correctora.HistoricoHorarios;
+        protected override int traducir(DateTime fecha) { return this.correctora.traducirHorario(fecha); }
 
         protected override void suscribirProgreso(bool suscribir)
         {

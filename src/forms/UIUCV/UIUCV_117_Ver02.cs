@@ -294,12 +294,12 @@ namespace Correctoras.src.forms.UIUCV
                 if (f.Accion == UIHistDiariosVer02.Acciones.Todo)
                 {
                     this.syncMenu();
-                    (c as UCV_117_Ver02).leerRegistrosHistoricosDiarios((short)f.registroDesde, (short)f.registroHasta);
+                    this.iniciarDescarga(f, () => (c as UCV_117_Ver02).leerRegistrosHistoricosDiarios((short)f.registroDesde, (short)f.registroHasta));
                 }
                 else if (f.Accion == UIHistDiariosVer02.Acciones.Pendientes || f.Accion == UIHistDiariosVer02.Acciones.Aceptar)
                 {
                     this.syncMenu();
-                    (c as UCV_117_Ver02).leerRegistrosHistoricosDiariosPorFecha(f.Desde, f.Hasta);
+                    this.iniciarDescarga(f, () => (c as UCV_117_Ver02).leerRegistrosHistoricosDiariosPorFecha(f.Desde, f.Hasta));
                 }
 
             }
@@ -312,15 +312,31 @@ namespace Correctoras.src.forms.UIUCV
                 if (f.Accion == UIHistHorariosVer02.Acciones.Todo)
                 {
                     this.syncMenu();
-                    (c as UCV_117_Ver02).leerRegistrosHistoricosHorarios((short)f.registroDesde, (short)f.registroHasta);
+                    this.iniciarDescarga(f, () => (c as UCV_117_Ver02).leerRegistrosHistoricosHorarios((short)f.registroDesde, (short)f.registroHasta));
                 }
                 else if (f.Accion == UIHistHorariosVer02.Acciones.Pendientes || f.Accion == UIHistHorariosVer02.Acciones.Aceptar)
                 {
                     this.syncMenu();
-                    (c as UCV_117_Ver02).leerRegistrosHistoricosHorariosPorFecha(f.Desde, f.Hasta);
+                    this.iniciarDescarga(f, () => (c as UCV_117_Ver02).leerRegistrosHistoricosHorariosPorFecha(f.Desde, f.Hasta));
                 }
 
             }
+        }
+
+        /// <summary>
+        /// Inicia la descarga elegida en el diálogo; si no empieza, descarta el diálogo.
+        /// </summary>
+        private void iniciarDescarga(UIHistDiariosVer02 f, Func<bool> iniciar)
+        {
+            try
+            {
+                if (iniciar()) return;
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show("No se pudo iniciar la descarga:\n" + e.Message, this.AppName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            f.Dispose();
         }
 
         protected override void GrupoEditarClicked(UIGrupo uiGrupo, UICorrectora uiCorrectora)
