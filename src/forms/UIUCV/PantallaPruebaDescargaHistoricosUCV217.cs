@@ -54,6 +54,11 @@ namespace Correctoras.src.forms.UIUCV
 
         private void cargarLineasLog(List<string> lineas)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new MethodInvoker(() => this.cargarLineasLog(lineas)));
+                return;
+            }
             foreach (string s in lineas)
             {
                 this.logs.AppendText(s); 

@@ -198,6 +198,8 @@ namespace Correctoras.src.forms.UIUCV
 
         protected virtual void crearMenuPruebaHistoricos()
         {
+            this.menuPruebaHistoricos = new ToolStripMenuItem("Prueba de descarga de históricos", null, this.menuPruebaHistoricosClick);
+            this.MenuTests.DropDownItems.Add(this.menuPruebaHistoricos);
         }
 
         protected override void _syncMenu()

@@ -32,12 +32,6 @@ namespace Correctoras.src.forms.UIUCV
             this.Modelo.forzarSincronizacion();
         }
 
-        protected override void crearMenuPruebaHistoricos()
-        {
-            this.menuPruebaHistoricos = new ToolStripMenuItem("Prueba de descarga de históricos", null, this.menuPruebaHistoricosClick);
-            this.MenuTests.DropDownItems.Add(this.menuPruebaHistoricos);
-        }
-
         protected override void menuPruebaHistoricosClick(object sender, EventArgs e)
         {
             new PantallaPruebaDescargaHistoricosUCV217(this.Modelo as UCV_217).Show();
