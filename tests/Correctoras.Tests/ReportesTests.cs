@@ -148,5 +148,17 @@ namespace Correctoras.Tests
             Assert.Null(seccion(lineas, "HISTÓRICOS HORARIOS DE CROMATOGRAFÍA"));
             Assert.Null(seccion(lineas, "HISTÓRICOS DIARIOS"));
         }
+
+        [Fact]
+        public void ReporteUCV217TrasIniciarSesionConLaCalibracionDePresionAuxiliar()
+        {
+            string dialogo, aviso;
+            string[] lineas = generar("UCV-217 1.00", p => new UIUCV_217(p, Equipo.Clave, false), out dialogo, out aviso,
+                "checkCorrectora", true, "checkEventos", true, "nupEventosPag", 1, "checkDiarios", false, "checkHorarios", false,
+                "checkAlarmas", false);
+
+            Assert.Equal("Reporte Generado", aviso);
+            Assert.Equal(5, seccion(lineas, "CALIBRACIÓN DE PRESIÓN AUXILIAR").Count(l => l.Contains(" bar ")));
+        }
     }
 }

@@ -149,5 +149,34 @@ namespace Correctoras.Tests
                 Assert.DoesNotContain(c.Facilidades.SelectMany(f => f.Grupos), g => g.Modificado);
             });
         }
+
+        [Fact]
+        public void UCV217PresionBaseYContrasenaEditadasSeEnvianYSeLeenDeVuelta()
+        {
+            conVentana("UCV-217 1.00", p => new UIUCV_217(p, Equipo.Clave, false), w =>
+            {
+                VariableSimple pb = w.Modelo.variableSimple("Cálculo y Sistema", "Condiciones Base", "Presión Base");
+                VariableSimple admin = w.Modelo.variableSimple("Cálculo y Sistema", "Contraseña", "Administrador");
+                foreach (VariableSimple v in new[] { pb, admin })
+                {
+                    elegir(w, v.Grupo);
+                    int fila = w.GridEditoresDeVariables.Rows.Cast<DataGridViewRow>().First(f => f.Tag == v).Index;
+                    alAbrirse(f => f is UIEditor || f is UIEditorPassword, f =>
+                    {
+                        foreach (TextBox t in f.Controls.OfType<TextBox>()) t.Text = v == pb ? "1.05" : "87650000";
+                        ((Button)f.Controls.Find("botonAceptar", false)[0]).PerformClick();
+                    });
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(w.GridEditoresDeVariables, new object[] { new DataGridViewCellEventArgs(1, fila) });
+                    menuContextual(w, v.Grupo, UIGrupo.MenuEnviarTexto);
+                }
+                pb.Dato = 1.2f;
+                admin.Dato = "";
+                menuContextual(w, pb.Grupo, UIGrupo.MenuDescargaTexto);
+
+                Assert.Equal(1.05f, (float)pb.Dato);
+                Assert.Equal("87650000", admin.Dato.ToString().TrimEnd('\0'));
+            });
+        }
     }
 }

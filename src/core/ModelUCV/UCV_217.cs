@@ -551,6 +551,7 @@ namespace Correctoras.src.core.ModelUCV
 
         protected override void leerCalibPressAux(src.core.enums.TipoValidTrama valTipo)
         {
+            this.ejecutarFuncion(0x1B, src.core.enums.TipoValidTrama.CRC16);
         }
 
         protected override void leerCeroSpanPressAux(src.core.enums.TipoValidTrama valTipo)

@@ -36,5 +36,31 @@ namespace Correctoras.src.forms.UIUCV
         {
             new PantallaPruebaDescargaHistoricosUCV217(this.Modelo as UCV_217).Show();
         }
+
+        protected override void crearMenuCalibracion()
+        {
+            base.crearMenuCalibracion();
+            this.menuCalibracion.DropDownItems.Remove(this.menuPresionAuxCongelada);
+        }
+
+        protected override void editandoVarible(UIVariableSimple v, UICorrectora c)
+        {
+            VariableSimple vs = (VariableSimple)v.Modelo;
+            UCV_217 corr = (UCV_217)this.Modelo;
+            if (vs.Grupo.Nombre.Equals("Contraseña"))
+            {
+                UIEditorPassword edit = new UIEditorPassword((string)vs.Dato, 8);
+                edit.ShowDialog(this);
+                if (edit.CambiosAceptados)
+                    vs.Dato = edit.ValorModificado;
+            }
+            else if (this.editarVariable(vs) && vs.Grupo.Nombre.Equals("Sistema Unidades"))
+            {
+                corr.UnidadesDePresion = (byte)corr.varUnidadDePresion.Dato;
+                corr.UnidadesDeTemperatura = (byte)corr.varUnidadDeTemperatura.Dato;
+                corr.UnidadesDeVolumen = (byte)corr.varUnidadDeVolumen.Dato;
+            }
+            this.recargarGrupoEnEditor(vs.Grupo);
+        }
     }
 }
