@@ -326,7 +326,7 @@ namespace Correctoras.src.forms.UIUCV
         }
 
         /// <summary>
-        /// Inicia la descarga elegida en el diálogo; si no empieza, descarta el diálogo.
+        /// Descarta el diálogo si la descarga elegida en él no empezó.
         /// </summary>
         private void iniciarDescarga(UIHistDiariosVer02 f, bool iniciada)
         {
