@@ -1836,12 +1836,12 @@ namespace Correctoras.src.core.ModelUCV
 
         protected override bool manejador0x1F(byte f, byte[] respuesta, Correctora c)
         {
-            return true;
+            return base.manejador0x1F(f, respuesta, c);
         }
 
         protected override bool manejador0x1E(byte f, byte[] respuesta, Correctora c)
         {
-            return true;
+            return base.manejador0x1E(f, respuesta, c);
         }
         protected virtual bool manejador0x20(byte f, byte[] respuesta, Correctora c) {
             return true;

@@ -192,6 +192,12 @@ namespace Correctoras.src.forms.UIUCV
             Modelo.agregarAntesDeEjecFuncion(26, antesDeEscribirCalibPresAux);
             Modelo.agregarDespuesDeEjecFuncion(26, despuesDeEscribirCalibPresAux);
 
+            Modelo.agregarAntesDeEjecFuncion(31, antesDeLeerCeroSpanPresAux);
+            Modelo.agregarDespuesDeEjecFuncion(31, despuesDeLeerCeroSpanPresAux);
+
+            Modelo.agregarAntesDeEjecFuncion(30, antesDeEscribirCeroSpanPresAux);
+            Modelo.agregarDespuesDeEjecFuncion(30, despuesDeEscribirCeroSpanPresAux);
+
             Modelo.agregarDespuesDeEjecFuncion(10, descargarUltimoRegistroHistoricoDiarioGuardado);
             Modelo.agregarDespuesDeEjecFuncion(11, descargarUltimoRegistroHistoricoHorarioGuardado);
 
