@@ -144,5 +144,33 @@ namespace Correctoras.Tests
                 Assert.Equal("Planta Norte", id.Dato.ToString().TrimEnd());
             });
         }
+
+        [Fact]
+        public void UCV217EnKPaMuestraLasPresionesConvertidasDesdeLaPrimeraLectura()
+        {
+            using (Equipo equipo = new Equipo("UCV-217 1.00"))
+            {
+                foreach (bool primeraSesion in new[] { true, false })
+                {
+                    UCV_217 ucv = new UCV_217(equipo.Puerto, 9600, 8, Parity.None, StopBits.One, false);
+                    ucv.conectar(equipo.Puerto);
+                    try
+                    {
+                        Equipo.Ejecutar(ucv, 1, () => ucv.login(Equipo.Clave, ucv.TipoValidacionTrama));
+                        Equipo.Ejecutar(ucv, 3);
+                        VariableSimple pb = ucv.variableSimple("Cálculo y Sistema", "Condiciones Base", "Presión Base");
+                        if (primeraSesion)
+                        {
+                            ucv.UnidadesDePresion = (byte)UCV_117_Ver02.UnidadPresion.KPA;
+                            Equipo.Ejecutar(ucv, 2, () => ucv.ejecutarFuncion(pb.Grupo.FuncionEscritura, ucv.TipoValidacionTrama));
+                            continue;
+                        }
+                        Assert.Equal(101.325, (float)pb.Dato, 3);
+                        Assert.Equal(101.325, (float)ucv.variableSimple("Cálculo y Sistema", "Condiciones Base", "Presión Atmosférica").Dato, 3);
+                    }
+                    finally { ucv.desconectar(); }
+                }
+            }
+        }
     }
 }

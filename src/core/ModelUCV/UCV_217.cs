@@ -1203,6 +1203,7 @@ namespace Correctoras.src.core.ModelUCV
             int offset = 0;
 
             VariableSimple vs = (VariableSimple)this.variable("Cálculo y Sistema", "Condiciones Base", "Presión Base");
+            bool primeraLectura = vs.Dato == null;
             offset++;
             vs.Dato = BitConverter.ToSingle(respuesta, offset);
             vs.sincronizar();
@@ -1279,6 +1280,8 @@ namespace Correctoras.src.core.ModelUCV
             vs.Dato = BitConverter.ToInt16(respuesta, offset);
             vs.sincronizar();
             this.configUnidades();
+            if (primeraLectura)
+                return this.manejador0x03(f, respuesta, c);
 
             this.bloquearEdicionVariablesCroma();
             return true;
@@ -1363,7 +1366,7 @@ namespace Correctoras.src.core.ModelUCV
             try
             {
                 int puntero = this.PunteroHistoricoDiario - 1;
-                if (short.Parse(this.HistoricoDiarios.Items[0].GetValue(0).ToString()) == puntero)
+                if (short.Parse(this.HistoricoDiarios.Items[this.HistoricoDiarios.Items.Count - 1].GetValue(0).ToString()) == puntero)
                 {
                     return true;
                 }
