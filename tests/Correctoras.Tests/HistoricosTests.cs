@@ -205,5 +205,28 @@ namespace Correctoras.Tests
                 finally { c.desconectar(); v.Dispose(); }
             }
         }
+
+        [Fact]
+        public void PunterosReleidosTrasNuevosRegistrosDanLaFechaDelUltimoGrabado()
+        {
+            using (Equipo e = new Equipo("UCV-117 2.00"))
+            {
+                UIUCV_117_Ver02 v = ventana(e);
+                UCV_117_Ver02 c = (UCV_117_Ver02)v.Modelo;
+                try
+                {
+                    DateTime diario = c.FechaRegistroUltimoPunteroDiarioGrabado, horario = c.FechaRegistroUltimoPunteroHorarioGrabado;
+                    DateTime fijada = DateTime.Now.AddDays(2);   // el equipo graba dos días más de registros
+                    c.cambiarFecha(Utilidades.convertirDateTime2Fecha(fijada));
+                    c.cambiarHora(Utilidades.convertirDateTime2Hora(fijada));
+                    Equipo.Ejecutar(c, 14, () => c.escribirFechaHora());
+                    Equipo.Ejecutar(c, 0x0A, () => c.ejecutarFuncion(0x09, c.TipoValidacionTrama)); // 0x09 relee el último grabado (0x0B, 0x0A)
+
+                    Assert.Equal(diario.AddDays(2), c.FechaRegistroUltimoPunteroDiarioGrabado);
+                    Assert.Equal(horario.AddHours(48), c.FechaRegistroUltimoPunteroHorarioGrabado);
+                }
+                finally { c.desconectar(); v.Dispose(); }
+            }
+        }
     }
 }

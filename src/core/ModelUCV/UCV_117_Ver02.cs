@@ -1869,13 +1869,13 @@ namespace Correctoras.src.core.ModelUCV
             bool flag = base.manejador0x0A(f, respuesta, c);
             if (this.esRegistroDiarioUltimoGrabado())
             {
-                if (this.HistoricoDiarios.Items[0].GetValue(1) == null)
+                if (this.HistoricoDiarios.Items[this.HistoricoDiarios.Items.Count - 1].GetValue(1) == null)
                 {
                     this.FechaRegistroUltimoPunteroDiarioGrabado = this.FechaEquipoContrato;
                 }
                 else
                 {
-                    this.FechaRegistroUltimoPunteroDiarioGrabado = (DateTime)this.HistoricoDiarios.Items[0].GetValue(1);
+                    this.FechaRegistroUltimoPunteroDiarioGrabado = (DateTime)this.HistoricoDiarios.Items[this.HistoricoDiarios.Items.Count - 1].GetValue(1);
                 }
             }
             return flag;
@@ -1886,7 +1886,7 @@ namespace Correctoras.src.core.ModelUCV
             try
             {
                 int num = this.PunteroHistoricoDiario - 1;
-                if (short.Parse(this.HistoricoDiarios.Items[0].GetValue(0).ToString()) == num)
+                if (short.Parse(this.HistoricoDiarios.Items[this.HistoricoDiarios.Items.Count - 1].GetValue(0).ToString()) == num)
                 {
                     return true;
                 }
@@ -1902,13 +1902,13 @@ namespace Correctoras.src.core.ModelUCV
             bool flag = base.manejador0x0B(f, respuesta, c);
             if (this.esRegistroHorarioUltimoGrabado())
             {
-                if (this.HistoricoHorarios.Items[0].GetValue(1) == null)
+                if (this.HistoricoHorarios.Items[this.HistoricoHorarios.Items.Count - 1].GetValue(1) == null)
                 {
                     this.FechaRegistroUltimoPunteroHorarioGrabado = this.FechaEquipoContrato;
                 }
                 else
                 {
-                    this.FechaRegistroUltimoPunteroHorarioGrabado = (DateTime)this.HistoricoHorarios.Items[0].GetValue(1);
+                    this.FechaRegistroUltimoPunteroHorarioGrabado = (DateTime)this.HistoricoHorarios.Items[this.HistoricoHorarios.Items.Count - 1].GetValue(1);
                 }
             }
             return flag;
@@ -1919,7 +1919,7 @@ namespace Correctoras.src.core.ModelUCV
             try
             {
                 int num = this.PunteroHistoricoHorario - 1;
-                if (short.Parse(this.HistoricoHorarios.Items[0].GetValue(0).ToString()) == num)
+                if (short.Parse(this.HistoricoHorarios.Items[this.HistoricoHorarios.Items.Count - 1].GetValue(0).ToString()) == num)
                 {
                     return true;
                 }

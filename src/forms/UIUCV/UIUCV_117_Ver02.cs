@@ -296,12 +296,12 @@ namespace Correctoras.src.forms.UIUCV
                 if (f.Accion == UIHistDiariosVer02.Acciones.Todo)
                 {
                     this.syncMenu();
-                    this.iniciarDescarga(f, (c as UCV_117_Ver02).leerRegistrosHistoricosDiarios((short)f.registroDesde, (short)f.registroHasta));
+                    this.iniciarDescarga(f, () => (c as UCV_117_Ver02).leerRegistrosHistoricosDiarios((short)f.registroDesde, (short)f.registroHasta));
                 }
                 else if (f.Accion == UIHistDiariosVer02.Acciones.Pendientes || f.Accion == UIHistDiariosVer02.Acciones.Aceptar)
                 {
                     this.syncMenu();
-                    this.iniciarDescarga(f, (c as UCV_117_Ver02).leerRegistrosHistoricosDiariosPorFecha(f.Desde, f.Hasta));
+                    this.iniciarDescarga(f, () => (c as UCV_117_Ver02).leerRegistrosHistoricosDiariosPorFecha(f.Desde, f.Hasta));
                 }
 
             }
@@ -314,24 +314,31 @@ namespace Correctoras.src.forms.UIUCV
                 if (f.Accion == UIHistHorariosVer02.Acciones.Todo)
                 {
                     this.syncMenu();
-                    this.iniciarDescarga(f, (c as UCV_117_Ver02).leerRegistrosHistoricosHorarios((short)f.registroDesde, (short)f.registroHasta));
+                    this.iniciarDescarga(f, () => (c as UCV_117_Ver02).leerRegistrosHistoricosHorarios((short)f.registroDesde, (short)f.registroHasta));
                 }
                 else if (f.Accion == UIHistHorariosVer02.Acciones.Pendientes || f.Accion == UIHistHorariosVer02.Acciones.Aceptar)
                 {
                     this.syncMenu();
-                    this.iniciarDescarga(f, (c as UCV_117_Ver02).leerRegistrosHistoricosHorariosPorFecha(f.Desde, f.Hasta));
+                    this.iniciarDescarga(f, () => (c as UCV_117_Ver02).leerRegistrosHistoricosHorariosPorFecha(f.Desde, f.Hasta));
                 }
 
             }
         }
 
         /// <summary>
-        /// Descarta el diálogo si la descarga elegida en él no empezó.
+        /// Inicia la descarga elegida en el diálogo; si no empieza, avisa y descarta el diálogo.
         /// </summary>
-        private void iniciarDescarga(UIHistDiariosVer02 f, bool iniciada)
+        private void iniciarDescarga(UIHistDiariosVer02 f, Func<bool> iniciar)
         {
-            if (!iniciada)
-                f.Dispose();
+            try
+            {
+                if (iniciar()) return;
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show("No se pudo iniciar la descarga:\n" + e.Message, this.AppName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            f.Dispose();
         }
 
         protected override void GrupoEditarClicked(UIGrupo uiGrupo, UICorrectora uiCorrectora)
