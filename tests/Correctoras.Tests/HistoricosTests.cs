@@ -14,19 +14,29 @@ namespace Correctoras.Tests
     /// </summary>
     public class HistoricosTests
     {
-        /// <summary>Ventana 2.00 conectada al equipo simulado, con los punteros y la fecha del último registro leídos.</summary>
-        private static UIUCV_117_Ver02 ventana(Equipo e)
+        /// <summary>
+        /// Prueba con una ventana 2.00 conectada al equipo simulado, con los punteros y la fecha del último
+        /// registro leídos; al terminar desconecta y cierra la ventana.
+        /// </summary>
+        private static void conVentana(Action<UIUCV_117_Ver02, UCV_117_Ver02> prueba)
         {
-            UIUCV_117_Ver02 v = new UIUCV_117_Ver02(e.Puerto, Equipo.Clave, false);
-            UCV_117_Ver02 c = (UCV_117_Ver02)v.Modelo;
-            Assert.True(Equipo.Esperar(() =>
+            using (Equipo e = new Equipo("UCV-117 2.00"))
             {
-                Application.DoEvents();
-                return c.HayUsuarioLogueado && !c.Ocupada
-                    && c.variableSimple("Históricos", "Internas", "UltimosDiarios_Puntero_FechaHora").Dato != null
-                    && c.variableSimple("Históricos", "Internas", "UltimosHorarios_Puntero_FechaHora").Dato != null;
-            }, 30000));
-            return v;
+                UIUCV_117_Ver02 v = new UIUCV_117_Ver02(e.Puerto, Equipo.Clave, false);
+                UCV_117_Ver02 c = (UCV_117_Ver02)v.Modelo;
+                try
+                {
+                    Assert.True(Equipo.Esperar(() =>
+                    {
+                        Application.DoEvents();
+                        return c.HayUsuarioLogueado && !c.Ocupada
+                            && c.variableSimple("Históricos", "Internas", "UltimosDiarios_Puntero_FechaHora").Dato != null
+                            && c.variableSimple("Históricos", "Internas", "UltimosHorarios_Puntero_FechaHora").Dato != null;
+                    }, 30000));
+                    prueba(v, c);
+                }
+                finally { c.desconectar(); v.Dispose(); }
+            }
         }
 
         private static Button boton(Form f, string texto)
@@ -94,139 +104,103 @@ namespace Correctoras.Tests
         [Fact]
         public void DescargaDiariaPorFechasTraeSoloLosDiasElegidos()
         {
-            using (Equipo e = new Equipo("UCV-117 2.00"))
+            conVentana((v, c) =>
             {
-                UIUCV_117_Ver02 v = ventana(e);
-                UCV_117_Ver02 c = (UCV_117_Ver02)v.Modelo;
-                try
+                DateTime ultimo = c.FechaRegistroUltimoPunteroDiarioGrabado.Date;
+                string dialogo = descargar(v, "Diarios", f =>
                 {
-                    DateTime ultimo = c.FechaRegistroUltimoPunteroDiarioGrabado.Date;
-                    string dialogo = descargar(v, "Diarios", f =>
-                    {
-                        f.Desde = ultimo.AddDays(-3).AddHours(23); // el día cuenta, no la hora
-                        f.Hasta = ultimo.AddDays(-1).AddHours(23);
-                        boton(f, "Aceptar").PerformClick();
-                    });
+                    f.Desde = ultimo.AddDays(-3).AddHours(23); // el día cuenta, no la hora
+                    f.Hasta = ultimo.AddDays(-1).AddHours(23);
+                    boton(f, "Aceptar").PerformClick();
+                });
 
-                    Assert.Equal(new[] { ultimo.AddDays(-1), ultimo.AddDays(-2), ultimo.AddDays(-3) },
-                        c.HistoricoDiarios.Items.Select(r => Convert.ToDateTime(r[1]).Date));
-                    Assert.Contains("Descarga finalizada", dialogo);
-                }
-                finally { c.desconectar(); v.Dispose(); }
-            }
+                Assert.Equal(new[] { ultimo.AddDays(-1), ultimo.AddDays(-2), ultimo.AddDays(-3) },
+                    c.HistoricoDiarios.Items.Select(r => Convert.ToDateTime(r[1]).Date));
+                Assert.Contains("Descarga finalizada", dialogo);
+            });
         }
 
         [Fact]
         public void DescargaHorariaPorFechasTraeSoloLasHorasElegidas()
         {
-            using (Equipo e = new Equipo("UCV-117 2.00"))
+            conVentana((v, c) =>
             {
-                UIUCV_117_Ver02 v = ventana(e);
-                UCV_117_Ver02 c = (UCV_117_Ver02)v.Modelo;
-                try
+                DateTime ultimo = c.FechaRegistroUltimoPunteroHorarioGrabado;
+                descargar(v, "Horarios", f =>
                 {
-                    DateTime ultimo = c.FechaRegistroUltimoPunteroHorarioGrabado;
-                    descargar(v, "Horarios", f =>
-                    {
-                        f.Desde = ultimo.AddHours(-5).AddMinutes(40); // la hora cuenta, no los minutos
-                        f.Hasta = ultimo.AddHours(-2).AddMinutes(40);
-                        boton(f, "Aceptar").PerformClick();
-                    });
+                    f.Desde = ultimo.AddHours(-5).AddMinutes(40); // la hora cuenta, no los minutos
+                    f.Hasta = ultimo.AddHours(-2).AddMinutes(40);
+                    boton(f, "Aceptar").PerformClick();
+                });
 
-                    Assert.Equal(new[] { ultimo.AddHours(-2), ultimo.AddHours(-3), ultimo.AddHours(-4), ultimo.AddHours(-5) },
-                        c.HistoricoHorarios.Items.Select(r => Convert.ToDateTime(r[1])));
-                }
-                finally { c.desconectar(); v.Dispose(); }
-            }
+                Assert.Equal(new[] { ultimo.AddHours(-2), ultimo.AddHours(-3), ultimo.AddHours(-4), ultimo.AddHours(-5) },
+                    c.HistoricoHorarios.Items.Select(r => Convert.ToDateTime(r[1])));
+            });
         }
 
         [Fact]
         public void DescargaCanceladaSeDetiene()
         {
-            using (Equipo e = new Equipo("UCV-117 2.00"))
+            conVentana((v, c) =>
             {
-                UIUCV_117_Ver02 v = ventana(e);
-                UCV_117_Ver02 c = (UCV_117_Ver02)v.Modelo;
-                try
-                {
-                    string dialogo = descargar(v, "Horarios", f => boton(f, "Todo").PerformClick(),
-                        f => boton(f, "Cancelar").PerformClick());
-                    int descargados = c.HistoricoHorarios.Items.Count;
-                    Equipo.Esperar(() => { Application.DoEvents(); return false; }, 2000);
+                string dialogo = descargar(v, "Horarios", f => boton(f, "Todo").PerformClick(),
+                    f => boton(f, "Cancelar").PerformClick());
+                int descargados = c.HistoricoHorarios.Items.Count;
+                Equipo.Esperar(() => { Application.DoEvents(); return false; }, 2000);
 
-                    Assert.Equal(descargados, c.HistoricoHorarios.Items.Count);
-                    Assert.True(descargados < UCV_117.CantidadRegHistHorarios);
-                    Assert.Contains("Descarga cancelada", dialogo);
-                }
-                finally { c.desconectar(); v.Dispose(); }
-            }
+                Assert.Equal(descargados, c.HistoricoHorarios.Items.Count);
+                Assert.True(descargados < UCV_117.CantidadRegHistHorarios);
+                Assert.Contains("Descarga cancelada", dialogo);
+            });
         }
 
         [Fact]
         public void CancelarDelArbolDetieneLaDescargaYLaSiguienteSeResponde()
         {
-            using (Equipo e = new Equipo("UCV-117 2.00"))
+            conVentana((v, c) =>
             {
-                UIUCV_117_Ver02 v = ventana(e);
-                UCV_117_Ver02 c = (UCV_117_Ver02)v.Modelo;
-                try
-                {
-                    TreeNode diarios = v.raizArbol().Nodes.Cast<TreeNode>().First(n => n.Text == "Históricos")
-                        .Nodes.Cast<TreeNode>().First(n => n.Text == "Diarios");
-                    descargar(v, "Diarios", f => boton(f, "Todo").PerformClick(),
-                        f => diarios.ContextMenu.MenuItems.Cast<MenuItem>().First(m => m.Text == "Cancelar").PerformClick());
-                    Equipo.Esperar(() => { Application.DoEvents(); return false; }, 2000);
-                    Assert.True(c.HistoricoDiarios.Items.Count < UCV_117.CantidadRegHistDiarios);
+                TreeNode diarios = v.raizArbol().Nodes.Cast<TreeNode>().First(n => n.Text == "Históricos")
+                    .Nodes.Cast<TreeNode>().First(n => n.Text == "Diarios");
+                descargar(v, "Diarios", f => boton(f, "Todo").PerformClick(),
+                    f => diarios.ContextMenu.MenuItems.Cast<MenuItem>().First(m => m.Text == "Cancelar").PerformClick());
+                Equipo.Esperar(() => { Application.DoEvents(); return false; }, 2000);
+                Assert.True(c.HistoricoDiarios.Items.Count < UCV_117.CantidadRegHistDiarios);
 
-                    descargar(v, "Diarios", f => boton(f, "Todo").PerformClick());
-                    Assert.Equal(UCV_117.CantidadRegHistDiarios, c.HistoricoDiarios.Items.Count);
-                }
-                finally { c.desconectar(); v.Dispose(); }
-            }
+                descargar(v, "Diarios", f => boton(f, "Todo").PerformClick());
+                Assert.Equal(UCV_117.CantidadRegHistDiarios, c.HistoricoDiarios.Items.Count);
+            });
         }
 
         [Fact]
         public void TodoLeDiceAlEquipoElDiaMasNuevo()
         {
-            using (Equipo e = new Equipo("UCV-117 2.00"))
+            conVentana((v, c) =>
             {
-                UIUCV_117_Ver02 v = ventana(e);
-                UCV_117_Ver02 c = (UCV_117_Ver02)v.Modelo;
-                try
-                {
-                    DateTime ultimo = c.FechaRegistroUltimoPunteroDiarioGrabado;
-                    descargar(v, "Diarios", f => boton(f, "Todo").PerformClick());
-                    c.FechaRegistroUltimoPunteroDiarioDescargado = DateTime.MinValue;
-                    Equipo.Ejecutar(c, 0x55); // relee lo que el equipo guardó con la fn 0x56
+                DateTime ultimo = c.FechaRegistroUltimoPunteroDiarioGrabado;
+                descargar(v, "Diarios", f => boton(f, "Todo").PerformClick());
+                c.FechaRegistroUltimoPunteroDiarioDescargado = DateTime.MinValue;
+                Equipo.Ejecutar(c, 0x55); // relee lo que el equipo guardó con la fn 0x56
 
-                    Assert.Equal(UCV_117.CantidadRegHistDiarios, c.HistoricoDiarios.Items.Count);
-                    Assert.Equal(ultimo, c.FechaRegistroUltimoPunteroDiarioDescargado);
-                }
-                finally { c.desconectar(); v.Dispose(); }
-            }
+                Assert.Equal(UCV_117.CantidadRegHistDiarios, c.HistoricoDiarios.Items.Count);
+                Assert.Equal(ultimo, c.FechaRegistroUltimoPunteroDiarioDescargado);
+            });
         }
 
         [Fact]
         public void PunterosReleidosTrasNuevosRegistrosDanLaFechaDelUltimoGrabado()
         {
-            using (Equipo e = new Equipo("UCV-117 2.00"))
+            conVentana((v, c) =>
             {
-                UIUCV_117_Ver02 v = ventana(e);
-                UCV_117_Ver02 c = (UCV_117_Ver02)v.Modelo;
-                try
-                {
-                    DateTime diario = c.FechaRegistroUltimoPunteroDiarioGrabado, horario = c.FechaRegistroUltimoPunteroHorarioGrabado;
-                    DateTime fijada = DateTime.Now.AddDays(2);   // el equipo graba dos días más de registros
-                    c.cambiarFecha(Utilidades.convertirDateTime2Fecha(fijada));
-                    c.cambiarHora(Utilidades.convertirDateTime2Hora(fijada));
-                    Equipo.Ejecutar(c, 14, () => c.escribirFechaHora());
-                    Equipo.Ejecutar(c, 0x0A, () => c.ejecutarFuncion(0x09, c.TipoValidacionTrama)); // 0x09 relee el último grabado (0x0B, 0x0A)
+                DateTime diario = c.FechaRegistroUltimoPunteroDiarioGrabado, horario = c.FechaRegistroUltimoPunteroHorarioGrabado;
+                DateTime fijada = DateTime.Now.AddDays(2);   // el equipo graba dos días más de registros
+                c.cambiarFecha(Utilidades.convertirDateTime2Fecha(fijada));
+                c.cambiarHora(Utilidades.convertirDateTime2Hora(fijada));
+                Equipo.Ejecutar(c, 14, () => c.escribirFechaHora());
+                Equipo.Ejecutar(c, 0x0A, () => c.ejecutarFuncion(0x09, c.TipoValidacionTrama)); // 0x09 relee el último grabado (0x0B, 0x0A)
 
-                    Assert.Equal(diario.AddDays(2), c.FechaRegistroUltimoPunteroDiarioGrabado);
-                    Assert.Equal(horario.AddHours(48), c.FechaRegistroUltimoPunteroHorarioGrabado);
-                }
-                finally { c.desconectar(); v.Dispose(); }
-            }
+                Assert.Equal(diario.AddDays(2), c.FechaRegistroUltimoPunteroDiarioGrabado);
+                Assert.Equal(horario.AddHours(48), c.FechaRegistroUltimoPunteroHorarioGrabado);
+            });
         }
     }
 }
