@@ -218,6 +218,7 @@ namespace Correctoras.src.core
                     int timeOutLocal=0;
                     lock(locker)
                     {
+                        if (this.preguntas.Count == 0) continue;
                         preguntaActual = this.preguntas.Peek();
                         timeOutLocal = TimeOutEsp;
                     }
