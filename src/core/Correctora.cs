@@ -1115,7 +1115,7 @@ namespace Correctoras.src.core
             if (v.Dato != null)
             {
                 writer.WriteStartAttribute("dato");
-                writer.WriteRaw(DatoToString(v.Dato));
+                writer.WriteString(DatoToString(v.Dato));
                 writer.WriteEndAttribute();
 
                 writer.WriteStartAttribute("tipo");
@@ -1178,7 +1178,7 @@ namespace Correctoras.src.core
                         writer.WriteEndAttribute();
 
                         writer.WriteStartAttribute("dato");
-                        writer.WriteRaw(DatoToString(valor));
+                        writer.WriteString(DatoToString(valor));
                         writer.WriteEndAttribute();
                     }
                     writer.WriteEndElement();    // Valor

@@ -79,11 +79,13 @@ namespace Correctoras.Tests
             string archivo = Path.GetTempFileName();
             UCV_117 origen = new UCV_117("COM1", 9600, 8, Parity.None, StopBits.One, true);
             origen.PresionAtmosferica.Dato = 0.9875f;
+            ((VariableSimple)origen.variable("Cálculo y Sistema", "ID", "Identificación")).Dato = "Planta \"A&B\"";
             Assert.Equal(ErrorConfiguracion.Ninguno, origen.GuardarConfiguracion(archivo));
 
             UCV_117 destino = new UCV_117("COM1", 9600, 8, Parity.None, StopBits.One, true);
             Assert.Equal(ErrorConfiguracion.Ninguno, destino.CargarConfiguracion(archivo));
             Assert.Equal(0.9875f, (float)destino.PresionAtmosferica.Dato);
+            Assert.Equal("Planta \"A&B\"", destino.ID);
 
             new CFI_117("COM1", 9600, 8, Parity.None, StopBits.One, true).GuardarConfiguracion(archivo);
             Assert.NotEqual(ErrorConfiguracion.Ninguno, destino.CargarConfiguracion(archivo));
