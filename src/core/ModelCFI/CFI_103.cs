@@ -277,7 +277,7 @@ namespace Correctoras.src.core.ModelCFI
             {
                 bool re = false;
                 if (ReporteAuditable != null)
-                    re = ReporteAuditable.Terminado;
+                    re = !ReporteAuditable.Terminado;
 
                 return re;
             }
@@ -429,11 +429,11 @@ namespace Correctoras.src.core.ModelCFI
 
         public override void asignarUnidadesActualesDeMedidaConfiguradas(Unidad temperatura, Unidad presion, Unidad volumen)
         {
-            unidadTempBase = temperatura;
-            unidadPresionBase = presion;
-            unidadVolumenBase = volumen;
+            unidadTempActual = temperatura;
+            unidadPresionActual = presion;
+            unidadVolumenActual = volumen;
 
-            unidadCaudalBase = new UnidadCociente(unidadVolumenBase, new Horas());
+            unidadCaudalActual = new UnidadCociente(unidadVolumenActual, new Horas());
         }
 
         /// <summary>
