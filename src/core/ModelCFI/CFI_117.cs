@@ -299,7 +299,7 @@ namespace Correctoras.src.core.ModelCFI
                 bool esp = false;
 
                 if (this.ReporteAuditable != null)
-                { esp = this.ReporteAuditable.Terminado; }
+                { esp = !this.ReporteAuditable.Terminado; }
 
                 return esp;
             }
@@ -773,9 +773,9 @@ namespace Correctoras.src.core.ModelCFI
 
         public override void asignarUnidadesActualesDeMedidaConfiguradas(Unidad temperatura, Unidad presion, Unidad volumen)
         {
-            this.unidadTempBase = temperatura;
-            this.unidadPresionBase = presion;
-            this.unidadVolumenBase = volumen;
+            this.unidadTempActual = temperatura;
+            this.unidadPresionActual = presion;
+            this.unidadVolumenActual = volumen;
         }
 
         public override void escribirTodaConfiguracion(bool escribirCalibs, TipoValidTrama valTipo = TipoValidTrama.LRC)
