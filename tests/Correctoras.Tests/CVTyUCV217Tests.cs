@@ -82,12 +82,16 @@ namespace Correctoras.Tests
                 Equipo.Ejecutar(cvt, 0x31, () => cvt.escribirTodaConfiguracion(false));   // termina releyendo 0x42, 0x30, 0x31
                 presion.Dato = (byte)1;
                 duracion.Dato = (UInt16)1;
+                VariableSimple contacto = cvt.variableSimple("Asignación de contactos a alarmas", "Envío de SMS", "ContactoTemp_1");
+                contacto.Dato = true;                           // el equipo no tiene el contacto 1 asignado
                 Equipo.Ejecutar(cvt, 0x51);
                 Equipo.Ejecutar(cvt, 0x30);
+                Equipo.Ejecutar(cvt, 0x21);
 
                 Assert.Equal((byte)0, presion.Dato);
                 Assert.Equal((UInt16)5, duracion.Dato);
                 Assert.Equal(12f, cvt.ConfiguracionAlarma.Maximo(MagnitudAlarma.Presion));
+                Assert.Equal(false, contacto.Dato);
             });
         }
 

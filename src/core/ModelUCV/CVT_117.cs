@@ -1915,6 +1915,17 @@ namespace Correctoras.src.core.ModelUCV
             Array.Copy(respuesta, offset, aux0, 0, 5);
             offset += 5;
             Array.Copy(respuesta, offset, aux1, 0, 16);
+            //se limpian las asignaciones previas antes de marcar las recibidas
+            string[] prefijos = { "ContactoTemp_", "ContactoPres1_", "ContactoPres2_", "ContactoNivel_", "ContactoEntDig1_", "ContactoEntDig2_" };
+            if (nrocontact < prefijos.Length)
+            {
+                for (int i = 1; i <= 5; i++)
+                {
+                    VariableSimple vc = (VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", prefijos[nrocontact] + i);
+                    vc.Dato = false;
+                    vc.sincronizar();
+                }
+            }
             switch (nrocontact)
             { 
                 case 0:
