@@ -117,6 +117,13 @@ namespace Correctoras.Tests
                 Assert.Equal(new[] { ultimo.AddDays(-1), ultimo.AddDays(-2), ultimo.AddDays(-3) },
                     c.HistoricoDiarios.Items.Select(r => Convert.ToDateTime(r[1]).Date));
                 Assert.Contains("Descarga finalizada", dialogo);
+
+                descargar(v, "Diarios", f =>   // un solo día: ése es el último descargado
+                {
+                    f.Desde = f.Hasta = ultimo.AddDays(-2);
+                    boton(f, "Aceptar").PerformClick();
+                });
+                Assert.Equal(ultimo.AddDays(-2), c.FechaRegistroUltimoPunteroDiarioDescargado.Date);
             });
         }
 

@@ -2044,6 +2044,7 @@ namespace Correctoras.src.core.ModelUCV
                     if (obj2 == null)
                     {
                         obj2 = (DateTime)this.HistoricoDiarios.Items[i].GetValue(1);
+                        fechaEquipoContrato = (DateTime)obj2;
                     }
                     else if (((DateTime)this.HistoricoDiarios.Items[i].GetValue(1)).CompareTo((DateTime)obj2) < 1)
                     {
@@ -2066,6 +2067,7 @@ namespace Correctoras.src.core.ModelUCV
                     if (obj2 == null)
                     {
                         obj2 = (DateTime)this.HistoricoHorarios.Items[i].GetValue(1);
+                        fechaEquipoContrato = (DateTime)obj2;
                     }
                     else if (((DateTime)this.HistoricoHorarios.Items[i].GetValue(1)).CompareTo((DateTime)obj2) < 1)
                     {
