@@ -246,7 +246,7 @@ namespace Correctoras.src.core.ModelUCV
             {
                 short valor = 0;
 
-                VariableSimple v = (VariableSimple)this.variable("Históricos", "Internas", "Mensual_registro_desde");
+                VariableSimple v = (VariableSimple)this.variable("Históricos", "Internas", "Mensuales_registro_desde");
                 if (v.Dato != null)
                 {
                     valor = (short)v.Dato;
@@ -257,7 +257,7 @@ namespace Correctoras.src.core.ModelUCV
 
             set
             {
-                VariableSimple v = (VariableSimple)this.variable("Históricos", "Internas", "Mensual_registro_desde");
+                VariableSimple v = (VariableSimple)this.variable("Históricos", "Internas", "Mensuales_registro_desde");
                 v.Dato = value;
             }
         }
@@ -280,7 +280,7 @@ namespace Correctoras.src.core.ModelUCV
             {
                 short valor = 0;
 
-                VariableSimple v = (VariableSimple)this.variable("Históricos", "Internas", "Mensual_registro_hasta");
+                VariableSimple v = (VariableSimple)this.variable("Históricos", "Internas", "Mensuales_registro_hasta");
                 if (v.Dato != null)
                 {
                     valor = (short)v.Dato;
@@ -291,7 +291,7 @@ namespace Correctoras.src.core.ModelUCV
 
             set
             {
-                VariableSimple v = (VariableSimple)this.variable("Históricos", "Internas", "Mensual_registro_hasta");
+                VariableSimple v = (VariableSimple)this.variable("Históricos", "Internas", "Mensuales_registro_hasta");
                 v.Dato = value;
             }
         }
@@ -314,7 +314,7 @@ namespace Correctoras.src.core.ModelUCV
             {
                 short valor = 0;
 
-                VariableSimple v = (VariableSimple)this.variable("Históricos", "Internas", "Mensual_registro_ultimo");
+                VariableSimple v = (VariableSimple)this.variable("Históricos", "Internas", "Mensuales_registro_ultimo");
                 if (v.Dato != null)
                 {
                     valor = (short)v.Dato;
@@ -325,7 +325,7 @@ namespace Correctoras.src.core.ModelUCV
 
             set
             {
-                VariableSimple v = (VariableSimple)this.variable("Históricos", "Internas", "Mensual_registro_ultimo");
+                VariableSimple v = (VariableSimple)this.variable("Históricos", "Internas", "Mensuales_registro_ultimo");
                 v.Dato = (short)(value % 120);
             }
         }
