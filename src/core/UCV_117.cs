@@ -459,7 +459,7 @@ namespace Correctoras.src.core
             {
                 bool rv = false;
                 if (this.rpAudit != null)
-                    rv = this.rpAudit.Terminado;
+                    rv = !this.rpAudit.Terminado;
                 return rv;
             }
         }
@@ -1100,9 +1100,9 @@ namespace Correctoras.src.core
         /// <param name="volumen">La unidad de volumen actual del UCV.</param>
         public override void asignarUnidadesActualesDeMedidaConfiguradas(Unidad temperatura, Unidad presion, Unidad volumen)
         {
-            this.unidadTempBase = temperatura;
-            this.unidadPresionBase = presion;
-            this.unidadVolumenBase = volumen;
+            this.unidadTempActual = temperatura;
+            this.unidadPresionActual = presion;
+            this.unidadVolumenActual = volumen;
         }
 
         /// <summary>
