@@ -142,7 +142,7 @@ namespace Correctoras.src.core
                 }
                 else
                 {
-                    return this.items;
+                    return this.itemsAnterior;
                 }
                 return l;
             }
