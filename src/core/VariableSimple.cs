@@ -118,11 +118,11 @@ namespace Correctoras.src.core
                 {
                     if (presicion != null)
                     {
-                        result = String.Format("{0:0." + new string('0', ((int) presicion)) + "}", dato);
+                        result = String.Format("{0:0." + new string('0', ((int) presicion)) + "}", valor);
                     }
                     else
                     {
-                        result = Convert.ToString(dato);
+                        result = Convert.ToString(valor);
                     }
 
                 }
