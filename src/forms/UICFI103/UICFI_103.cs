@@ -113,7 +113,7 @@ namespace Correctoras.src.forms.UICFI103
             if (g.Facil.Nombre.Equals("Históricos") && g.Nombre.Equals("Diarios Cromatografía"))
                 c.leerRegistrosCromaDiarios(0, CFI_103.CantidadRegHistDiarios - 1);
             else if (g.Facil.Nombre.Equals("Históricos") && g.Nombre.Equals("Horarios Cromatografía"))
-                c.leerRegistrosCromaHorarios(0, CFI_103.CantidadRegHistDiarios - 1);
+                c.leerRegistrosCromaHorarios(0, CFI_103.CantidadRegHistHorarios - 1);
             else
                 base.GrupoDescargarClicked(uiGrupo, uiCorrectora);
         }
