@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.IO.Ports;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using Correctoras.src.core.ModelCFI;
 using Correctoras.src.forms;
 using Correctoras.src.forms.UICFI103;
 using Correctoras.src.forms.UICFI117;
@@ -159,6 +161,19 @@ namespace Correctoras.Tests
             Assert.Null(seccion(lineas, "HISTÓRICOS HORARIOS DE CROMATOGRAFÍA"));
             Assert.Null(seccion(lineas, "HISTÓRICOS DIARIOS"));
             eventosBajoSusEncabezados(lineas);
+        }
+
+        [Fact]
+        public void ReporteCFI103SoloDeCromatografiaSePuedeGenerar()
+        {
+            CFI_103 c = new CFI_103("COM1", 9600, 8, Parity.None, StopBits.One, true);
+            using (Form d = (Form)Activator.CreateInstance(typeof(UICFI_103).Assembly.GetType(typeof(UICFI_103).Namespace + ".UIReporteAuditable"), c))
+            {
+                porNombre<Control>(d, "textboxSalida").Text = "reporte.txt";
+                foreach (string marca in new[] { "checkCorrectora", "checkEventos", "checkAlarmas", "checkDiarios", "checkHorarios", "cromaHorarioCheck" })
+                    porNombre<CheckBox>(d, marca).Checked = false;
+                Assert.True(porNombre<Button>(d, "botonGenerar").Enabled);
+            }
         }
 
         [Fact]

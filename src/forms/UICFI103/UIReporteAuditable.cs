@@ -472,6 +472,16 @@ namespace Correctoras.src.forms.UICFI103
                 valido = valido || (nupDiariosDesde.Value < nupDiariosHasta.Value);
             }
 
+            if (cromaHorarioCheck.Checked)
+            {
+                valido = valido || (nupHorariosCromaDesde.Value < nupHorariosCromaHasta.Value);
+            }
+
+            if (cromaDiarioCheck.Checked)
+            {
+                valido = valido || (nupDiariosCromaDesde.Value < nupDiariosCromaHasta.Value);
+            }
+
             valido = valido || ((checkEventos.Checked) && (!nupEventosPag.Value.Equals(0m)));
             valido = valido || ((checkAlarmas.Checked) && (!nupAlarmasPag.Value.Equals(0m)));
             valido = valido || checkCorrectora.Checked;
@@ -716,12 +726,12 @@ namespace Correctoras.src.forms.UICFI103
 
         private void cromaHorarioCheck_CheckedChanged(object sender, EventArgs e)
         {
-            syncHistoricos();
+            syncAllComponent();
         }
 
         private void cromaDiarioCheck_CheckedChanged(object sender, EventArgs e)
         {
-            syncHistoricos();
+            syncAllComponent();
         }
 
 
