@@ -11,6 +11,7 @@ namespace Correctoras.src.forms
         public UIVariableSimple(VariableSimple var, UICorrectora ui)
             : base(var, ui)
         {
+            this.var = var;
             DataGridViewCheckBoxColumn checkColumn = null;
             DataGridViewColumn column = Correctora.GridEditoresDeVariables.Columns[1];
             if (Correctora.GridEditoresDeVariables.Columns.Count >= 2 && column is DataGridViewCheckBoxColumn)
