@@ -301,12 +301,18 @@ namespace Correctoras.src.forms
         {
             try
             {
-                if (this.fileOutput != null)
+                try
                 {
-                    this.fileOutput.Close();
+                    if (this.fileOutput != null)
+                    {
+                        this.fileOutput.Close();
+                    }
                 }
-                this.fileOutput = null;
-                this.Enabled = true;
+                finally
+                {
+                    this.fileOutput = null;
+                    this.Enabled = true;
+                }
 
                 if (this.reporte.Finalizado && !this.reporte.Cancelado)
                 {
@@ -314,8 +320,9 @@ namespace Correctoras.src.forms
                     this.reporteGenerado = true;
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show("No se pudo guardar el reporte: " + ex.Message, this.correctora.Nombre, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
