@@ -134,8 +134,6 @@ namespace Correctoras.src.core
             lock (locker)
             {
                 this.timeOut = TimeOutEsp;                
-                Byte[] streamTemp = new byte[stream.Length];
-                Array.Copy(stream, streamTemp, stream.Length);
                 if (p == PrioridadRequest.Normal)
                 {
                     this.preguntas.Enqueue(new Pregunta(stream,valTipo));
@@ -214,7 +212,7 @@ namespace Correctoras.src.core
                 {
                     Pregunta preguntaActual = null;
                     List<Byte> resp_temp = new List<Byte>();
-                    int i = 4;                    
+                    int maxIntentos = 4;                    
                     int timeOutLocal=0;
                     lock(locker)
                     {
@@ -224,7 +222,7 @@ namespace Correctoras.src.core
                     }
                     Correctoras.src.core.log.Log.WriteIfExists(String.Format("REQUEST ({0})=> VAL TYPE: {1} - FRAME: {2} ", ((CodigoFuncion)Convert.ToInt32(preguntaActual.Request[0])).ToString(), preguntaActual.TipoValidacionTrama.ToString(), Utilidades.ByteArrayToHex(preguntaActual.Request)));
 
-                    while (preguntaActual.Retry < i && !exc)
+                    while (preguntaActual.Retry < maxIntentos && !exc)
                     {
                         lock (locker)
                         {
@@ -357,7 +355,7 @@ namespace Correctoras.src.core
                         preguntaActual.Retry++;
                         
                     }
-                    if (preguntaActual.Retry == i)
+                    if (preguntaActual.Retry == maxIntentos)
                     {
                         lock (locker)
                         {

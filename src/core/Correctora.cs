@@ -451,14 +451,14 @@ namespace Correctoras.src.core
         // Para agregar una funcion
         protected Funcion crearFuncion(byte numero, int longRespuesta, params Variable[] parametros)
         {
-            bool haySolocaption = false;
+            bool hayVariableInexistente = false;
             Funcion funcion = null;
             foreach (Variable v in parametros)
             {
                 if (!existeVariable(v))
-                    haySolocaption = true;
+                    hayVariableInexistente = true;
             }
-            if (!haySolocaption)
+            if (!hayVariableInexistente)
             {
                 funcion = new Funcion(numero, longRespuesta, parametros);
             }
@@ -491,14 +491,14 @@ namespace Correctoras.src.core
 
         public void agregarManejadorFuncion(byte numero, FuncionHandler handler)
         {
-            bool node = false;
+            bool existe = false;
             foreach (byte b in ManejadorFuncion.Keys)
                 if (b == numero)
                 {
-                    node = true;
+                    existe = true;
                     break;
                 }
-            if (!node) ManejadorFuncion.Add(numero, new List<FuncionHandler>());
+            if (!existe) ManejadorFuncion.Add(numero, new List<FuncionHandler>());
 
             List<FuncionHandler> ls = ManejadorFuncion[numero];
             ls.Add(handler);
@@ -536,14 +536,14 @@ namespace Correctoras.src.core
         }
         public void agregarAntesDeEjecFuncion(byte numero, BeforeExecFuncHandler handler)
         {
-            bool node = false;
+            bool existe = false;
             foreach (byte b in AntesDeEjecFuncion.Keys)
                 if (b == numero)
                 {
-                    node = true;
+                    existe = true;
                     break;
                 }
-            if (!node) AntesDeEjecFuncion.Add(numero, new List<BeforeExecFuncHandler>());
+            if (!existe) AntesDeEjecFuncion.Add(numero, new List<BeforeExecFuncHandler>());
 
             List<BeforeExecFuncHandler> ls = AntesDeEjecFuncion[numero];
             ls.Add(handler);
@@ -576,14 +576,14 @@ namespace Correctoras.src.core
 
         public void agregarDespuesDeEjecFuncion(byte numero, AfterExecFuncHandler handler)
         {
-            bool node = false;
+            bool existe = false;
             foreach (byte b in DespuesDeEjecFuncion.Keys)
                 if (b == numero)
                 {
-                    node = true;
+                    existe = true;
                     break;
                 }
-            if (!node) DespuesDeEjecFuncion.Add(numero, new List<AfterExecFuncHandler>());
+            if (!existe) DespuesDeEjecFuncion.Add(numero, new List<AfterExecFuncHandler>());
 
             List<AfterExecFuncHandler> ls = DespuesDeEjecFuncion[numero];
             ls.Add(handler);
@@ -995,7 +995,7 @@ namespace Correctoras.src.core
                 g = new Grupo(nombre, f);
             }
             else
-                g = ((Grupo)f.grupo(nombre));
+                g = f.grupo(nombre);
 
             return g;
         }
@@ -1003,7 +1003,7 @@ namespace Correctoras.src.core
         private string[] explotarIdentificador(string id)
         {
             char[] c = { '\\' };
-            return (string[])id.Split(c);
+            return id.Split(c);
         }
 
         protected virtual bool FinalFuncion(byte[] response)
@@ -1195,12 +1195,12 @@ namespace Correctoras.src.core
         private string DatoToString(object dato)
         {
             string tipoDato = dato.GetType().ToString();
-            string decimalSeby = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+            string separadorDecimal = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
 
             string retu = dato.ToString();
             if (tipoDato == "System.Single")
             {
-                retu = retu.Replace(decimalSeby, ".");
+                retu = retu.Replace(separadorDecimal, ".");
             }
 
             return retu;

@@ -1152,7 +1152,7 @@ namespace Correctoras.src.core
         {
             bool puedeEscribir = true;
             errorMsg = "Valores de cromatografía fuera de rango:";
-            VariableSimple vMetodo = (VariableSimple)this.variableSimple("Cálculo y Sistema", "Calculo Fpv", "Método de Cálculo Fpv");
+            VariableSimple vMetodo = this.variableSimple("Cálculo y Sistema", "Calculo Fpv", "Método de Cálculo Fpv");
             Grupo g = this.cromatografia();
             List<VariableSimple> vs = new List<VariableSimple>();
             if(vMetodo != null && (Byte)vMetodo.Dato == 0)
@@ -1211,14 +1211,14 @@ namespace Correctoras.src.core
         {
             bool puedeEscribir = true;
             errorMsg = "";
-            VariableSimple vTempBase = (VariableSimple)this.variableSimple("Cálculo y Sistema", "Presión y Temperatura", "Temperatura Base");
+            VariableSimple vTempBase = this.variableSimple("Cálculo y Sistema", "Presión y Temperatura", "Temperatura Base");
             if (!vTempBase.valorEnRango(vTempBase.Dato.ToString()))
             {
                 errorMsg += "\n-Temperatura Base.";
                 puedeEscribir = false;
             }
 
-            VariableSimple vPresBase = (VariableSimple)this.variableSimple("Cálculo y Sistema", "Presión y Temperatura", "Presión Base");
+            VariableSimple vPresBase = this.variableSimple("Cálculo y Sistema", "Presión y Temperatura", "Presión Base");
             if (!vPresBase.valorEnRango(vPresBase.Dato.ToString()))
             {
                 errorMsg += "\n-Presión Base.";
@@ -1237,7 +1237,7 @@ namespace Correctoras.src.core
         {
             bool puedeEscribir = true;
             errorMsg = "";
-            VariableSimple kf = (VariableSimple)this.variableSimple("Cálculo y Sistema", "Medidor", "Factor de corrección");
+            VariableSimple kf = this.variableSimple("Cálculo y Sistema", "Medidor", "Factor de corrección");
             if (!kf.valorEnRango(kf.Dato.ToString()))
             {
                 errorMsg += "\n-Factor de corrección.";
@@ -2453,7 +2453,7 @@ namespace Correctoras.src.core
         protected virtual void agregarCalibracion()
         {
             Unidad[] valOrigTemps = new Unidad[] { new NoUnidad(), new NoUnidad(), new NoUnidad(), new Celcius() };
-            Unidad[] valOrigMPa = new Unidad[] { new NoUnidad(), new NoUnidad(), new NoUnidad(), new Bar() };
+            Unidad[] valOrigPres = new Unidad[] { new NoUnidad(), new NoUnidad(), new NoUnidad(), new Bar() };
             Facilidad f = this.obtenerFacilidad("Calibración");
             Grupo g = this.obtenerGrupo("Calibración Temperatura", f);
             CalibTemperatura l = new CalibTemperatura("Calibración Temperatura", g,
@@ -2466,7 +2466,7 @@ namespace Correctoras.src.core
                 this.unidadPresionBase,
                 this.unidadPresionActual);
             p.Editable = true;
-            p.AsignarUnidadBase(valOrigMPa);
+            p.AsignarUnidadBase(valOrigPres);
         }
 
         /// <summary>

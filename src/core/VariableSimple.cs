@@ -373,8 +373,7 @@ namespace Correctoras.src.core
             get { return (presicion == null) ? 0 : presicion; }
             set
             {
-                Int32 res = (Int32)(value);
-                presicion = res + 0;
+                presicion = (Int32)value;
             }
         }
         #endregion

@@ -62,10 +62,7 @@ namespace Correctoras.src.core
 
         public virtual Reporte obtenerReporte()
         {
-            Reporte reporte = null;
-
-            if (reporte == null)
-                reporte = new Reporte(Resources.Verificacion);
+            Reporte reporte = new Reporte(Resources.Verificacion);
 
             reporte.cambiarValorVariable("pc_fecha", FechaPc.Day.ToString("00") + "/" + FechaPc.Month.ToString("00") + "/" + FechaPc.Year.ToString("00"));
             reporte.cambiarValorVariable("pc_hora", FechaPc.Hour.ToString("00") + ":" + FechaPc.Minute.ToString("00") + ":" + FechaPc.Second.ToString("00"));
