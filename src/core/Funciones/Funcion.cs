@@ -30,7 +30,7 @@ namespace Correctoras.src.core.Funciones
         public const byte LeerPresAux = (byte)CodigoFuncion.LeerCalibPressAux;
 
         public const byte EscribirConfiguracionAlarmasDeContactosRed = (byte)CodigoFuncion.EscribirAsociacionAlarmas;
-        public const byte LeerDatosDeContactoConfigSmsRed = (byte)CodigoFuncion.EscribirContactoAgenda;
+        public const byte EscribirDatosDeContactoConfigSmsRed = (byte)CodigoFuncion.EscribirContactoAgenda;
         public const byte EscribirDatosDeContactoConfigSmsRed1 = (byte)CodigoFuncion.EscribirContactoAgenda1;
         public const byte EscribirDatosDeContactoConfigSmsRed2 = (byte)CodigoFuncion.EscribirContactoAgenda2;
         public const byte EscribirDatosDeContactoConfigSmsRed3 = (byte)CodigoFuncion.EscribirContactoAgenda3;

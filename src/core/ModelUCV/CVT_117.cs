@@ -35,7 +35,7 @@ namespace Correctoras.src.core.ModelUCV
         {
             get{
                 String ret = "";
-                VariableSimple var = this.variableSimple("Cálculo y Sistema", "Contraseña", "Administrador") as VariableSimple;
+                VariableSimple var = this.variableSimple("Cálculo y Sistema", "Contraseña", "Administrador");
                 if (var.Dato != null) {
                     ret = (String) var.Dato;
                 }
@@ -43,7 +43,7 @@ namespace Correctoras.src.core.ModelUCV
             }
             set
             {
-                VariableSimple var = this.variableSimple("Cálculo y Sistema", "Contraseña", "Administrador") as VariableSimple;
+                VariableSimple var = this.variableSimple("Cálculo y Sistema", "Contraseña", "Administrador");
                 var.Dato = value;
             }
         }
@@ -53,7 +53,7 @@ namespace Correctoras.src.core.ModelUCV
             get
             {
                 String ret = "";
-                VariableSimple var = this.variableSimple("Cálculo y Sistema", "Contraseña", "Operador") as VariableSimple;
+                VariableSimple var = this.variableSimple("Cálculo y Sistema", "Contraseña", "Operador");
                 if (var.Dato != null)
                 {
                     ret = (String)var.Dato;
@@ -62,7 +62,7 @@ namespace Correctoras.src.core.ModelUCV
             }
             set
             {
-                VariableSimple var = this.variableSimple("Cálculo y Sistema", "Contraseña", "Operador") as VariableSimple;
+                VariableSimple var = this.variableSimple("Cálculo y Sistema", "Contraseña", "Operador");
                 var.Dato = value;
             }
         }
@@ -72,7 +72,7 @@ namespace Correctoras.src.core.ModelUCV
             get
             {
                 int ret = 0;
-                VariableSimple var = this.variableSimple("Cálculo y Sistema", "Contraseña", "Administrador local") as VariableSimple;
+                VariableSimple var = this.variableSimple("Cálculo y Sistema", "Contraseña", "Administrador local");
                 if (var.Dato != null)
                 {
                     ret = (int)var.Dato;
@@ -81,7 +81,7 @@ namespace Correctoras.src.core.ModelUCV
             }
             set
             {
-                VariableSimple var = this.variableSimple("Cálculo y Sistema", "Contraseña", "Administrador local") as VariableSimple;
+                VariableSimple var = this.variableSimple("Cálculo y Sistema", "Contraseña", "Administrador local");
                 var.Dato = value;
             }
         }
@@ -90,7 +90,7 @@ namespace Correctoras.src.core.ModelUCV
             get
             {
                 int ret = 0;
-                VariableSimple var = this.variableSimple("Cálculo y Sistema", "Contraseña", "Operador local") as VariableSimple;
+                VariableSimple var = this.variableSimple("Cálculo y Sistema", "Contraseña", "Operador local");
                 if (var.Dato != null)
                 {
                     ret = (int)var.Dato;
@@ -99,7 +99,7 @@ namespace Correctoras.src.core.ModelUCV
             }
             set
             {
-                VariableSimple var = this.variableSimple("Cálculo y Sistema", "Contraseña", "Operador local") as VariableSimple;
+                VariableSimple var = this.variableSimple("Cálculo y Sistema", "Contraseña", "Operador local");
                 var.Dato = value;
             }
         }
@@ -177,9 +177,9 @@ namespace Correctoras.src.core.ModelUCV
             agregarFuncion(func);
             agregarManejadorFuncion(Correctoras.src.core.Funciones.Funcion.LeerDatosDeContacto5Red, new FuncionHandler(manejador0x23));
 
-            func = crearFuncion(Correctoras.src.core.Funciones.Funcion.LeerDatosDeContactoConfigSmsRed, 56);
+            func = crearFuncion(Correctoras.src.core.Funciones.Funcion.EscribirDatosDeContactoConfigSmsRed, 56);
             agregarFuncion(func);
-            agregarManejadorFuncion(Correctoras.src.core.Funciones.Funcion.LeerDatosDeContactoConfigSmsRed, new FuncionHandler(manejador0x22));
+            agregarManejadorFuncion(Correctoras.src.core.Funciones.Funcion.EscribirDatosDeContactoConfigSmsRed, new FuncionHandler(manejador0x22));
 
             func = crearFuncion(Correctoras.src.core.Funciones.Funcion.EscribirDatosDeContactoConfigSmsRed1, 56,
                      variable("Contactos telefónicos", "Contacto 1", "ContactNum1"), variable("Contactos telefónicos", "Contacto 1", "NroTelef1"), variable("Contactos telefónicos", "Contacto 1", "NombreContacto1"));
@@ -329,27 +329,27 @@ namespace Correctoras.src.core.ModelUCV
                     case Correctoras.src.core.Funciones.Funcion.EscribirDatosDeContactoConfigSmsRed3:
                     case Correctoras.src.core.Funciones.Funcion.EscribirDatosDeContactoConfigSmsRed4:
                     case Correctoras.src.core.Funciones.Funcion.EscribirDatosDeContactoConfigSmsRed5:
-                        List<Variable> parametrosa = this.funcion(numero).Parametros;
-                        numero = Correctoras.src.core.Funciones.Funcion.LeerDatosDeContactoConfigSmsRed;
+                        List<Variable> parametrosContacto = this.funcion(numero).Parametros;
+                        numero = Correctoras.src.core.Funciones.Funcion.EscribirDatosDeContactoConfigSmsRed;
                         func = this.funcion(numero);
                         func.Parametros.Clear();
-                        func.Parametros.AddRange(parametrosa);
+                        func.Parametros.AddRange(parametrosContacto);
                         break;
                     case Correctoras.src.core.Funciones.Funcion.LeerDatosApn1Red:
                     case Correctoras.src.core.Funciones.Funcion.LeerDatosApn2Red:
-                        List<Variable> parametrosaa = this.funcion(numero).Parametros;
+                        List<Variable> parametrosApnLectura = this.funcion(numero).Parametros;
                         numero = 0x25;
                         func = this.funcion(numero);
                         func.Parametros.Clear();
-                        func.Parametros.AddRange(parametrosaa);
+                        func.Parametros.AddRange(parametrosApnLectura);
                         break;
                     case Correctoras.src.core.Funciones.Funcion.EscribirDatosApn1Red:
                     case Correctoras.src.core.Funciones.Funcion.EscribirDatosApn2Red:
-                        List<Variable> parametrosa3 = this.funcion(numero).Parametros;
+                        List<Variable> parametrosApnEscritura = this.funcion(numero).Parametros;
                         numero = 0x24;
                         func = this.funcion(numero);
                         func.Parametros.Clear();
-                        func.Parametros.AddRange(parametrosa3);
+                        func.Parametros.AddRange(parametrosApnEscritura);
                         break;
                     default:
                         func = this.funcion(numero);
@@ -1906,30 +1906,30 @@ namespace Correctoras.src.core.ModelUCV
         private void sincronizarLecturaAsociacionDeContactos(byte[] respuesta, int offset, ref List<ContactoAlarma> alarmas) { 
 
             //lo primero es el nro de alarma que viene en el primer byte
-            byte nrocontact = respuesta[offset];
+            byte nroAlarma = respuesta[offset];
             //luego tenemos 5 bytes con los numeros de contacto asignados
-            byte[] aux0 = new byte[5];
+            byte[] contactosAsignados = new byte[5];
             //luego tenemos el comentario, de 16 bytes, guardados en otro vector
-            byte[] aux1 = new byte[16];
+            byte[] comentario = new byte[16];
             offset += 1;
-            Array.Copy(respuesta, offset, aux0, 0, 5);
+            Array.Copy(respuesta, offset, contactosAsignados, 0, 5);
             offset += 5;
-            Array.Copy(respuesta, offset, aux1, 0, 16);
+            Array.Copy(respuesta, offset, comentario, 0, 16);
             //se limpian las asignaciones previas antes de marcar las recibidas
             string[] prefijos = { "ContactoTemp_", "ContactoPres1_", "ContactoPres2_", "ContactoNivel_", "ContactoEntDig1_", "ContactoEntDig2_" };
-            if (nrocontact < prefijos.Length)
+            if (nroAlarma < prefijos.Length)
             {
                 for (int i = 1; i <= 5; i++)
                 {
-                    VariableSimple vc = (VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", prefijos[nrocontact] + i);
+                    VariableSimple vc = (VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", prefijos[nroAlarma] + i);
                     vc.Dato = false;
                     vc.sincronizar();
                 }
             }
-            switch (nrocontact)
+            switch (nroAlarma)
             { 
                 case 0:
-                    foreach(byte nr in aux0){
+                    foreach(byte nr in contactosAsignados){
                         switch(nr){
                             case 0x01: ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ContactoTemp_1")).Dato=true;
                                 ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ContactoTemp_1")).sincronizar();
@@ -1953,12 +1953,12 @@ namespace Correctoras.src.core.ModelUCV
                                 break;
                         }
                     }
-                    ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ComentarioTemp")).Dato = System.Text.Encoding.ASCII.GetString(aux1, 0, 16);
+                    ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ComentarioTemp")).Dato = System.Text.Encoding.ASCII.GetString(comentario, 0, 16);
                                 ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ComentarioTemp")).sincronizar();
                                 alarmas.FirstOrDefault(a => a.Numero.Equals(0x00)).Comentario = ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ComentarioTemp")).Dato.ToString();
                     break;
                 case 1:
-                    foreach(byte nr in aux0){
+                    foreach(byte nr in contactosAsignados){
                         switch(nr){
                             case 0x01: ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ContactoPres1_1")).Dato=true;
                                                             ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ContactoPres1_1")).sincronizar();
@@ -1979,12 +1979,12 @@ namespace Correctoras.src.core.ModelUCV
                     }
                     
                     
-                    ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ComentarioPres1")).Dato = System.Text.Encoding.ASCII.GetString(aux1, 0, 16);
+                    ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ComentarioPres1")).Dato = System.Text.Encoding.ASCII.GetString(comentario, 0, 16);
                                                         ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ComentarioPres1")).sincronizar();
                                                             alarmas.FirstOrDefault(a => a.Numero.Equals(0x01)).Comentario = ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ComentarioPres1")).Dato.ToString();
                     break;
                 case 2:
-                    foreach(byte nr in aux0){
+                    foreach(byte nr in contactosAsignados){
                         switch(nr){
                             case 0x01: ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ContactoPres2_1")).Dato=true;
                                                             ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ContactoPres2_1")).sincronizar();
@@ -2005,12 +2005,12 @@ namespace Correctoras.src.core.ModelUCV
                     }
                     
                     
-                    ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ComentarioPres2")).Dato = System.Text.Encoding.ASCII.GetString(aux1, 0, 16);
+                    ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ComentarioPres2")).Dato = System.Text.Encoding.ASCII.GetString(comentario, 0, 16);
                     ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ComentarioPres2")).sincronizar();
                     alarmas.FirstOrDefault(a => a.Numero.Equals(0x02)).Comentario = ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ComentarioPres2")).Dato.ToString();
                     break;
                 case 3:
-                    foreach(byte nr in aux0){
+                    foreach(byte nr in contactosAsignados){
                         switch(nr){
                             case 0x01: ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ContactoNivel_1")).Dato=true;
                                 ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ContactoNivel_1")).sincronizar();
@@ -2031,12 +2031,12 @@ namespace Correctoras.src.core.ModelUCV
                     }
                     
                     
-                    ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ComentarioNivel")).Dato = System.Text.Encoding.ASCII.GetString(aux1, 0, 16);
+                    ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ComentarioNivel")).Dato = System.Text.Encoding.ASCII.GetString(comentario, 0, 16);
                             ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ComentarioNivel")).sincronizar();
                     alarmas.FirstOrDefault(a => a.Numero.Equals(0x03)).Comentario = ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ComentarioNivel")).Dato.ToString();
                     break;
                 case 4:
-                    foreach (byte nr in aux0)
+                    foreach (byte nr in contactosAsignados)
                     {
                         switch (nr)
                         {
@@ -2064,12 +2064,12 @@ namespace Correctoras.src.core.ModelUCV
                     }
 
 
-                    ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ComentarioEntDig1")).Dato = System.Text.Encoding.ASCII.GetString(aux1, 0, 16);
+                    ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ComentarioEntDig1")).Dato = System.Text.Encoding.ASCII.GetString(comentario, 0, 16);
                     ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ComentarioEntDig1")).sincronizar();
                     alarmas.FirstOrDefault(a => a.Numero.Equals(0x04)).Comentario = ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ComentarioEntDig1")).Dato.ToString();
                     break;
                 case 5:
-                    foreach (byte nr in aux0)
+                    foreach (byte nr in contactosAsignados)
                     {
                         switch (nr)
                         {
@@ -2097,7 +2097,7 @@ namespace Correctoras.src.core.ModelUCV
                     }
 
 
-                    ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ComentarioEntDig2")).Dato = System.Text.Encoding.ASCII.GetString(aux1, 0, 16);
+                    ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ComentarioEntDig2")).Dato = System.Text.Encoding.ASCII.GetString(comentario, 0, 16);
                     ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ComentarioEntDig2")).sincronizar();
                     alarmas.FirstOrDefault(a => a.Numero.Equals(0x05)).Comentario = ((VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", "ComentarioEntDig2")).Dato.ToString();
                     break;

@@ -1735,7 +1735,7 @@ namespace Correctoras.src.core.ModelUCV
         {
             int startIndex = 1;
             int num2 = 12;
-            VariableLista lista = (VariableLista) this.variableLista("Eventos y alarmas", "Alarmas", "Alarmas");
+            VariableLista lista = this.variableLista("Eventos y alarmas", "Alarmas", "Alarmas");
             lista.PaginaActual = this.ultimaPaginaLeidaDeAlarmas;
             lista.BorrarTodasEntradas();
             for (int i = 0; i < num2; i++)
