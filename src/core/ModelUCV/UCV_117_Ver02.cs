@@ -128,20 +128,20 @@ namespace Correctoras.src.core.ModelUCV
             set
             {
                 VariableSimple simple = this.variableSimple("Cálculo y Sistema", "Interna", "SistemaUnidades");
-                byte num = 3;
-                byte num2 = (byte)(value & num);
-                if (Utilidades.perteneceAEnumeracion(num2, typeof(UnidadPresion)))
+                byte mascara = 3;
+                byte unidad = (byte)(value & mascara);
+                if (Utilidades.perteneceAEnumeracion(unidad, typeof(UnidadPresion)))
                 {
-                    this.varUnidadDePresion.Dato = num2;
+                    this.varUnidadDePresion.Dato = unidad;
                 }
                 else
                 {
                     this.varUnidadDePresion.Dato = (byte)0;
                 }
-                byte num3 = (byte)simple.Dato;
-                num3 = (byte)(num3 & ~num);
-                num3 = (byte)(num3 | ((byte)this.varUnidadDePresion.Dato));
-                simple.Dato = num3;
+                byte sistemaUnidades = (byte)simple.Dato;
+                sistemaUnidades = (byte)(sistemaUnidades & ~mascara);
+                sistemaUnidades = (byte)(sistemaUnidades | ((byte)this.varUnidadDePresion.Dato));
+                simple.Dato = sistemaUnidades;
             }
         }
 
@@ -154,20 +154,20 @@ namespace Correctoras.src.core.ModelUCV
             set
             {
                 VariableSimple simple = this.variableSimple("Cálculo y Sistema", "Interna", "SistemaUnidades");
-                byte num = 0xc0;
-                byte num2 = (byte)(value & num);
-                if (Utilidades.perteneceAEnumeracion(num2, typeof(UnidadTemperatura)))
+                byte mascara = 0xc0;
+                byte unidad = (byte)(value & mascara);
+                if (Utilidades.perteneceAEnumeracion(unidad, typeof(UnidadTemperatura)))
                 {
-                    this.varUnidadDeTemperatura.Dato = num2;
+                    this.varUnidadDeTemperatura.Dato = unidad;
                 }
                 else
                 {
                     this.varUnidadDeTemperatura.Dato = (byte)0;
                 }
-                byte num3 = (byte)simple.Dato;
-                num3 = (byte)(num3 & ~num);
-                num3 = (byte)(num3 | ((byte)this.varUnidadDeTemperatura.Dato));
-                simple.Dato = num3;
+                byte sistemaUnidades = (byte)simple.Dato;
+                sistemaUnidades = (byte)(sistemaUnidades & ~mascara);
+                sistemaUnidades = (byte)(sistemaUnidades | ((byte)this.varUnidadDeTemperatura.Dato));
+                simple.Dato = sistemaUnidades;
             }
         }
 
@@ -180,20 +180,20 @@ namespace Correctoras.src.core.ModelUCV
             set
             {
                 VariableSimple simple = this.variableSimple("Cálculo y Sistema", "Interna", "SistemaUnidades");
-                byte num = 0x30;
-                byte num2 = (byte)(value & num);
-                if (Utilidades.perteneceAEnumeracion(num2, typeof(UnidadVolumen)))
+                byte mascara = 0x30;
+                byte unidad = (byte)(value & mascara);
+                if (Utilidades.perteneceAEnumeracion(unidad, typeof(UnidadVolumen)))
                 {
-                    this.varUnidadDeVolumen.Dato = num2;
+                    this.varUnidadDeVolumen.Dato = unidad;
                 }
                 else
                 {
                     this.varUnidadDeVolumen.Dato = (byte)0;
                 }
-                byte num3 = (byte)simple.Dato;
-                num3 = (byte)(num3 & ~num);
-                num3 = (byte)(num3 | ((byte)this.varUnidadDeVolumen.Dato));
-                simple.Dato = num3;
+                byte sistemaUnidades = (byte)simple.Dato;
+                sistemaUnidades = (byte)(sistemaUnidades & ~mascara);
+                sistemaUnidades = (byte)(sistemaUnidades | ((byte)this.varUnidadDeVolumen.Dato));
+                simple.Dato = sistemaUnidades;
             }
         }
 
@@ -296,7 +296,7 @@ namespace Correctoras.src.core.ModelUCV
 
         public override bool leerRegistrosHistoricosDiarios(short desde, short hasta)
         {
-            List<byte> list = Secuencia.calcularSecuendia(desde, hasta, 120);
+            List<byte> list = Secuencia.calcularSecuendia(desde, hasta, CantidadRegHistDiarios);
             List<byte> list2 = new List<byte>();
             byte[] buffer = new byte[] { 0x4a, 0x2a, 10 };
             for (int i = 0; i < list.Count; i++)
@@ -389,7 +389,6 @@ namespace Correctoras.src.core.ModelUCV
             float num = this.noNormalizado();
             Grupo g = this.cromatografia();
             VariableSimple spg = this.variableSimple("Composición de gas", "Cromatografía", "SPRG");
-            VariableSimple principal = this.variableSimple("Composición de gas", "Cromatografía", "Metano");
             float num2 = 100f / num;
             foreach (VariableSimple simple3 in g.Variables)
             {
@@ -398,7 +397,6 @@ namespace Correctoras.src.core.ModelUCV
                     simple3.Dato = num2 * ((float)simple3.Dato);
                 }
             }
-            num = this.noNormalizado();
         }
 
         public override void normalizarPorMetano()
@@ -415,7 +413,6 @@ namespace Correctoras.src.core.ModelUCV
 
         public override float noNormalizado()
         {
-            this.variableSimple("Composición de gas", "Cromatografía", "SPRG");
             float num = 0f;
             foreach (VariableSimple simple2 in this.grupo("Composición de gas", "Cromatografía").Variables)
             {
@@ -429,31 +426,31 @@ namespace Correctoras.src.core.ModelUCV
 
         public virtual int traducirDiario(DateTime fecha)
         {
-            int num = this.PunteroHistoricoDiario - 1;
-            DateTime time = this.FechaRegistroUltimoPunteroDiarioGrabado;
-            double days = time.Subtract(fecha).Days;
-            int num3 = num - ((int)days);
-            num3 %= 120;
-            if (num3 < 0)
+            int posicionPuntero = this.PunteroHistoricoDiario - 1;
+            DateTime fechaUltimoRegistro = this.FechaRegistroUltimoPunteroDiarioGrabado;
+            int dias = fechaUltimoRegistro.Subtract(fecha).Days;
+            int posicion = posicionPuntero - dias;
+            posicion %= CantidadRegHistDiarios;
+            if (posicion < 0)
             {
-                num3 = 120 + num3;
+                posicion = CantidadRegHistDiarios + posicion;
             }
-            return num3;
+            return posicion;
         }
 
         public virtual int traducirHorario(DateTime fecha)
         {
-            int num = this.PunteroHistoricoHorario - 1;
-            DateTime time = this.FechaRegistroUltimoPunteroHorarioGrabado;
-            TimeSpan span = time.Subtract(fecha);
-            int num2 = (span.Days * 0x18) + span.Hours;
-            int num3 = num - num2;
-            num3 %= CantidadRegHistHorarios;
-            if (num3 < 0)
+            int posicionPuntero = this.PunteroHistoricoHorario - 1;
+            DateTime fechaUltimoRegistro = this.FechaRegistroUltimoPunteroHorarioGrabado;
+            TimeSpan diferencia = fechaUltimoRegistro.Subtract(fecha);
+            int horasDiferencia = (diferencia.Days * 0x18) + diferencia.Hours;
+            int posicion = posicionPuntero - horasDiferencia;
+            posicion %= CantidadRegHistHorarios;
+            if (posicion < 0)
             {
-                num3 = CantidadRegHistHorarios + num3;
+                posicion = CantidadRegHistHorarios + posicion;
             }
-            return num3;
+            return posicion;
         }
 
         public ConfiguracionAlarma ConfiguracionAlarma => (ConfiguracionAlarma)this.variableLista("Eventos y alarmas", "Configuración Alarmas", "Configuración Alarmas");
@@ -1263,22 +1260,22 @@ namespace Correctoras.src.core.ModelUCV
         protected void reasignarUnidadesBase()
         {
             this.KFactor.ReasignarUnidadActual(this.unidadFactorActual);
-            Unidad[] destination = new Unidad[] { new NoUnidad(), new NoUnidad(), new NoUnidad(), new NoUnidad(), this.unidadPresionActual, this.unidadTempActual, this.unidadVolumenActual, this.unidadVolumenActual, this.unidadVolumenActual, this.unidadVolumenActual, new NoUnidad(), new NoUnidad(), new NoUnidad(), new NoUnidad(), new NoUnidad(), this.unidadPresionActual };
-            this.HistoricoDiarios.ReasignarUnidadActual(destination);
-            this.HistoricoHorarios.ReasignarUnidadActual(destination);
-            Unidad[] unidades = new Unidad[] { new NoUnidad(), new NoUnidad(), new NoUnidad(), this.unidadTempActual };
-            Unidad[] uArray3 = new Unidad[] { new NoUnidad(), new NoUnidad(), new NoUnidad(), this.unidadPresionActual };
-            this.CalibracionTemperatura.ReasignarUnidadActual(unidades);
-            this.CalibracionPresion.ReasignarUnidadActual(uArray3);
-            Unidad[] uArray4 = new Unidad[] { this.unidadTempBase, this.unidadTempActual, this.unidadPresionBase, this.unidadPresionActual, this.unidadVolumenBase, this.unidadVolumenActual, this.unidadCaudalBase, this.unidadCaudalActual };
-            this.ConfiguracionAlarma.ReasignarUnidadActual(uArray4);
+            Unidad[] unidadesHistoricos = new Unidad[] { new NoUnidad(), new NoUnidad(), new NoUnidad(), new NoUnidad(), this.unidadPresionActual, this.unidadTempActual, this.unidadVolumenActual, this.unidadVolumenActual, this.unidadVolumenActual, this.unidadVolumenActual, new NoUnidad(), new NoUnidad(), new NoUnidad(), new NoUnidad(), new NoUnidad(), this.unidadPresionActual };
+            this.HistoricoDiarios.ReasignarUnidadActual(unidadesHistoricos);
+            this.HistoricoHorarios.ReasignarUnidadActual(unidadesHistoricos);
+            Unidad[] unidadesCalibTemp = new Unidad[] { new NoUnidad(), new NoUnidad(), new NoUnidad(), this.unidadTempActual };
+            Unidad[] unidadesCalibPres = new Unidad[] { new NoUnidad(), new NoUnidad(), new NoUnidad(), this.unidadPresionActual };
+            this.CalibracionTemperatura.ReasignarUnidadActual(unidadesCalibTemp);
+            this.CalibracionPresion.ReasignarUnidadActual(unidadesCalibPres);
+            Unidad[] unidadesAlarmas = new Unidad[] { this.unidadTempBase, this.unidadTempActual, this.unidadPresionBase, this.unidadPresionActual, this.unidadVolumenBase, this.unidadVolumenActual, this.unidadCaudalBase, this.unidadCaudalActual };
+            this.ConfiguracionAlarma.ReasignarUnidadActual(unidadesAlarmas);
         }
 
         protected override bool manejador0x03(byte f, byte[] respuesta, Correctora c)
         {
-            bool flag = ((VariableSimple)this.variable("Cálculo y Sistema", "Condiciones Base", "Presión Base")).Dato == null;
+            bool primeraLectura = ((VariableSimple)this.variable("Cálculo y Sistema", "Condiciones Base", "Presión Base")).Dato == null;
             this.sincronizarDatos(respuesta);
-            if (flag)
+            if (primeraLectura)
             {
                 this.resincronizarConUnidades(respuesta);
             }
@@ -1289,7 +1286,6 @@ namespace Correctoras.src.core.ModelUCV
         private void resincronizarConUnidades(byte[] respuesta)
         {
             int index = 0;
-            DateTime now = DateTime.Now;
             VariableSimple simple = (VariableSimple)this.variable("Cálculo y Sistema", "Condiciones Base", "Presión Base");
             index++;
             simple.Dato = BitConverter.ToSingle(respuesta, index);
@@ -1339,7 +1335,6 @@ namespace Correctoras.src.core.ModelUCV
         private void sincronizarDatos(byte[] respuesta)
         {
             int index = 0;
-            DateTime now = DateTime.Now;
             VariableSimple simple = (VariableSimple)this.variable("Cálculo y Sistema", "Condiciones Base", "Presión Base");
             index++;
             simple.Dato = BitConverter.ToSingle(respuesta, index);
@@ -1734,25 +1729,25 @@ namespace Correctoras.src.core.ModelUCV
         protected override bool manejador0x2C(byte f, byte[] respuesta, Correctora c)
         {
             int startIndex = 1;
-            int num2 = 12;
+            int entradasPorPagina = 12;
             VariableLista lista = this.variableLista("Eventos y alarmas", "Alarmas", "Alarmas");
             lista.PaginaActual = this.ultimaPaginaLeidaDeAlarmas;
             lista.BorrarTodasEntradas();
-            for (int i = 0; i < num2; i++)
+            for (int i = 0; i < entradasPorPagina; i++)
             {
-                int num4 = startIndex;
+                int inicioEntrada = startIndex;
                 Object[] values = new object[lista.Columnas.Length];
-                float num5 = BitConverter.ToSingle(respuesta, startIndex);
+                float fecha = BitConverter.ToSingle(respuesta, startIndex);
                 startIndex += 4;
-                float num6 = BitConverter.ToSingle(respuesta, startIndex) * 100f;
+                float hora = BitConverter.ToSingle(respuesta, startIndex) * 100f;
                 startIndex += 4;
-                if (!Utilidades.esValidaFecha(num5) || !Utilidades.esValidaTiempo(num6))
+                if (!Utilidades.esValidaFecha(fecha) || !Utilidades.esValidaTiempo(hora))
                 {
                     values[0] = null;
                 }
                 else
                 {
-                    values[0] = Utilidades.convertirFechaHora2DateTime(num5, num6);
+                    values[0] = Utilidades.convertirFechaHora2DateTime(fecha, hora);
                 }
                 startIndex++;
                 startIndex += 4;
@@ -1761,7 +1756,7 @@ namespace Correctoras.src.core.ModelUCV
                 startIndex++;
                 lista.AgregarEntrada(values);
                 this.auditAlarmas.AgregarEntrada(values);
-                startIndex += 0x12 - (startIndex - num4);
+                startIndex += 0x12 - (startIndex - inicioEntrada);
             }
             lista.sincronizar();
             return true;
@@ -1820,15 +1815,15 @@ namespace Correctoras.src.core.ModelUCV
 
         protected virtual bool manejador0x55(byte f, byte[] respuesta, Correctora c)
         {
-            DateTime fechaEquipoContrato = this.FechaEquipoContrato;
+            DateTime fechaUltimoDescargado = this.FechaEquipoContrato;
             try
             {
-                fechaEquipoContrato = new DateTime((respuesta[3] + 0x7d0), respuesta[2], respuesta[1], respuesta[4], 0, 0);
+                fechaUltimoDescargado = new DateTime((respuesta[3] + 0x7d0), respuesta[2], respuesta[1], respuesta[4], 0, 0);
             }
             catch
             {
             }
-            this.FechaRegistroUltimoPunteroDiarioDescargado = fechaEquipoContrato;
+            this.FechaRegistroUltimoPunteroDiarioDescargado = fechaUltimoDescargado;
             return true;
         }
 
@@ -1839,15 +1834,15 @@ namespace Correctoras.src.core.ModelUCV
 
         protected virtual bool manejador0x57(byte f, byte[] respuesta, Correctora c)
         {
-            DateTime fechaEquipoContrato = this.FechaEquipoContrato;
+            DateTime fechaUltimoDescargado = this.FechaEquipoContrato;
             try
             {
-                fechaEquipoContrato = new DateTime((respuesta[3] + 0x7d0), respuesta[2], respuesta[1], respuesta[4], 0, 0);
+                fechaUltimoDescargado = new DateTime((respuesta[3] + 0x7d0), respuesta[2], respuesta[1], respuesta[4], 0, 0);
             }
             catch
             {
             }
-            this.FechaRegistroUltimoPunteroHorarioDescargado = fechaEquipoContrato;
+            this.FechaRegistroUltimoPunteroHorarioDescargado = fechaUltimoDescargado;
             return true;
         }
 
@@ -2035,48 +2030,48 @@ namespace Correctoras.src.core.ModelUCV
 
         private DateTime ultimaFechaHistoricoDiario()
         {
-            DateTime fechaEquipoContrato = this.FechaEquipoContrato;
-            object obj2 = null;
+            DateTime ultimaFecha = this.FechaEquipoContrato;
+            object fechaUltimaEntrada = null;
             for (int i = this.HistoricoDiarios.Items.Count - 1; i >= 0; i--)
             {
                 if (this.HistoricoDiarios.Items[i].GetValue(1) != null)
                 {
-                    if (obj2 == null)
+                    if (fechaUltimaEntrada == null)
                     {
-                        obj2 = (DateTime)this.HistoricoDiarios.Items[i].GetValue(1);
-                        fechaEquipoContrato = (DateTime)obj2;
+                        fechaUltimaEntrada = (DateTime)this.HistoricoDiarios.Items[i].GetValue(1);
+                        ultimaFecha = (DateTime)fechaUltimaEntrada;
                     }
-                    else if (((DateTime)this.HistoricoDiarios.Items[i].GetValue(1)).CompareTo((DateTime)obj2) < 1)
+                    else if (((DateTime)this.HistoricoDiarios.Items[i].GetValue(1)).CompareTo((DateTime)fechaUltimaEntrada) < 1)
                     {
                         i = 0;
-                        fechaEquipoContrato = (DateTime)obj2;
+                        ultimaFecha = (DateTime)fechaUltimaEntrada;
                     }
                 }
             }
-            return fechaEquipoContrato;
+            return ultimaFecha;
         }
 
         private DateTime ultimaFechaHistoricoHorario()
         {
-            DateTime fechaEquipoContrato = this.FechaEquipoContrato;
-            object obj2 = null;
+            DateTime ultimaFecha = this.FechaEquipoContrato;
+            object fechaUltimaEntrada = null;
             for (int i = this.HistoricoHorarios.Items.Count - 1; i >= 0; i--)
             {
                 if (this.HistoricoHorarios.Items[i].GetValue(1) != null)
                 {
-                    if (obj2 == null)
+                    if (fechaUltimaEntrada == null)
                     {
-                        obj2 = (DateTime)this.HistoricoHorarios.Items[i].GetValue(1);
-                        fechaEquipoContrato = (DateTime)obj2;
+                        fechaUltimaEntrada = (DateTime)this.HistoricoHorarios.Items[i].GetValue(1);
+                        ultimaFecha = (DateTime)fechaUltimaEntrada;
                     }
-                    else if (((DateTime)this.HistoricoHorarios.Items[i].GetValue(1)).CompareTo((DateTime)obj2) < 1)
+                    else if (((DateTime)this.HistoricoHorarios.Items[i].GetValue(1)).CompareTo((DateTime)fechaUltimaEntrada) < 1)
                     {
                         i = 0;
-                        fechaEquipoContrato = (DateTime)obj2;
+                        ultimaFecha = (DateTime)fechaUltimaEntrada;
                     }
                 }
             }
-            return fechaEquipoContrato;
+            return ultimaFecha;
         }
 
         private void recordarFechaHoraUltimoHistoricoHorario()
@@ -2146,7 +2141,7 @@ namespace Correctoras.src.core.ModelUCV
                 DateTime now = DateTime.Now.AddSeconds(-2000.0);
                 while (!this.Cancelar)
                 {
-                    if ((DateTime.Now - now).TotalSeconds >= 2.0)
+                    if ((DateTime.Now - now).TotalSeconds >= ESCRIBIR_INTERVALO)
                     {
                         this.EscribirCromatografia();
                         now = DateTime.Now;

@@ -617,10 +617,10 @@ namespace Correctoras.src.core.ModelUCV
             TimeSpan tDiferencia = fechaUltimoRegistro.Subtract(fecha);
             int retorno = posicionPunteroHistoricoDiario - tDiferencia.Days;
 
-            retorno %= 120;
+            retorno %= CantidadRegHistDiarios;
             if (retorno < 0)
             {
-                retorno = 120 + retorno;
+                retorno = CantidadRegHistDiarios + retorno;
             }
 
             return retorno;
@@ -631,8 +631,8 @@ namespace Correctoras.src.core.ModelUCV
             int posicionPunteroHistoricoHorario = this.PunteroHistoricoHorario - 1;
             DateTime fechaUltimoRegistro = this.FechaRegistroUltimoPunteroHorarioGrabado;
             TimeSpan diferencia = fechaUltimoRegistro.Subtract(fecha);
-            int retorno = (diferencia.Days * 24) + diferencia.Hours;
-            int posicion = posicionPunteroHistoricoHorario - retorno;
+            int horasDiferencia = (diferencia.Days * 24) + diferencia.Hours;
+            int posicion = posicionPunteroHistoricoHorario - horasDiferencia;
 
             posicion %= UCV_217.CantidadRegHistHorarios;
             if (posicion < 0)
