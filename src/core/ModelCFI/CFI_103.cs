@@ -3213,8 +3213,8 @@ namespace Correctoras.src.core.ModelCFI
             vb.sincronizar();
             index += 2;
 
-            byte tempfrozen = respuesta[index];
-            presionDiferencialCongelada = (tempfrozen == 0xFF ? true : false);
+            byte presDifCongelada = respuesta[index];
+            presionDiferencialCongelada = (presDifCongelada == 0xFF ? true : false);
 
             return true;
         }
@@ -3403,18 +3403,18 @@ namespace Correctoras.src.core.ModelCFI
                 int start_entry = index;
                 object[] entry = new object[alarm.Columnas.Length];
 
-                float time = BitConverter.ToSingle(respuesta, index);
+                float fecha = BitConverter.ToSingle(respuesta, index);
                 index += 4;
-                float hour = BitConverter.ToSingle(respuesta, index) * 100;
+                float hora = BitConverter.ToSingle(respuesta, index) * 100;
                 index += 4;
-                if (!Utilidades.esValidaFecha(time) ||
-                    !Utilidades.esValidaTiempo(hour))
+                if (!Utilidades.esValidaFecha(fecha) ||
+                    !Utilidades.esValidaTiempo(hora))
                 {
                     entry[0] = null;
                 }
                 else
                 {
-                    entry[0] = Utilidades.convertirFechaHora2DateTime(time, hour);
+                    entry[0] = Utilidades.convertirFechaHora2DateTime(fecha, hora);
                 }
                 index++;
                 index += 4;
@@ -3451,27 +3451,27 @@ namespace Correctoras.src.core.ModelCFI
             int index = 1;
 
             int CANT_EVENTOS_X_FUNCION = 12;
-            VariableLista even = variableLista("Eventos y alarmas", "Internas", "auditEventos");
-            VariableLista even2 = (VariableLista)variable("Eventos y alarmas", "Eventos", "Eventos");
-            even2.PaginaActual = this.ultimaPaginaLeidaDeEventos;
-            even2.BorrarTodasEntradas();
+            VariableLista eventosAuditables = variableLista("Eventos y alarmas", "Internas", "auditEventos");
+            VariableLista eventos = (VariableLista)variable("Eventos y alarmas", "Eventos", "Eventos");
+            eventos.PaginaActual = this.ultimaPaginaLeidaDeEventos;
+            eventos.BorrarTodasEntradas();
             for (int i = 0; i < CANT_EVENTOS_X_FUNCION; i++)
             {
                 int start_entry = index;
-                object[] entry = new object[even2.Columnas.Length];
+                object[] entry = new object[eventos.Columnas.Length];
 
-                float time = BitConverter.ToSingle(respuesta, index);
+                float fecha = BitConverter.ToSingle(respuesta, index);
                 index += 4;
-                float hour = BitConverter.ToSingle(respuesta, index) * 100;
+                float hora = BitConverter.ToSingle(respuesta, index) * 100;
                 index += 4;
-                if (!Utilidades.esValidaFecha(time) ||
-                    !Utilidades.esValidaTiempo(hour))
+                if (!Utilidades.esValidaFecha(fecha) ||
+                    !Utilidades.esValidaTiempo(hora))
                 {
                     entry[0] = null;
                 }
                 else
                 {
-                    entry[0] = Utilidades.convertirFechaHora2DateTime(time, hour);
+                    entry[0] = Utilidades.convertirFechaHora2DateTime(fecha, hora);
                 }
                 entry[2] = BitConverter.ToSingle(respuesta, index);
                 index += 4;
@@ -3621,11 +3621,11 @@ namespace Correctoras.src.core.ModelCFI
                 }
                 index++;
 
-                even2.AgregarEntrada(entry);
-                even.AgregarEntrada(entry);
+                eventos.AgregarEntrada(entry);
+                eventosAuditables.AgregarEntrada(entry);
                 index += 18 - (index - start_entry);
             }
-            even2.sincronizar();
+            eventos.sincronizar();
 
             return true;
         }

@@ -535,11 +535,11 @@ namespace Correctoras.src.core.ModelCFI
         }
         private void confeccionarListaAlarmas(Reporte r)
         {
-            string secTimeStamp = ";";
+            string separador = ";";
             string entrada = "";
             foreach (string s in this.auditAlarmas.Columnas)
             {
-                entrada = entrada + s + secTimeStamp;
+                entrada = entrada + s + separador;
             }
             r.agregarValor("ALARMAS_ITEM", entrada);
 
@@ -550,18 +550,18 @@ namespace Correctoras.src.core.ModelCFI
                 {
                     DateTime fecha = (DateTime)campos[0];
                     entrada = fecha.ToShortDateString() + " " + fecha.ToLongTimeString();
-                    entrada += secTimeStamp + campos[1];
+                    entrada += separador + campos[1];
                     r.agregarValor("ALARMAS_ITEM", entrada);
                 }
             }
         }
         private void confeccionarListaEventos(Reporte r)
         {
-            string secTimeStamp = ";";
+            string separador = ";";
             string entrada = "";
             foreach (string s in this.auditEventos.Columnas)
             {
-                entrada = entrada + s + secTimeStamp;
+                entrada = entrada + s + separador;
             }
             r.agregarValor("EVENTOS_ITEM", entrada);
 
@@ -572,22 +572,22 @@ namespace Correctoras.src.core.ModelCFI
                 {
                     DateTime fecha = (DateTime)campos[0];
                     string sfecha = fecha.ToShortDateString() + " " + fecha.ToLongTimeString();
-                    entrada += sfecha + secTimeStamp;
-                    entrada += campos[1].ToString() + secTimeStamp;
-                    entrada += campos[2].ToString() + secTimeStamp;
-                    entrada += campos[3].ToString() + secTimeStamp;
-                    entrada += campos[4].ToString() + secTimeStamp;
+                    entrada += sfecha + separador;
+                    entrada += campos[1].ToString() + separador;
+                    entrada += campos[2].ToString() + separador;
+                    entrada += campos[3].ToString() + separador;
+                    entrada += campos[4].ToString() + separador;
                     r.agregarValor("EVENTOS_ITEM", entrada);
                 }
             }
         }
         private void confeccionarHistoricosDiarios(Reporte r)
         {
-            string secTimeStamp = ";";
+            string separador = ";";
             string entrada = "";
             foreach (string s in this.HistoricoDiarios.Columnas)
             {
-                entrada = entrada + s + secTimeStamp;
+                entrada = entrada + s + separador;
             }
             r.agregarValor("HISTORICOSDIARIOS_ITEMS", entrada);
 
@@ -596,27 +596,27 @@ namespace Correctoras.src.core.ModelCFI
                 entrada = "";
                 if (campos[1] != null)
                 {
-                    entrada += campos[0].ToString() + secTimeStamp;
-                    entrada += campos[1].ToString() + secTimeStamp;
-                    entrada += campos[2].ToString() + secTimeStamp;
-                    entrada += campos[3].ToString() + secTimeStamp;
-                    entrada += campos[4].ToString() + secTimeStamp;
-                    entrada += campos[5].ToString() + secTimeStamp;
-                    entrada += campos[6].ToString() + secTimeStamp;
-                    entrada += campos[7].ToString() + secTimeStamp;
-                    entrada += campos[8].ToString() + secTimeStamp;
-                    entrada += campos[9].ToString() + secTimeStamp;
+                    entrada += campos[0].ToString() + separador;
+                    entrada += campos[1].ToString() + separador;
+                    entrada += campos[2].ToString() + separador;
+                    entrada += campos[3].ToString() + separador;
+                    entrada += campos[4].ToString() + separador;
+                    entrada += campos[5].ToString() + separador;
+                    entrada += campos[6].ToString() + separador;
+                    entrada += campos[7].ToString() + separador;
+                    entrada += campos[8].ToString() + separador;
+                    entrada += campos[9].ToString() + separador;
                     r.agregarValor("HISTORICOSDIARIOS_ITEMS", entrada);
                 }
             }
         }
         private void confeccionarHistoricosHorarios(Reporte r)
         {
-            string secTimeStamp = ";";
+            string separador = ";";
             string entrada = "";
             foreach (string s in this.HistoricoHorarios.Columnas)
             {
-                entrada = entrada + s + secTimeStamp;
+                entrada = entrada + s + separador;
             }
             r.agregarValor("HISTORICOSHORARIOS_ITEMS", entrada);
 
@@ -625,16 +625,16 @@ namespace Correctoras.src.core.ModelCFI
                 entrada = "";
                 if (campos[1] != null)
                 {
-                    entrada += campos[0].ToString() + secTimeStamp;
-                    entrada += campos[1].ToString() + secTimeStamp;
-                    entrada += campos[2].ToString() + secTimeStamp;
-                    entrada += campos[3].ToString() + secTimeStamp;
-                    entrada += campos[4].ToString() + secTimeStamp;
-                    entrada += campos[5].ToString() + secTimeStamp;
-                    entrada += campos[6].ToString() + secTimeStamp;
-                    entrada += campos[7].ToString() + secTimeStamp;
-                    entrada += campos[8].ToString() + secTimeStamp;
-                    entrada += campos[9].ToString() + secTimeStamp;
+                    entrada += campos[0].ToString() + separador;
+                    entrada += campos[1].ToString() + separador;
+                    entrada += campos[2].ToString() + separador;
+                    entrada += campos[3].ToString() + separador;
+                    entrada += campos[4].ToString() + separador;
+                    entrada += campos[5].ToString() + separador;
+                    entrada += campos[6].ToString() + separador;
+                    entrada += campos[7].ToString() + separador;
+                    entrada += campos[8].ToString() + separador;
+                    entrada += campos[9].ToString() + separador;
                     r.agregarValor("HISTORICOSHORARIOS_ITEMS", entrada);
                 }
             }
@@ -911,11 +911,11 @@ namespace Correctoras.src.core.ModelCFI
             { }
             else
             {
-                byte[] intentos = { 12, 4, 1 };
-                byte[] metodos = { (byte)CodigoFuncion.DescargarDoceRegHistDiario, (byte)CodigoFuncion.DescargarCuatroRegHistDiario, (byte)CodigoFuncion.DescargarRegHistDiario };
-                int[] dist = UCV_117.dividirEntre(cant, intentos);
+                byte[] registrosPorFuncion = { 12, 4, 1 };
+                byte[] codigosFuncion = { (byte)CodigoFuncion.DescargarDoceRegHistDiario, (byte)CodigoFuncion.DescargarCuatroRegHistDiario, (byte)CodigoFuncion.DescargarRegHistDiario };
+                int[] dist = UCV_117.dividirEntre(cant, registrosPorFuncion);
 
-                for (int i = 0; i < dist.Length; i++) { funciones.Add(metodos[dist[i]]); }
+                for (int i = 0; i < dist.Length; i++) { funciones.Add(codigosFuncion[dist[i]]); }
             }
 
             this.HistoricoDiarios.BorrarTodasEntradas();
@@ -945,11 +945,11 @@ namespace Correctoras.src.core.ModelCFI
             { }
             else
             {
-                byte[] intentos = { 12, 4, 1 };
-                byte[] metodos = { (byte)CodigoFuncion.DescargarDoceRegHistHorario, (byte)CodigoFuncion.DescargarCuatroRegHistHorario, (byte)CodigoFuncion.DescargarRegHistHorario };
-                int[] dist = UCV_117.dividirEntre(cant, intentos);
+                byte[] registrosPorFuncion = { 12, 4, 1 };
+                byte[] codigosFuncion = { (byte)CodigoFuncion.DescargarDoceRegHistHorario, (byte)CodigoFuncion.DescargarCuatroRegHistHorario, (byte)CodigoFuncion.DescargarRegHistHorario };
+                int[] dist = UCV_117.dividirEntre(cant, registrosPorFuncion);
 
-                for (int i = 0; i < dist.Length; i++) { funciones.Add(metodos[dist[i]]); }
+                for (int i = 0; i < dist.Length; i++) { funciones.Add(codigosFuncion[dist[i]]); }
             }
 
             this.HistoricoHorarios.BorrarTodasEntradas();
@@ -1517,11 +1517,11 @@ namespace Correctoras.src.core.ModelCFI
 
         private void agregarAlarmasEventos()
         {
-			string[] cA = { "Fecha y Hora", "Tipo de Evento", "Valor anterior", "Valor Posterior", "Descripción Evento"};
-            this.agregarVariableLista("Eventos y alarmas\\Eventos\\Eventos", false, 12, 20, cA);
+			string[] columnasEventos = { "Fecha y Hora", "Tipo de Evento", "Valor anterior", "Valor Posterior", "Descripción Evento"};
+            this.agregarVariableLista("Eventos y alarmas\\Eventos\\Eventos", false, 12, 20, columnasEventos);
 
-            string[] fH = { "Fecha y Hora", "Descripción" };
-            this.agregarVariableLista("Eventos y alarmas\\Alarmas\\Alarmas", false, 12, 20, fH);
+            string[] columnasAlarmas = { "Fecha y Hora", "Descripción" };
+            this.agregarVariableLista("Eventos y alarmas\\Alarmas\\Alarmas", false, 12, 20, columnasAlarmas);
 
             Facilidad f = this.facilidad("Eventos y alarmas");
             Grupo g = new Grupo("Configuración Alarmas", f);
@@ -1532,8 +1532,8 @@ namespace Correctoras.src.core.ModelCFI
             this.agregarVariableInterna("Eventos y alarmas\\Internas\\Evento_puntero");
 
             Grupo ig = this.grupo("Eventos y alarmas", "Internas");
-            this.auditAlarmas = new VariableLista("auditAlarmas", 0x01, 0x01, ig, fH);
-            this.auditEventos = new VariableLista("auditEventos", 0x01, 0x01, ig, cA); 
+            this.auditAlarmas = new VariableLista("auditAlarmas", 0x01, 0x01, ig, columnasAlarmas);
+            this.auditEventos = new VariableLista("auditEventos", 0x01, 0x01, ig, columnasEventos); 
         }
 
         private void agregarCromatografia()
@@ -1732,9 +1732,9 @@ namespace Correctoras.src.core.ModelCFI
             ret.Add(registro.ToString("0000"));
             float temp;
 
-            temp = (float)BitConverter.ToSingle(respuesta, offset);
+            temp = BitConverter.ToSingle(respuesta, offset);
             offset += 4;
-            float tempc = ((float)BitConverter.ToSingle(respuesta, offset)) * 100.0f;
+            float tempc = BitConverter.ToSingle(respuesta, offset) * 100.0f;
             offset += 4;
             if (!Utilidades.esValidaFecha(temp) || !Utilidades.esValidaTiempo(tempc))
             {
@@ -1886,7 +1886,7 @@ namespace Correctoras.src.core.ModelCFI
             offset += 4;
 
             var = (VariableSimple)this.variable("Cálculo y Sistema", "Medidor", "Tipo de turbina");
-            var.Dato = (byte)respuesta[offset];
+            var.Dato = respuesta[offset];
             var.sincronizar();
 
             return true;
@@ -2094,7 +2094,7 @@ namespace Correctoras.src.core.ModelCFI
             int offset = 1;
 
             VariableSimple var = (VariableSimple)this.variable("Actuales", "Instant", "Temp_Inst_Valor");
-            var.Dato = (float)BitConverter.ToSingle(respuesta, offset);
+            var.Dato = BitConverter.ToSingle(respuesta, offset);
             var.sincronizar();
             offset += 4;
 
@@ -2111,7 +2111,7 @@ namespace Correctoras.src.core.ModelCFI
             int offset = 1;
 
             VariableSimple var = (VariableSimple)this.variable("Actuales", "Instant", "Pres_Inst_Valor");
-            var.Dato = (float)BitConverter.ToSingle(respuesta, offset);
+            var.Dato = BitConverter.ToSingle(respuesta, offset);
             var.sincronizar();
             offset += 4;
 
@@ -2170,8 +2170,8 @@ namespace Correctoras.src.core.ModelCFI
             {
                 int unoffset = offset;
 
-                string eti = "Temperatura " + ((int)(i + 1)).ToString();
-                temp = (float)BitConverter.ToSingle(respuesta, offset);
+                string eti = "Temperatura " + (i + 1).ToString();
+                temp = BitConverter.ToSingle(respuesta, offset);
                 offset += (5 - i) * 4;
                 offset += i * 2;
                 adc = BitConverter.ToUInt16(respuesta, offset);
@@ -2207,7 +2207,7 @@ namespace Correctoras.src.core.ModelCFI
         {
             int cant = 5;
             int offset = 1;
-            float temp;
+            float valor;
             ushort adc;
 
             Calibracion var = (Calibracion)this.variable("Calibración", "Calibración Presión", "Calibración Presión");
@@ -2217,14 +2217,14 @@ namespace Correctoras.src.core.ModelCFI
             {
                 int unoffset = offset;
 
-                string eti = "Presión " + ((int)(i + 1)).ToString();
-                temp = (float)BitConverter.ToSingle(respuesta, offset);
+                string eti = "Presión " + (i + 1).ToString();
+                valor = BitConverter.ToSingle(respuesta, offset);
                 offset += (5 - i) * 4;
                 offset += i * 2;
                 adc = BitConverter.ToUInt16(respuesta, offset);
                 offset = unoffset + 4;
 
-                var.agregarEntrada(eti, temp, adc, "bar");
+                var.agregarEntrada(eti, valor, adc, "bar");
             }
             var.sincronizar();
             return true;
@@ -2303,7 +2303,7 @@ namespace Correctoras.src.core.ModelCFI
             int offset = 1;
 
             VariableSimple var = (VariableSimple)this.variable("Salidas Digitales", "Corregido", "Volumen");
-            var.Dato = (float)BitConverter.ToSingle(respuesta, offset);
+            var.Dato = BitConverter.ToSingle(respuesta, offset);
             var.sincronizar();
             offset += 4;
 
@@ -2335,7 +2335,7 @@ namespace Correctoras.src.core.ModelCFI
             int offset = 1;
 
             VariableSimple var = (VariableSimple)this.variable("Salidas Digitales", "No corregido", "Volumen");
-            var.Dato = (float)BitConverter.ToSingle(respuesta, offset);
+            var.Dato = BitConverter.ToSingle(respuesta, offset);
             var.sincronizar();
             offset += 4;
 
@@ -2365,17 +2365,17 @@ namespace Correctoras.src.core.ModelCFI
         private bool manejador0x0A(byte f, byte[] respuesta, Correctora c)
         {
             int offset = 1;
-            VariableLista createdBy = HistoricoDiarios;
+            VariableLista hist = HistoricoDiarios;
 
             int numReg = this.regHistoricoDiarioUltimo;
             List<object> e = this.tomarEntradaHistorico(numReg, respuesta, ref offset);
-            if (e.Count == createdBy.Columnas.Length)
+            if (e.Count == hist.Columnas.Length)
             {
-                createdBy.AgregarEntrada(e.ToArray());
+                hist.AgregarEntrada(e.ToArray());
             }
             this.regHistoricoDiarioUltimo++;
 
-            createdBy.sincronizar();
+            hist.sincronizar();
 
             return true;
         }
@@ -2383,21 +2383,21 @@ namespace Correctoras.src.core.ModelCFI
         private bool manejador0x2A(byte f, byte[] respuesta, Correctora c)
         {
             int offset = 1;
-            VariableLista createdBy = HistoricoDiarios;
+            VariableLista hist = HistoricoDiarios;
 
             int numReg = this.regHistoricoDiarioUltimo;
             for (int i = 0; i < 4; ++i)
             {
                 List<object> e = this.tomarEntradaHistorico(numReg, respuesta, ref offset);
-                if (e.Count == createdBy.Columnas.Length)
+                if (e.Count == hist.Columnas.Length)
                 {
-                    createdBy.AgregarEntrada(e.ToArray());
+                    hist.AgregarEntrada(e.ToArray());
                 }
 
                 numReg++;
             }
             this.regHistoricoDiarioUltimo += 4;
-            createdBy.sincronizar();
+            hist.sincronizar();
 
             return true;
         }
@@ -2405,20 +2405,20 @@ namespace Correctoras.src.core.ModelCFI
         private bool manejador0x4A(byte f, byte[] respuesta, Correctora c)
         {
             int offset = 1;
-            VariableLista createdBy = HistoricoDiarios;
+            VariableLista hist = HistoricoDiarios;
 
             int numReg = this.regHistoricoDiarioUltimo;
             for (int i = 0; i < 12; ++i)
             {
                 List<object> e = this.tomarEntradaHistorico(numReg, respuesta, ref offset);
-                if (e.Count == createdBy.Columnas.Length)
+                if (e.Count == hist.Columnas.Length)
                 {
-                    createdBy.AgregarEntrada(e.ToArray());
+                    hist.AgregarEntrada(e.ToArray());
                 }
                 numReg++;
             }
             this.regHistoricoDiarioUltimo += 12;
-            createdBy.sincronizar();
+            hist.sincronizar();
 
             return true;
         }
@@ -2426,17 +2426,17 @@ namespace Correctoras.src.core.ModelCFI
         private bool manejador0x0B(byte f, byte[] respuesta, Correctora c)
         {
             int offset = 1;
-            VariableLista createdBy = HistoricoHorarios;
+            VariableLista hist = HistoricoHorarios;
 
             int numReg = this.regHistoricoHorarioUltimo;
             List<object> e = this.tomarEntradaHistorico(numReg, respuesta, ref offset);
-            if (e.Count == createdBy.Columnas.Length)
+            if (e.Count == hist.Columnas.Length)
             {
-                createdBy.AgregarEntrada(e.ToArray());
+                hist.AgregarEntrada(e.ToArray());
             }
             this.regHistoricoHorarioUltimo++;
 
-            createdBy.sincronizar();
+            hist.sincronizar();
 
             return true;
         }
@@ -2444,22 +2444,22 @@ namespace Correctoras.src.core.ModelCFI
         private bool manejador0x2B(byte f, byte[] respuesta, Correctora c)
         {
             int offset = 1;
-            VariableLista createdBy = HistoricoHorarios;
+            VariableLista hist = HistoricoHorarios;
 
             int numReg = this.regHistoricoHorarioUltimo;
             for (int i = 0; i < 4; ++i)
             {
                 List<object> e = this.tomarEntradaHistorico(numReg, respuesta, ref offset);
-                if (e.Count == createdBy.Columnas.Length)
+                if (e.Count == hist.Columnas.Length)
                 {
-                    createdBy.AgregarEntrada(e.ToArray());
+                    hist.AgregarEntrada(e.ToArray());
                 }
 
                 numReg++;
             }
             this.regHistoricoHorarioUltimo += 4;
 
-            createdBy.sincronizar();
+            hist.sincronizar();
 
             return true;
         }
@@ -2467,21 +2467,21 @@ namespace Correctoras.src.core.ModelCFI
         private bool manejador0x4B(byte f, byte[] respuesta, Correctora c)
         {
             int offset = 1;
-            VariableLista createdBy = HistoricoHorarios;
+            VariableLista hist = HistoricoHorarios;
 
             int numReg = this.regHistoricoHorarioUltimo;
             for (int i = 0; i < 12; ++i)
             {
                 List<object> e = this.tomarEntradaHistorico(numReg, respuesta, ref offset);
-                if (e.Count == createdBy.Columnas.Length)
+                if (e.Count == hist.Columnas.Length)
                 {
-                    createdBy.AgregarEntrada(e.ToArray());
+                    hist.AgregarEntrada(e.ToArray());
                 }
                 numReg++;
             }
             this.regHistoricoHorarioUltimo += 12;
 
-            createdBy.sincronizar();
+            hist.sincronizar();
 
             return true;
         }
@@ -2507,32 +2507,32 @@ namespace Correctoras.src.core.ModelCFI
             int offset = 1;
 
             VariableSimple var = (VariableSimple)this.variable("Puertos", "Puerto Esclavo", "Dirección Modbus");
-            var.Dato = (byte)respuesta[offset];
+            var.Dato = respuesta[offset];
             var.sincronizar();
             ++offset;
 
             var = (VariableSimple)this.variable("Puertos", "Puerto Esclavo", "Velocidad");
-            var.Dato = (byte)respuesta[offset];
+            var.Dato = respuesta[offset];
             var.sincronizar();
             ++offset;
 
             var = (VariableSimple)this.variable("Puertos", "Puerto Esclavo", "Paridad");
-            var.Dato = (byte)respuesta[offset];
+            var.Dato = respuesta[offset];
             var.sincronizar();
             ++offset;
 
             var = (VariableSimple)this.variable("Puertos", "Puerto Esclavo", "Bits de datos");
-            var.Dato = (byte)respuesta[offset];
+            var.Dato = respuesta[offset];
             var.sincronizar();
             ++offset;
 
             var = (VariableSimple)this.variable("Puertos", "Puerto Esclavo", "Bit de stop");
-            var.Dato = (byte)respuesta[offset];
+            var.Dato = respuesta[offset];
             var.sincronizar();
             ++offset;
 
             var = (VariableSimple)this.variable("Puertos", "Puerto Esclavo", "Activo");
-            var.Dato = (byte)respuesta[offset];
+            var.Dato = respuesta[offset];
             var.sincronizar();
             ++offset;
 
@@ -2552,9 +2552,9 @@ namespace Correctoras.src.core.ModelCFI
                 int unoffset = offset;
                 object[] fila = new object[var.Columnas.Length];
 
-                float temp = (float)BitConverter.ToSingle(respuesta, offset);
+                float temp = BitConverter.ToSingle(respuesta, offset);
                 offset += 4;
-                float tempc = ((float)BitConverter.ToSingle(respuesta, offset)) * 100.0f;
+                float tempc = BitConverter.ToSingle(respuesta, offset) * 100.0f;
                 offset += 4;
                 if (!Utilidades.esValidaFecha(temp) || !Utilidades.esValidaTiempo(tempc))
                 {
@@ -2613,7 +2613,7 @@ namespace Correctoras.src.core.ModelCFI
         {
             int offset = 1;
             int count = 12;
-            VariableLista ver = this.variableLista("Eventos y alarmas", "Internas", "auditEventos");
+            VariableLista eventosAuditables = this.variableLista("Eventos y alarmas", "Internas", "auditEventos");
             VariableLista var = (VariableLista)this.variable("Eventos y alarmas", "Eventos", "Eventos");
             var.PaginaActual = this.ultimaPaginaLeidaDeEventos;
             var.BorrarTodasEntradas();
@@ -2623,9 +2623,9 @@ namespace Correctoras.src.core.ModelCFI
                 int unoffset = offset;
                 object[] fila = new object[var.Columnas.Length];
 
-                float temp = (float)BitConverter.ToSingle(respuesta, offset);
+                float temp = BitConverter.ToSingle(respuesta, offset);
                 offset += 4;
-                float tempc = ((float)BitConverter.ToSingle(respuesta, offset)) * 100.0f;
+                float tempc = BitConverter.ToSingle(respuesta, offset) * 100.0f;
                 offset += 4;
                 if (!Utilidades.esValidaFecha(temp) || !Utilidades.esValidaTiempo(tempc))
                 {
@@ -2636,9 +2636,9 @@ namespace Correctoras.src.core.ModelCFI
                     fila[0] = Utilidades.convertirFechaHora2DateTime(temp, tempc);
                 }
 
-                fila[2] = (float)BitConverter.ToSingle(respuesta, offset);
+                fila[2] = BitConverter.ToSingle(respuesta, offset);
                 offset += 4;
-                fila[3] = (float)BitConverter.ToSingle(respuesta, offset);
+                fila[3] = BitConverter.ToSingle(respuesta, offset);
                 offset += 4;
 
                 byte tipoEvento = respuesta[offset];
@@ -2735,7 +2735,7 @@ namespace Correctoras.src.core.ModelCFI
                 ++offset;
 
                 var.AgregarEntrada(fila);
-                ver.AgregarEntrada(fila);
+                eventosAuditables.AgregarEntrada(fila);
 
                 offset += 18 - (offset - unoffset);
             }

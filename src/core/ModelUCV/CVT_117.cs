@@ -1381,7 +1381,7 @@ namespace Correctoras.src.core.ModelUCV
                     new NoUnidad(), new NoUnidad(), new NoUnidad(), new NoUnidad(), new Bar(),
                     new Celcius(), new Metro3(), new Metro3(), new Metro3(), new Metro3(), new NoUnidad(), new NoUnidad(),
                     new NoUnidad(), new NoUnidad(), new NoUnidad(), new Bar()};
-            agregarVariableHistorico("Históricos\\Diarios\\Diarios", 120, nombreHistDiarios);
+            agregarVariableHistorico("Históricos\\Diarios\\Diarios", CantidadRegHistDiarios, nombreHistDiarios);
             this.HistoricoDiarios.AsignarUnidadBase(undHistDiarios);
             this.agregarVariableInterna("Históricos\\Internas\\Diarios_registro_desde");
             this.agregarVariableInterna("Históricos\\Internas\\Diarios_registro_hasta");
@@ -2112,7 +2112,7 @@ namespace Correctoras.src.core.ModelUCV
                 case 1:
                     VariableSimple vMan = (VariableSimple)this.variable("Contactos telefónicos","Contacto 1","ContactNum1");
                     offset += 1;
-                    vMan.Dato = (Byte)respuesta[offset];
+                    vMan.Dato = respuesta[offset];
                     vMan.sincronizar();
                     offset += 1;
                     vMan = (VariableSimple)this.variable("Contactos telefónicos","Contacto 1","NroTelef1");
@@ -2128,7 +2128,7 @@ namespace Correctoras.src.core.ModelUCV
                 case 2:
                     VariableSimple vMan2 = (VariableSimple)this.variable("Contactos telefónicos","Contacto 2","ContactNum2");
                     offset += 1;
-                    vMan2.Dato = (Byte)respuesta[offset];
+                    vMan2.Dato = respuesta[offset];
                     vMan2.sincronizar();
                     offset += 1;
                     vMan2 = (VariableSimple)this.variable("Contactos telefónicos","Contacto 2","NroTelef2");
@@ -2144,7 +2144,7 @@ namespace Correctoras.src.core.ModelUCV
                 case 3:
                     VariableSimple vMan3 = (VariableSimple)this.variable("Contactos telefónicos","Contacto 3","ContactNum3");
                     offset += 1;
-                    vMan3.Dato = (Byte)respuesta[offset];
+                    vMan3.Dato = respuesta[offset];
                     vMan3.sincronizar();
                     offset += 1;
                     vMan3 = (VariableSimple)this.variable("Contactos telefónicos","Contacto 3","NroTelef3");
@@ -2160,7 +2160,7 @@ namespace Correctoras.src.core.ModelUCV
                 case 4:
                     VariableSimple vMan4 = (VariableSimple)this.variable("Contactos telefónicos","Contacto 4","ContactNum4");
                     offset += 1;
-                    vMan4.Dato = (Byte)respuesta[offset];
+                    vMan4.Dato = respuesta[offset];
                     vMan4.sincronizar();
                     offset += 1;
                     vMan4 = (VariableSimple)this.variable("Contactos telefónicos","Contacto 4","NroTelef4");
@@ -2176,7 +2176,7 @@ namespace Correctoras.src.core.ModelUCV
                 case 5:
                     VariableSimple vMan5 = (VariableSimple)this.variable("Contactos telefónicos","Contacto 5","ContactNum5");
                     offset += 1;
-                    vMan5.Dato = (Byte)respuesta[offset];
+                    vMan5.Dato = respuesta[offset];
                     vMan5.sincronizar();
                     offset += 1;
                     vMan5 = (VariableSimple)this.variable("Contactos telefónicos","Contacto 5","NroTelef5");
@@ -2201,7 +2201,7 @@ namespace Correctoras.src.core.ModelUCV
                 case 1:
                     VariableSimple vMan = (VariableSimple)this.variable("Modem GPRS","SIM 1","ModGPRS_SIM1_ACT");
                     offset += 2;
-                    vMan.Dato = (Byte)respuesta[offset];
+                    vMan.Dato = respuesta[offset];
                     vMan.sincronizar();
                     offset += 1;
                     vMan = (VariableSimple)this.variable("Modem GPRS","SIM 1","ModGPRS_SIM1_APN");
@@ -2222,7 +2222,7 @@ namespace Correctoras.src.core.ModelUCV
                 case 2:
                     VariableSimple vMan2 = (VariableSimple)this.variable("Modem GPRS","SIM 2","ModGPRS_SIM2_ACT");
                     offset += 2;
-                    vMan2.Dato = (Byte)respuesta[offset];
+                    vMan2.Dato = respuesta[offset];
                     vMan2.sincronizar();
                     offset += 1;
                     vMan2 = (VariableSimple)this.variable("Modem GPRS","SIM 2","ModGPRS_SIM2_APN");
@@ -2260,15 +2260,15 @@ namespace Correctoras.src.core.ModelUCV
                     vMan.sincronizar();
                     offset += 64;
                     vMan = (VariableSimple)this.variable("Modem GPRS","Web Server","ModGPRSServerPort");
-                    vMan.Dato= (UInt16)System.BitConverter.ToUInt16(respuesta,offset);
+                    vMan.Dato = System.BitConverter.ToUInt16(respuesta,offset);
                     vMan.sincronizar();
                     offset += 2;
                     vMan = (VariableSimple)this.variable("Modem GPRS","Modo Online","ModGPRS_Modo");
-                    vMan.Dato = (Byte)respuesta[offset];
+                    vMan.Dato = respuesta[offset];
                     vMan.sincronizar();
                     offset += 1;
                     vMan = (VariableSimple)this.variable("Modem GPRS","Web Server","ModGPRSServerPeriodoReporte");
-                    vMan.Dato = (UInt16)System.BitConverter.ToUInt16(respuesta,offset);
+                    vMan.Dato = System.BitConverter.ToUInt16(respuesta,offset);
                     vMan.sincronizar();
                     offset += 2;
                     String h1 = ""; String h2 = "";
@@ -2276,29 +2276,29 @@ namespace Correctoras.src.core.ModelUCV
                     h1 = respuesta[offset].ToString();
                     offset += 1;
                     h2 = respuesta[offset].ToString();
-                    vMan.Dato = String.Format("{0}:{1}",h1.ToString().PadLeft(2,'0'),h2.ToString().PadLeft(2,'0'));
+                    vMan.Dato = String.Format("{0}:{1}",h1.PadLeft(2,'0'),h2.PadLeft(2,'0'));
                     vMan.sincronizar();
                     offset += 1;
                     vMan = (VariableSimple)this.variable("Modem GPRS","Web Server","ModGPRSServerReintentosEspera");
-                    vMan.Dato = (Byte)respuesta[offset];
+                    vMan.Dato = respuesta[offset];
                     vMan.sincronizar();
                     offset += 1;
                     vMan = (VariableSimple)this.variable("Modem GPRS","Web Server","ModGPRSServerIntentosConexion");
-                    vMan.Dato = (Byte)respuesta[offset];
+                    vMan.Dato = respuesta[offset];
                     vMan.sincronizar();
                     offset += 1;
                     vMan = (VariableSimple)this.variable("Modem GPRS","Web Server","ModGPRSRedIntentosConexion");
-                    vMan.Dato = (Byte)respuesta[offset];
+                    vMan.Dato = respuesta[offset];
                     vMan.sincronizar();
                     offset += 1;
 
                     vMan = (VariableSimple)this.variable("Modem GPRS","Web Server","ModGPRSRedTimeOut");
-                    vMan.Dato = (Int16)System.BitConverter.ToInt16(respuesta,offset);
+                    vMan.Dato = System.BitConverter.ToInt16(respuesta,offset);
                     vMan.sincronizar();
                     offset += 2; 
 
                     vMan = (VariableSimple)this.variable("Modem GPRS","Web Server","ModGPRSServerTimeOut");
-                    vMan.Dato = (Byte)respuesta[offset];
+                    vMan.Dato = respuesta[offset];
                     vMan.sincronizar();
                     offset += 1;
             return true;
