@@ -6,7 +6,7 @@ namespace Correctoras.src.forms
 {
     public abstract class UIVariable
     {
-        public const string AssemblyName = "XXX";
+        public const string AssemblyName = "Correctoras";
         private UICorrectora uiCorrectora;
         private Variable model;
 

@@ -16,12 +16,11 @@ namespace Correctoras.src.forms
             DataGridViewColumn column = Correctora.GridEditoresDeVariables.Columns[1];
             if (Correctora.GridEditoresDeVariables.Columns.Count >= 2 && column is DataGridViewCheckBoxColumn)
             {
-                checkColumn = (DataGridViewCheckBoxColumn)Correctora.GridEditoresDeVariables.Columns[1];
+                checkColumn = (DataGridViewCheckBoxColumn)column;
             }
             if (checkColumn != null)
             {	// si la columna en la cual se pretende colocar el contenido es de tipo CheckBox
-                bool val = false;
-                val = representacion().Equals("Si"); //realiza la comparación de cadenas, regresa verdadero si son iguales
+                bool val = representacion().Equals("Si"); //realiza la comparación de cadenas, regresa verdadero si son iguales
                 Correctora.GridEditoresDeVariables.Rows.Add(
                     var.Descripcion, val, var.Unidad);
             }

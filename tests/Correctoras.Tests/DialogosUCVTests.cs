@@ -169,7 +169,7 @@ namespace Correctoras.Tests
         {
             conVentana((w, c) =>
             {
-                c.variableSimple("Cálculo y Sistema", "Calculo Fpv", "Método de Cálculo Fpv").Dato = (byte)0xFF;   // AGA8
+                c.variableSimple("Cálculo y Sistema", "Calculo Fpv", "Método de Cálculo Fpv").Dato = (byte)UCV_117_Ver02.TipoMetodoCalculo.AGA8;
                 Grupo croma = c.cromatografia();
                 VariableSimple metano = (VariableSimple)croma.variable("Metano");
                 VariableSimple etano = (VariableSimple)croma.variable("Etano");

@@ -112,7 +112,7 @@ namespace Correctoras.src.forms.UICFI103
 
             if (tareas.Count != 0)
             {
-                resultado = (Tarea)tareas[0];
+                resultado = tareas[0];
             }
 
             return resultado;
@@ -425,27 +425,27 @@ namespace Correctoras.src.forms.UICFI103
         private void setupHistoricosInitialValues()
         {
             nupHorariosDesde.Value = 0;
-            nupHorariosDesde.Maximum = 838;
+            nupHorariosDesde.Maximum = CFI_103.CantidadRegHistHorarios - 2;
 
-            nupHorariosHasta.Maximum = 839;
+            nupHorariosHasta.Maximum = CFI_103.CantidadRegHistHorarios - 1;
             nupHorariosHasta.Value = nupHorariosHasta.Maximum;
 
             nupDiariosDesde.Value = 0;
-            nupDiariosDesde.Maximum = 33;
+            nupDiariosDesde.Maximum = CFI_103.CantidadRegHistDiarios - 2;
 
-            nupDiariosHasta.Maximum = 34;
+            nupDiariosHasta.Maximum = CFI_103.CantidadRegHistDiarios - 1;
             nupDiariosHasta.Value = nupDiariosHasta.Maximum;
 
             nupHorariosCromaDesde.Value = 0;
-            nupHorariosCromaDesde.Maximum = 838;
+            nupHorariosCromaDesde.Maximum = CFI_103.CantidadRegHistHorarios - 2;
 
-            nupHorariosCromaHasta.Maximum = 839;
+            nupHorariosCromaHasta.Maximum = CFI_103.CantidadRegHistHorarios - 1;
             nupHorariosCromaHasta.Value = nupHorariosCromaHasta.Maximum;
 
             nupDiariosCromaDesde.Value = 0;
-            nupDiariosCromaDesde.Maximum = 33;
+            nupDiariosCromaDesde.Maximum = CFI_103.CantidadRegHistDiarios - 2;
 
-            nupDiariosCromaHasta.Maximum = 34;
+            nupDiariosCromaHasta.Maximum = CFI_103.CantidadRegHistDiarios - 1;
             nupDiariosCromaHasta.Value = nupDiariosCromaHasta.Maximum;
         }
 

@@ -21,7 +21,7 @@ namespace Correctoras.src.forms.UICFI103
         private void recibiPresion(out float presion)
         {
             CFI_103 c = (CFI_103)this.correctora;
-            presion = (float)c.PresionValor;
+            presion = c.PresionValor;
         }
 
         protected override void Dispose(bool disposing)

@@ -21,7 +21,7 @@ namespace Correctoras.src.forms.UICFI103
         private void recibirTemp(out float temp)
         {
             CFI_103 c = (CFI_103)this.correctora;
-            temp = (float)c.TemperaturaValor;
+            temp = c.TemperaturaValor;
         }
 
         protected override void Dispose(bool disposing)

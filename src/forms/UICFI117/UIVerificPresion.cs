@@ -17,8 +17,7 @@ namespace Correctoras.src.forms.UICFI117
 
         private void recibiPresion(out float presion)
         {
-            CFI_117 device = ((Correctoras.src.core.ModelCFI.CFI_117)correctora);
-            presion = device.PresionValor;
+            presion = ((CFI_117)correctora).PresionValor;
         }
 
         protected override void Dispose(bool disposing)

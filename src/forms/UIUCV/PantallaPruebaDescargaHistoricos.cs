@@ -75,8 +75,8 @@ namespace Correctoras.src.forms.UIUCV
             string ptrDiarioFecha = correctora.FechaRegistroUltimoPunteroDiarioDescargado.ToString();
             string ptrHorarioFecha = correctora.FechaRegistroUltimoPunteroHorarioDescargado.ToString();
 
-            lineas.Add("Cantidad Historicos Diarios: " + 120.ToString() + "\n");
-            lineas.Add("Cantidad Historicos Horarios: " + 2880.ToString() + "\n");
+            lineas.Add("Cantidad Historicos Diarios: " + UCV_117.CantidadRegHistDiarios.ToString() + "\n");
+            lineas.Add("Cantidad Historicos Horarios: " + UCV_117.CantidadRegHistHorarios.ToString() + "\n");
             lineas.Add("\n"); 
             lineas.Add("Puntero último registro diario: " + (ptrDiario - 1).ToString() + "\n");
             lineas.Add("Fecha puntero registro diario: " + correctora.FechaRegistroUltimoPunteroDiarioGrabado.ToString() + "\n");
@@ -112,7 +112,7 @@ namespace Correctoras.src.forms.UIUCV
             foreach (object[] linea1 in historicos.Items)
             {
                 string linea = "";
-                foreach (object o in linea1 as object[])
+                foreach (object o in linea1)
                 {
                     linea += o == null ? "" : o.ToString() + "| ";
                 }

@@ -312,13 +312,13 @@ namespace Correctoras.src.forms.UIUCV
         private void setupHistoricosInitialValues()
         {
             nupHorariosDesde.Value = 0;
-            nupHorariosDesde.Maximum = 12 * 240 - 2;
-            nupHorariosHasta.Maximum = 12 * 240 - 1;
+            nupHorariosDesde.Maximum = Core.UCV_117.CantidadRegHistHorarios - 2;
+            nupHorariosHasta.Maximum = Core.UCV_117.CantidadRegHistHorarios - 1;
             nupHorariosHasta.Value = nupHorariosHasta.Maximum;
 
             nupDiariosDesde.Value = 0;
-            nupDiariosDesde.Maximum = 120 - 2;
-            nupDiariosHasta.Maximum = 120 - 1;
+            nupDiariosDesde.Maximum = Core.UCV_117.CantidadRegHistDiarios - 2;
+            nupDiariosHasta.Maximum = Core.UCV_117.CantidadRegHistDiarios - 1;
             nupDiariosHasta.Value = nupDiariosHasta.Maximum;
         }
         // Reglas de sincronización
@@ -364,7 +364,6 @@ namespace Correctoras.src.forms.UIUCV
         {
             lblStatus.Text = "Página de alrmas " + (correctora.PaginaAlarmas + 1) + " descargada.";
             ejecutarSiguienteTarea();
-            Correctoras.src.core.VariableLista alarmas = correctora.Alarmas;
         }
         private void syncGrupos()
         {
@@ -511,11 +510,11 @@ namespace Correctoras.src.forms.UIUCV
 
         private void button1_Click(object sender, EventArgs e)
         {
-            SaveFileDialog ofd = new SaveFileDialog();
-            ofd.Filter = "Archivos de texto (*.txt)|*.txt|Todos los archivos (*.*)|*.*";
-            if (ofd.ShowDialog(this) == DialogResult.OK)
+            SaveFileDialog sfd = new SaveFileDialog();
+            sfd.Filter = "Archivos de texto (*.txt)|*.txt|Todos los archivos (*.*)|*.*";
+            if (sfd.ShowDialog(this) == DialogResult.OK)
             {
-                textboxSalida.Text = ofd.FileName;
+                textboxSalida.Text = sfd.FileName;
             }
         }
         private void textboxSalida_TextChanged(object sender, EventArgs e)

@@ -688,7 +688,7 @@ namespace Correctoras.src.forms.UIUCV
                 }
                 else
                 {
-                    if (correctora.MetodoCalculoFpv == 0xFF)
+                    if (correctora.MetodoCalculoFpv == (byte)UCV_117_Ver02.TipoMetodoCalculo.AGA8)
                     {
                         if (!correctora.estaNormalizadaCroma(correctora.noNormalizado()))
                         {
@@ -703,7 +703,7 @@ namespace Correctoras.src.forms.UIUCV
                                 }
                         }
                     }
-                    else if (correctora.MetodoCalculoFpv == 0x00)
+                    else if (correctora.MetodoCalculoFpv == (byte)UCV_117_Ver02.TipoMetodoCalculo.NX19)
                     {
                         if (!correctora.puedeEscribirNX19())
                         {
@@ -755,7 +755,7 @@ namespace Correctoras.src.forms.UIUCV
                     MessageBox.Show(error, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     throw new Exception();
                 }
-                if (c.MetodoCalculoFpv == 0xFF)
+                if (c.MetodoCalculoFpv == (byte)UCV_117_Ver02.TipoMetodoCalculo.AGA8)
                 {
                     if (!c.estaNormalizadaCroma(c.noNormalizado()))
                     {
@@ -770,7 +770,7 @@ namespace Correctoras.src.forms.UIUCV
                             }
                     }
                 }
-                else if (c.MetodoCalculoFpv == 0x00)
+                else if (c.MetodoCalculoFpv == (byte)UCV_117_Ver02.TipoMetodoCalculo.NX19)
                 {
                     if (!c.puedeEscribirNX19())
                     {
