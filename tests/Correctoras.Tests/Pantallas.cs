@@ -20,6 +20,8 @@ namespace Correctoras.Tests
         /// </summary>
         public static void mostrar<T>(Func<T> crear, params Func<T, bool>[] pasos) where T : UICorrectora
         {
+            // Mono envía lo que se postea al contexto de WinForms al hilo que lo usó primero: que sea el de las pruebas, no éste.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(WindowsFormsSynchronizationContext).TypeHandle);
             Exception error = null;
             int hechos = 0;
             Thread hilo = new Thread(() =>
