@@ -1921,7 +1921,7 @@ namespace Correctoras.src.core.ModelUCV
             {
                 for (int i = 1; i <= 5; i++)
                 {
-                    VariableSimple vc = (VariableSimple)this.variable("Asignación de contactos a alarmas", "Envío de SMS", prefijos[nroAlarma] + i);
+                    VariableSimple vc = this.variableSimple("Asignación de contactos a alarmas", "Envío de SMS", prefijos[nroAlarma] + i);
                     vc.Dato = false;
                     vc.sincronizar();
                 }
